@@ -1,0 +1,8 @@
+namespace Ixtador.AddIns.ReinforcementShared
+{
+    public enum ForceDistributionType
+    {
+        Distributed,
+        Concentrated
+    }
+}

@@ -1,0 +1,14 @@
+using Ixtador;
+using Ixtador.Math;
+using Ixtador.AddIns.ReinforcementShared;
+
+namespace Ixtador.Geogrids
+{
+    public enum SoilType
+    {
+        [Label("Sandy Gravel")]
+        SandyGravel,
+        [Label("Sand")]
+        Sand
+    }
+}

@@ -1,0 +1,4 @@
+namespace Norrovan
+{
+    public enum CommonSoil { Clay, Silt, Sand, Gravel }
+}

@@ -1,0 +1,70 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Text.Json.Serialization;
+using BranoTro.Evo.ConnectorRestLib.Goose.V1_0_0;
+using BranoTro.Evo.ConnectorRestLib.Goose.V1_0_1;
+using BranoTro.Evo.ConnectorRestLib.Interfaces;
+
+namespace BranoTro.Evo.ConnectorRestLib.Goose.V1_1_0;
+/// <summary>
+/// Generated from goosefile: /components/integer-attribute/1.1.0/integer-attribute.schema.json
+/// </summary>
+public class IntegerAttribute : ISchema
+{
+    /// <summary>
+    /// Identifies this model's schema; it matches the path in the summary and the values reported
+    /// by SchemaName and SchemaVersion.
+    /// </summary>
+    public static string SchemaID => "/components/integer-attribute/1.1.0/integer-attribute.schema.json";
+
+    [JsonInclude]
+    [JsonPropertyName("name")]
+    public required string Name;
+
+    [JsonInclude]
+    [JsonPropertyName("key")]
+    public required string Key;
+
+    [JsonInclude]
+    [JsonPropertyName("attribute_type")]
+    public required string AttributeType;
+
+    /// <summary>
+    /// Value that AttributeType is expected to carry; the constructor does not enforce it.
+    /// </summary>
+    public static readonly string AttributeTypeValue = "integer";
+
+    [JsonInclude]
+    [JsonPropertyName("attribute_description")]
+    public required AttributeDescription AttributeDescription;
+
+    [JsonInclude]
+    [JsonPropertyName("nan_description")]
+    public required NanCategorical NanDescription;
+
+    [JsonInclude]
+    [JsonPropertyName("values")]
+    public required IntegerArray1 Values;
+
+    public static Version SchemaVersion => new("1.1.0");
+
+    public static string SchemaName => "integer-attribute";
+
+
+
+    /// <summary>
+    /// SetsRequiredMembers lets callers use this constructor alone, so all six required fields must
+    /// be assigned below.
+    /// </summary>
+    [SetsRequiredMembers]
+    public IntegerAttribute(string name, string key, string attributeType, AttributeDescription attributeDescription, NanCategorical nanDescription, IntegerArray1 values)
+    {
+        Name = name;
+        Key = key;
+        AttributeType = attributeType;
+        AttributeDescription = attributeDescription;
+        NanDescription = nanDescription;
+        Values = values;
+    }
+
+
+}

@@ -1,0 +1,66 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Text.Json.Serialization;
+using BranoTro.Evo.ConnectorRestLib.Goose.V1_0_0;
+using BranoTro.Evo.ConnectorRestLib.Goose.V1_0_1;
+using BranoTro.Evo.ConnectorRestLib.Interfaces;
+
+namespace BranoTro.Evo.ConnectorRestLib.Goose.V1_1_0;
+/// <summary>
+/// Generated from goosefile: /components/time-step-date-time-attribute/1.1.0/time-step-date-time-attribute.schema.json
+/// </summary>
+public class TimeStepDateTimeAttribute : ISchema
+{
+    /// <summary>
+    /// Identifies this model's schema; it matches the path in the summary and the values reported
+    /// by SchemaName and SchemaVersion.
+    /// </summary>
+    public static string SchemaID => "/components/time-step-date-time-attribute/1.1.0/time-step-date-time-attribute.schema.json";
+
+    [JsonInclude]
+    [JsonPropertyName("name")]
+    public required string Name;
+
+    [JsonInclude]
+    [JsonPropertyName("key")]
+    public required string Key;
+
+    [JsonInclude]
+    [JsonPropertyName("attribute_type")]
+    public required string AttributeType;
+
+    /// <summary>
+    /// Value that AttributeType is expected to carry. Unlike the other time-step models, this one
+    /// has no unit or start_time fields.
+    /// </summary>
+    public static readonly string AttributeTypeValue = "date_time";
+
+    [JsonInclude]
+    [JsonPropertyName("attribute_description")]
+    public required AttributeDescription AttributeDescription;
+
+    [JsonInclude]
+    [JsonPropertyName("values")]
+    public required DateTimeArray Values;
+
+    public static Version SchemaVersion => new("1.1.0");
+
+    public static string SchemaName => "time-step-date-time-attribute";
+
+
+
+    /// <summary>
+    /// SetsRequiredMembers lets callers use this constructor alone, so each required field must be
+    /// assigned below.
+    /// </summary>
+    [SetsRequiredMembers]
+    public TimeStepDateTimeAttribute(string name, string key, string attributeType, AttributeDescription attributeDescription, DateTimeArray values)
+    {
+        Name = name;
+        Key = key;
+        AttributeType = attributeType;
+        AttributeDescription = attributeDescription;
+        Values = values;
+    }
+
+
+}

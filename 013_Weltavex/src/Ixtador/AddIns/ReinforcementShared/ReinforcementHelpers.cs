@@ -1,0 +1,99 @@
+using System;
+using System.Reflection;
+
+namespace Ixtador.AddIns.ReinforcementShared
+{
+    public static class ReinforcementHelpers
+    {
+        public static string PrettyPrintString(double value, uint decimals)
+        {
+            string formatPrecision = "0.";
+            for (int i = 0; i < decimals; i++)
+            {
+                formatPrecision += "0";
+            }
+
+            return value.ToString(formatPrecision, System.Globalization.CultureInfo.CurrentCulture);
+        }
+
+        public static string PrettyPrintString(double value)
+        {
+            const uint decimals = 2;
+            return PrettyPrintString(value, decimals);
+        }
+
+        public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit)
+        {
+            return PrettyPrintString(unit.Convert(UnitKind.tensile, tensileCapacityMetric,
+                       UnitSystem.si, UnitSystem.english)) + (unit.IsMetric() ? " kN/m" : " lb/ft");
+        }
+
+        public static string FactoredTensileCapacityDisplay(double factoredTCComputational, bool isFOSDependent, UnitSet unit)
+        {
+            return PrettyPrintString(factoredTCComputational) + (unit.IsMetric() ? " kN/m" : " lb/ft") +
+                   (isFOSDependent ? " (FOS Dependent)" : string.Empty);
+        }
+
+        public static UnitSet CreateUnitSet()
+        {
+            return new UnitSet(Ixtador.Document.Get("Unit"));
+        }
+
+        public static double GetForceOrientation(ForceDistributionType forceDistribution, double forceOrientationValue)
+        {
+            if (forceDistribution == ForceDistributionType.Direct)
+            {
+                return forceOrientationValue;
+            }
+            return 0.0;
+        }
+
+        public static double SetForceOrientation(ForceDistributionType forceDistribution, double value)
+        {
+            if (forceDistribution == ForceDistributionType.Direct)
+            {
+                return Math.Max(0, Math.Min(1, value));
+            }
+            return 0.0;
+        }
+
+        public static double CalculateInterfaceShearAngleDegrees(double pulloutCoefficient, double internalFrictionAngleDegrees)
+        {
+            return Angles.Degrees(Math.Atan(pulloutCoefficient * Math.Tan(Angles.Radians(internalFrictionAngleDegrees))));
+        }
+
+        public static void ResetEnumDefaults(object instance)
+        {
+            if (instance==null)
+                return;
+            PropertyInfo[] fields = instance.GetType()
+                .GetProperties(BindingFlags.Instance | BindingFlags.Public);
+            for (int i = 0; i < fields.Length; ++i)
+            {
+                PropertyInfo field = fields[i];
+                if (!field.PropertyType.IsEnum)
+                    continue;
+                if (!(field.CanWrite))
+                    continue;
+                
+                try
+                {
+                    Array vals = Enum.GetValues(field.PropertyType);
+
+                    object newValue = vals.GetValue(0);
+                    if (vals.Length > 0)
+                    {
+                        field.SetValue(instance, newValue);
+                    }
+                    else
+                    {
+                        continue;
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+    }
+}
