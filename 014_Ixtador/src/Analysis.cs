@@ -405,15 +405,14 @@ namespace Ixtador
   {
     #region Static Members
     /// <summary>
-    /// "MakeMatrix" is bound by literal string while the other two factories are bound by nameof,
-    /// so those two public/private names must match the interop method names.
+    /// The three factories are bound by the interop method names, given as literal strings.
     /// </summary>
     static Matrix()
     {
       matrixType = Factory.GetType("Matrix")!;
       makeMatrix = Factory.CreateDelegate<SizedMatrixFactoryDelegate>(matrixType, "MakeMatrix")!;
-      makeEmptyMatrix = Factory.CreateDelegate<DefaultMatrixFactoryDelegate>(matrixType, nameof(MakeEmptyMatrix))!;
-      makeWrapperMatrix = Factory.CreateDelegate<WrapperMatrixFactoryDelegate>(matrixType, nameof(MakeWrapperMatrix))!;
+      makeEmptyMatrix = Factory.CreateDelegate<DefaultMatrixFactoryDelegate>(matrixType, "MakeEmptyMatrix")!;
+      makeWrapperMatrix = Factory.CreateDelegate<WrapperMatrixFactoryDelegate>(matrixType, "MakeWrapperMatrix")!;
     }
 
     /// <summary>
