@@ -15,7 +15,7 @@ namespace BranoTro.Evo.Utilities
         /// <param name="semaphoreSlim"></param>
         /// <param name="callback"></param>
         /// <returns></returns>
-        public static async Task ExecuteWithSemaphoreAsync( SemaphoreSlim semaphoreSlim, Func<Task> callback ) {
+        public static async Task ExecuteWithSemaphoreAsync( this SemaphoreSlim semaphoreSlim, Func<Task> callback ) {
             // Task.Run moves both the wait and the callback onto the thread pool, so the caller
             // never blocks while the semaphore is taken.
             await Task.Run( async () => {
@@ -39,7 +39,7 @@ namespace BranoTro.Evo.Utilities
         /// <param name="callback"></param>
         /// <param name="arg"></param>
         /// <returns></returns>
-        public static async Task<K> ExecuteWithSemaphoreAsync<T, K>( SemaphoreSlim semaphoreSlim, Func<T, Task<K>> callback, T arg ) {
+        public static async Task<K> ExecuteWithSemaphoreAsync<T, K>( this SemaphoreSlim semaphoreSlim, Func<T, Task<K>> callback, T arg ) {
             // Same as above, but the callback's result is returned once the slot is released.
             return await Task.Run( async () => {
                 await semaphoreSlim.WaitAsync();

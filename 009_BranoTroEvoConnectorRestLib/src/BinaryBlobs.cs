@@ -1,4 +1,5 @@
 using Azure.Storage.Blobs;
+using BranoTro.Evo.Utilities.Extensions;
 using BranoTro.Evo.ConnectorRestLib.Goose.V1;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity;
 

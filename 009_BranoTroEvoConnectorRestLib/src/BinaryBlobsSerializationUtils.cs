@@ -54,16 +54,17 @@ public static class BinaryBlobsSerializationUtils
         }
 
         var result = new List<object[]>();
-        using var reader = await ParquetReader.CreateAsync(stream);
+        await using var reader = await ParquetReader.CreateAsync(stream);
         for (var groupIndex = 0; groupIndex < reader.RowGroupCount; groupIndex++)
         {
             using ParquetRowGroupReader rowGroupReader = reader.OpenRowGroupReader(groupIndex);
             // Read columns into native .NET types
             ParquetSchema schema = reader.Schema;
-            var columns = new List<DataColumn>();
+            var columns = new List<Array>();
             for (int i = 0; i < schema.DataFields.Length; i++)
             {
-                var column = await rowGroupReader.ReadColumnAsync(schema.DataFields[i]);
+                var field = schema.DataFields[i];
+                var column = await (Task<Array>)ReadColumnMethod.MakeGenericMethod(field.ClrType).Invoke(null, [rowGroupReader, field])!;
                 columns.Add(column);
             }
 
@@ -79,16 +80,16 @@ public static class BinaryBlobsSerializationUtils
             int resultIndex = result.Count();
             // The row count is taken from the first column; the other columns are expected to have
             // the same length.
-            for (int i = 0; i < columns[0].Data.Length; i++)
+            for (int i = 0; i < columns[0].Length; i++)
             {
                 // Create object for the row - start with all numeric/float/etc. fields with their default values
                 result.Add(new object[types.Length]);
             }
             for (int i = 0; i < columns.Count; i++)
             {
-                for (int row = 0; row < columns[i].Data.Length; row++)
+                for (int row = 0; row < columns[i].Length; row++)
                 {
-                    var value = columns[i].Data.GetValue(row);
+                    var value = columns[i].GetValue(row);
                     if (value == null)
                     {
                         throw new InvalidCastException("Unexpected null value.");
@@ -106,5 +107,25 @@ public static class BinaryBlobsSerializationUtils
         }
 
         return result;
+    }
+
+    private static readonly MethodInfo ReadColumnMethod =
+        typeof(BinaryBlobsSerializationUtils).GetMethod(nameof(ReadColumnAsync), BindingFlags.NonPublic | BindingFlags.Static)!;
+
+    /// <summary>
+    /// Reads one column of the row group into a T[] (or a T?[] for a nullable column, whose nulls
+    /// box to null).
+    /// </summary>
+    private static async Task<Array> ReadColumnAsync<T>(ParquetRowGroupReader rowGroupReader, DataField field) where T : struct
+    {
+        if (field.IsNullable)
+        {
+            var nullableValues = new T?[rowGroupReader.RowCount];
+            await rowGroupReader.ReadAsync(field, nullableValues.AsMemory());
+            return nullableValues;
+        }
+        var values = new T[rowGroupReader.RowCount];
+        await rowGroupReader.ReadAsync(field, values.AsMemory());
+        return values;
     }
 }

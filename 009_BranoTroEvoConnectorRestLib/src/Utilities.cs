@@ -9,7 +9,6 @@ using BranoTro.Evo.ConnectorRestLib.Goose.V1_0_1;
 using BranoTro.Evo.ConnectorRestLib.Interfaces;
 using BranoTro.Evo.Utilities;
 using BranoTro.Evo.Utilities.Extensions;
-using BranoTro.Evo.Utilities.Interfaces;
 
 namespace BranoTro.Evo.ConnectorRestLib;
 
@@ -26,7 +25,7 @@ public static class Utilities
     /// </summary>
     /// <param name="schemaID">Schema id to check</param>
     /// <returns>Supported being true or false and a toast message to interpret at the client that should be more or less transparent for the user if necessary</returns>
-    public static (bool, string?) IsSupportedObjectSchema(string schemaID)
+    public static (bool valid, string? message) IsSupportedObjectSchema(string schemaID)
     {
         // The toast from the direct check is kept only when the schema is compatible; an
         // upgradable schema returns without a message, since the upgrade removes the version

@@ -74,7 +74,7 @@ namespace BranoTro.Evo.ConnectorRestLib.EvoIdentity
             logger.LogInformation("Access token is stale; attempting to retrieve a new token bundle using the refresh token.");
             // This overwrites the bundle with null on failure, which is what the check below
             // relies on to choose the full request.
-            _oAuthTokenBundle = await BccAuthUtils.RequestTokenBundleFromRefreshToken(refreshToken: _oAuthTokenBundle.RefreshToken, environment: _environment);
+            _oAuthTokenBundle = await BccAuthUtils.RequestTokenBundleFromRefreshToken(refreshToken: _oAuthTokenBundle.RefreshToken, env: _environment);
             if (_oAuthTokenBundle != null)
             {
                 return;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity;
-using BranoTro.Evo.ConnectorRestLib.EvoIdentity.Extensions;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity.V2;
 using BranoTro.Evo.ConnectorRestLib.Goose.V1;
 

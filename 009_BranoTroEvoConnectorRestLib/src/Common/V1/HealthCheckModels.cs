@@ -64,7 +64,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Common.V1
         /// <param name="healthCheckTypeInfo">Json TypeInfo instance describing the way to serialize and deserialize a THealthCheck</param>
         /// <param name="healthCheckErrorInfo">Json TypeInfo instance describing the way to serialize and deserialize a TErrorResponse</param>
         /// <returns>A tuple containing either the deserialized success response or error response, along with the HTTP status code</returns>
-        public static async Task<(Result<THealthCheck, TErrorResponse>, HttpStatusCode)> SendAsync<THealthCheck, TErrorResponse>(
+        public static async Task<(Result<THealthCheck, TErrorResponse> result, HttpStatusCode statusCode)> SendAsync<THealthCheck, TErrorResponse>(
             IEvoHttpClient httpClient, HttpRequestMessage request, JsonTypeInfo<THealthCheck> healthCheckTypeInfo, JsonTypeInfo<TErrorResponse> healthCheckErrorInfo)
         {
             using HttpResponseMessage response = await httpClient.SendAsync(request);
