@@ -1,5 +1,3 @@
-using System.Text.Json;
-
 namespace BranoTro.Evo.ConnectorGUI
 {
     /// <summary>

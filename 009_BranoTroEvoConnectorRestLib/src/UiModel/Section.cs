@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Extensions.Logging;
 
 namespace BranoTro.Evo.ConnectorRestLib.UiModel;
 
