@@ -144,6 +144,15 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
         public string ObjectUuid => Object.GetProperty("uuid").ToString();
 
         /// <summary>
+        /// The object's raw JSON, upgraded to T's schema with the blobs it references, then
+        /// deserialized as T.
+        /// </summary>
+        public T AsObject<T>(BinaryBlobs binaryBlobs) where T : Interfaces.ISchema
+        {
+            return Utilities.Deserialize<T>(UpgradeManager.Upgrade(Object.GetRawText(), T.SchemaID, binaryBlobs))!;
+        }
+
+        /// <summary>
         /// Any additional information that can be included for a given object
         /// </summary>
         [JsonInclude]

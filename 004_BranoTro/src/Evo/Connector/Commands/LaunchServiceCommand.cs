@@ -1,7 +1,9 @@
 using System.CommandLine;
 using System.CommandLine.Invocation;
 using BranoTro.Evo.Connector.Services;
+#if WINDOWS
 using BranoTro.Evo.ConnectorGUI;
+#endif
 using BranoTro.Evo.ConnectorRestLib;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity.V2;
@@ -109,9 +111,9 @@ namespace BranoTro.Evo.Connector.Commands
             
             var configFilePath = builder.Environment.ContentRootPath;
             // For example, --production gives "<content
-            // root>\Config\evoenvironment.Production.json", otherwise
+            // root>/Config/evoenvironment.Production.json", otherwise
             // "evoenvironment.Development.json".
-            configFilePath = System.IO.Path.Join(configFilePath, @"Config\evoenvironment." + builder.Environment.EnvironmentName + ".json");
+            configFilePath = System.IO.Path.Join(configFilePath, "Config", "evoenvironment." + builder.Environment.EnvironmentName + ".json");
 
             builder.Configuration.AddJsonFile(configFilePath, optional: true);
             // The factory runs once, on first resolution, and the overrides change the bound
@@ -191,6 +193,7 @@ namespace BranoTro.Evo.Connector.Commands
             // Map gRPC endpoints
             app.MapGrpcService<Services.EvoService>();
 
+#if WINDOWS
             // Set the process high dpi mode
             var formsHighDpiMode = ToFormsHighDpiMode(highDpiMode);
             // Null for any value outside the five mapped modes.
@@ -203,11 +206,13 @@ namespace BranoTro.Evo.Connector.Commands
             // precedence over the SystemAware call inside Initialize. SystemAware applies only
             // when no mode was mapped.
             ApplicationConfiguration.Initialize();
+#endif
             // app.Run blocks until the host shuts down, so Execute completes only when the service
             // stops.
             await Task.Run(() => app.Run());
         }
 
+#if WINDOWS
         private static System.Windows.Forms.HighDpiMode? ToFormsHighDpiMode(DpiUtils.HighDpiMode dpiMode)
         {
             return dpiMode switch
@@ -220,5 +225,6 @@ namespace BranoTro.Evo.Connector.Commands
                 _ => null
             };
         }
+#endif
     }
 }

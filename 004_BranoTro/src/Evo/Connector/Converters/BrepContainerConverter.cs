@@ -1,9 +1,9 @@
 using BranoTro.Evo.ConnectorRestLib;
 using BranoTro.Evo.ConnectorRestLib.Goose.V1_0_1;
-using BranoTro.Evo.ConnectorRestLib.Logging;
 using BranoTro.EvoService.V1;
 using Microsoft.Extensions.Logging;
 using BoundingBox = BranoTro.EvoService.V1.BoundingBox;
+using SurfaceMesh = BranoTro.Evo.ConnectorRestLib.Goose.V1_0_1.SurfaceMesh;
 
 namespace BranoTro.Evo.Connector.Converters
 {

@@ -118,7 +118,7 @@ namespace BranoTro.Evo.Connector.Converters
                     // becomes a folder.
                     if (element.TryGetProperty("name", out je))
                     {
-                        var folder = Utilities.Deserialize<Goose.GeologicalModelMeshes.FolderClass>(element);
+                        var folder = ConnectorRestLib.Utilities.Deserialize<Goose.GeologicalModelMeshes.FolderClass>(element);
                         if (folder != null)
                             item.Folder = Convert(folder);
                     }

@@ -184,7 +184,7 @@ namespace BranoTro.Evo.Connector.Converters
                         } else
                         {
 
-                            var gooseSubfolder = Utilities.Deserialize<Goose.GeologicalSections.FolderClass>(element);
+                            var gooseSubfolder = ConnectorRestLib.Utilities.Deserialize<Goose.GeologicalSections.FolderClass>(element);
 
                             // A subfolder that fails to deserialize to null is skipped, so child
                             // positions can shift relative to the source items.

@@ -28,12 +28,12 @@ public static class Utilities
     /// <summary>
     /// Whitespace-only strings count as missing, so a blank blob id is treated as absent.
     /// </summary>
-    public static bool IsMissing([NotNullWhen(false)] string? value)
+    public static bool IsMissing([NotNullWhen(false)] this string? value)
     {
         return string.IsNullOrWhiteSpace(value);
     }
 
-    public static string? NullIfMissing(string? value)
+    public static string? NullIfMissing(this string? value)
     {
         return IsMissing(value) ? null : value;
     }

@@ -8,17 +8,19 @@ using BranoTro.Evo.ConnectorRestLib.Goose.V1;
 using BranoTro.Evo.ConnectorRestLib.Goose.V2_2_0;
 using BranoTro.Evo.ConnectorRestLib.UiModel;
 using BranoTro.Evo.ConnectorRestLib.Workspaces.V1;
+#if WINDOWS
 using BranoTro.Evo.Connector.UiAdapters;
+using BranoTro.Evo.ConnectorGUI;
+#endif
 using BranoTro.Evo.Connector.UiModel;
 using BranoTro.Evo.Connector.Converters;
-using BranoTro.Evo.ConnectorGUI;
 
 namespace BranoTro.Evo.Connector.Services
 {
     /// <summary>
     /// Implements the gRPC Evo service for the host application. Dialog calls block until the user
-    /// closes the dialog, while cancellation tokens, cached hub data and imported sections are held
-    /// per service instance.
+    /// closes the dialog. gRPC creates this class for each call, so cancellation tokens, cached hub
+    /// data and imported sections are held for the session in UserSessionData.
     /// </summary>
     public class EvoService(
         Microsoft.Extensions.Logging.ILogger<EvoService> logger,
@@ -29,9 +31,9 @@ namespace BranoTro.Evo.Connector.Services
         System.Net.Http.IHttpClientFactory httpClientFactory) : BranoTro.EvoService.V1.Evo.EvoBase
     {
         #region USER INTERFACE (these functions should only be wrapping the GUI implementation)
-        private uint _lastToken = 0;
-        private Dictionary<Guid, HubData> _instanceId_serviceData_map = [];
-        private readonly Dictionary<uint, CancellationTokenSource> _cancellationSources = [];
+        private uint _lastToken { get => userSessionData.LastToken; set => userSessionData.LastToken = value; }
+        private Dictionary<Guid, HubData> _instanceId_serviceData_map => userSessionData.HubDataByInstance;
+        private Dictionary<uint, CancellationTokenSource> _cancellationSources => userSessionData.CancellationSources;
         private CancellationTokenSource? GetCancellationSource(uint? index)
         {
             // Zero and null both mean the caller asked for no cancellation, so
@@ -99,6 +101,7 @@ namespace BranoTro.Evo.Connector.Services
             return new BranoTro.EvoService.V1.SignedInUserInfoReply() { EmailAndId = new BranoTro.EvoService.V1.NameAndIdPair() { Id = user.Id, Name = user.Email } };
         }
 
+#if WINDOWS
         public override Task<BranoTro.EvoService.V1.SelectInstanceAndWorkspaceReply> SelectInstanceAndWorkspace(BranoTro.EvoService.V1.SelectInstanceAndWorkspaceRequest request, ServerCallContext context)
         {
             // The window handle from the host is used as the parent of the dialog, so the dialog
@@ -127,6 +130,7 @@ namespace BranoTro.Evo.Connector.Services
 
             return Task.FromResult(reply);
         }
+#endif
 
         #endregion USER INTERFACE
 
@@ -172,6 +176,7 @@ namespace BranoTro.Evo.Connector.Services
             return error;
         }
 
+#if WINDOWS
         public override Task<BranoTro.EvoService.V1.SelectImportActionsReply> SelectImportActions(BranoTro.EvoService.V1.SelectImportActionsRequest request, ServerCallContext context)
         {
             string? error = ParseRequestGuids(request.RequestInfo, out var instanceId, out var workspaceId);
@@ -240,7 +245,7 @@ namespace BranoTro.Evo.Connector.Services
             var importData = selectionAdapter.GetSelectedItem();
             // The chosen item's schema is checked again after the dialog closes. A valid schema
             // may still come with a message, which is passed on as a warning rather than an error.
-            var supportedResult = Utilities.IsSupportedObjectSchema(importData.Schema);
+            var supportedResult = ConnectorRestLib.Utilities.IsSupportedObjectSchema(importData.Schema);
             if (!supportedResult.valid)
             {
                 return Task.FromResult(new BranoTro.EvoService.V1.SelectImportActionsReply() { Error = supportedResult.message });
@@ -266,11 +271,11 @@ namespace BranoTro.Evo.Connector.Services
             });
             return Task.FromResult(reply);
         }
+#endif
 
         /// <summary>
-        /// Hub data for an instance is fetched once and then cached for the lifetime of this
-        /// service object. Failures are not cached, so the next call for the same instance asks the
-        /// identity client again.
+        /// Hub data for an instance is fetched once and then cached for the session. Failures are
+        /// not cached, so the next call for the same instance asks the identity client again.
         /// </summary>
         private async Task<BranoTro.Evo.ConnectorRestLib.Result<HubData, string>> GetHubData(Guid instanceId)
         {
@@ -316,7 +321,7 @@ namespace BranoTro.Evo.Connector.Services
             bool isUpdate = false;
             string? publishedObjectId = null;
             CancellationToken? cancelToken = GetCancellationToken(request.RequestInfo.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, cancellationToken: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, token: cancelToken);
             if (getObjectResponse == null)
             {
                 return ReplyWithError_PublishDesignGeometryReply("Trying to check if the path exist failed. No response was returned.");
@@ -371,10 +376,10 @@ namespace BranoTro.Evo.Connector.Services
                 return ReplyWithError_PublishDesignGeometryReply($"Failed to convert request to object. Error:\n\n" + ex.Message);
             }
 
-            var serialized = Utilities.Serialize(designGeometry);
+            var serialized = ConnectorRestLib.Utilities.Serialize(designGeometry);
             // The cancel token is passed to the lookup and the final create but not to the blob
             // upload, so cancelling mid-upload takes effect only at the create call.
-            var response = await gooseClient.CreateObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, serialized, cancellationToken: cancelToken);
+            var response = await gooseClient.CreateObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, serialized, token: cancelToken);
 
             if (response.IsErr())
             {
@@ -409,7 +414,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportGeologicalModelMeshesReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
@@ -419,7 +424,7 @@ namespace BranoTro.Evo.Connector.Services
             // surfaces as a NullReferenceException in the try block below.
             GetObjectResponse geologicalModelMeshes = getObjectResponse.AsOk().Value!;
 
-            var isSchemaSupported = Utilities.IsSupportedObjectSchema(geologicalModelMeshes.ObjectSchema);
+            var isSchemaSupported = ConnectorRestLib.Utilities.IsSupportedObjectSchema(geologicalModelMeshes.ObjectSchema);
             if (!isSchemaSupported.valid)
             {
                 return ReplyWithError_ImportGeologicalModelMeshesReply(isSchemaSupported.message);
@@ -474,7 +479,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportTriangleMeshReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
@@ -482,7 +487,7 @@ namespace BranoTro.Evo.Connector.Services
 
             GetObjectResponse triangleMesh = getObjectResponse.AsOk().Value!;
 
-            var isSchemaSupported = Utilities.IsSupportedObjectSchema(triangleMesh.ObjectSchema);
+            var isSchemaSupported = ConnectorRestLib.Utilities.IsSupportedObjectSchema(triangleMesh.ObjectSchema);
             if (!isSchemaSupported.valid)
             {
                 return ReplyWithError_ImportTriangleMeshReply(isSchemaSupported.message);
@@ -535,7 +540,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportGeologicalSectionsReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
@@ -543,7 +548,7 @@ namespace BranoTro.Evo.Connector.Services
 
             GetObjectResponse geologicalSections = getObjectResponse.AsOk().Value!;
 
-            var isSchemaSupported = Utilities.IsSupportedObjectSchema(geologicalSections.ObjectSchema);
+            var isSchemaSupported = ConnectorRestLib.Utilities.IsSupportedObjectSchema(geologicalSections.ObjectSchema);
             if (!isSchemaSupported.valid)
             {
                 return ReplyWithError_ImportGeologicalSectionsReply(isSchemaSupported.message);
@@ -583,6 +588,7 @@ namespace BranoTro.Evo.Connector.Services
             return reply;
         }
 
+#if WINDOWS
         public override Task<BranoTro.EvoService.V1.SelectGeologicalSectionsReply> SelectGeologicalSections(BranoTro.EvoService.V1.SelectGeologicalSectionsRequest request, ServerCallContext context)
         {
             var parent = (nint)request.ParentWinHandle;
@@ -611,6 +617,7 @@ namespace BranoTro.Evo.Connector.Services
                 userSessionData.ParentFormResizeObservable -= resizeHandler;
             }
         }
+#endif
 
         public override Task<Empty> FreeImportedGeologicalSections(BranoTro.EvoService.V1.FreeImportedGeologicalSectionsRequest request, ServerCallContext context)
         {
@@ -651,7 +658,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportDesignGeometryReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
@@ -663,7 +670,7 @@ namespace BranoTro.Evo.Connector.Services
             var designGeometryConverter = new DesignGeometryConverter(binaryBlobs);
             // The schema check runs after the converter is created but before any download, so an
             // unsupported schema costs only the metadata request.
-            var isSchemaSupported = Utilities.IsSupportedObjectSchema(designGeometry.ObjectSchema);
+            var isSchemaSupported = ConnectorRestLib.Utilities.IsSupportedObjectSchema(designGeometry.ObjectSchema);
             if (!isSchemaSupported.valid)
             {
                 return ReplyWithError_ImportDesignGeometryReply(isSchemaSupported.message);
@@ -780,6 +787,7 @@ namespace BranoTro.Evo.Connector.Services
             return workspacesMsg;
         }
 
+#if WINDOWS
         public override Task<BranoTro.EvoService.V1.SelectPublishActionsReply> SelectPublishActions(BranoTro.EvoService.V1.SelectPublishActionsRequest request, ServerCallContext context)
         {
             var candidates = new List<PublishCandidate>();
@@ -835,6 +843,7 @@ namespace BranoTro.Evo.Connector.Services
 
             return Task.FromResult(message);
         }
+#endif
 
         public override Task<Empty> OnParentFormClosing(BranoTro.EvoService.V1.OnParentFormClosingRequest request, ServerCallContext context)
         {

@@ -16,6 +16,16 @@ namespace BranoTro.Evo.Connector.Services
 
         public List<GeologicalSections> ImportedGeologicalSections { get; } = new();
 
+        /// <summary>
+        /// The last cancellation token index handed out; gRPC creates EvoService for each call,
+        /// so the counter, the token map and the hub-data cache live here for the session.
+        /// </summary>
+        public uint LastToken { get; set; }
+
+        public Dictionary<uint, CancellationTokenSource> CancellationSources { get; } = new();
+
+        public Dictionary<Guid, HubData> HubDataByInstance { get; } = new();
+
         public UserSessionData(EvoEnvironment env)
         {
             OAuthTokenManager = new OAuthTokenManager(env);
