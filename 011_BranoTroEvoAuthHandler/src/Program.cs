@@ -26,7 +26,7 @@ namespace BranoTro.Evo.AuthHandler
             var url = args[1];
 
             var timeout = 10000;
-            var serverName = "localhost";
+            var serverName = ".";
 
             using (var client = new NamedPipeClientStream(serverName, pipeName, PipeDirection.Out))
             {

@@ -49,6 +49,11 @@ namespace BranoTro.Evo.ConnectorRestLib.EvoIdentity.V2
 
         private JsonTypeInfo<global::System.String>? _String;
 
+        private static readonly JsonSerializerOptions s_defaultOptions = new JsonSerializerOptions()
+        {
+            WriteIndented = true,
+        };
+
         /// <summary>
         /// The default <see cref="JsonSerializerOptions"/> for this context instance.
         /// </summary>
@@ -58,11 +63,6 @@ namespace BranoTro.Evo.ConnectorRestLib.EvoIdentity.V2
         /// The source-generated options associated with this context.
         /// </summary>
         protected override JsonSerializerOptions GeneratedSerializerOptions { get; } = s_defaultOptions;
-
-        private static readonly JsonSerializerOptions s_defaultOptions = new JsonSerializerOptions()
-        {
-            WriteIndented = true,
-        };
 
         private static readonly JsonEncodedText PropName_hubs = JsonEncodedText.Encode("hubs");
 
