@@ -222,7 +222,7 @@ namespace RenvaLia
 		/// <summary>
 		/// Factored Tensile Capacity In Computational Units
 		/// </summary>
-		private double ftcComputational => m_unit.Convert(UnitKind.Force, tensileCapacity, UnitSystem.Metric, UnitSystem.US) / overallReductionFactorComputational;
+		private double ftcComputational => m_unit.Convert(UnitKind.Force, tensileCapacity, UnitSystem.Metric) / overallReductionFactorComputational;
 
 		[Label(ReinforcementLabels.FactoredTensileCapacity)]
 		public string FactoredTensileCapacityDisplay =>ReinforcementHelpers.FactoredTensileCapacityDisplay(ftcComputational, IsFofSDependent, m_unit);
@@ -259,9 +259,9 @@ namespace RenvaLia
 			GeosyntheticCalculatedProperties reinforcementCalculationInputs = new GeosyntheticCalculatedProperties
 			{
 				foSDependent = IsFofSDependent,
-				integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.rta_Unknown : IntegrationOption.rta_Concentrated,
+				integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average,
 				surfaceAreaFactor = SurfaceAreaFactor,
-				tensileCapacity = m_unit.Convert(UnitKind.Force, tensileCapacity, UnitSystem.Metric, UnitSystem.US),
+				tensileCapacity = m_unit.Convert(UnitKind.Force, tensileCapacity, UnitSystem.Metric),
 				interfaceAdhesion = m_interfaceAdhesion,
 				tensileCapacityReductionFactor = overallReductionFactorComputational,
 				faceAnchorage = Anchorage,

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Ixtador;
-using Ixtador.Math;
 
 namespace Ixtador.Geogrids
 {
@@ -137,7 +136,7 @@ namespace Ixtador.Geogrids
         [Label("Overall Reduction Factor")]
         public string OverallRFDisplay => AddIns.ReinforcementShared.ReinforcementHelpers.PrettyPrintString(OverallRFFactor, 4);
 
-        private double factoredTensileCapacityComputational => unit.Convert(UnitKind.ForcePerWidth, TensileCapacityMetric, UnitSystem.US, UnitSystem.Metric)/OverallRFFactor;
+        private double factoredTensileCapacityComputational => unit.Convert(UnitKind.ForcePerLength, TensileCapacityMetric, UnitSystem.Metric)/OverallRFFactor;
 
         [Label("Factored Tensile Capacity")]
         public string FactoredTensileCapacityDisplay =>
@@ -155,12 +154,12 @@ namespace Ixtador.Geogrids
         {
             Ixtador.Slope.Reinforcement.GeosyntheticCalculatedProperties properties = new Ixtador.Slope.Reinforcement.GeosyntheticCalculatedProperties();
             properties.foSDependent = IsFofSDependent;
-            properties.integrationOption = ForceDistribution == AddIns.ReinforcementShared.ForceDistributionType.Distributed ? Ixtador.Slope.Reinforcement.IntegrationOption.Advanced : Ixtador.Slope.Reinforcement.IntegrationOption.SimpleFriction;
+            properties.integrationOption = ForceDistribution == AddIns.ReinforcementShared.ForceDistributionType.Distributed ? Ixtador.Slope.Reinforcement.IntegrationOption.Average : Ixtador.Slope.Reinforcement.IntegrationOption.Point;
 
             properties.tensileCapacityReductionFactor = OverallRFFactor;
 
 
-            properties.tensileCapacity = unit.Convert(UnitKind.ForcePerWidth, TensileCapacityMetric, UnitSystem.US, UnitSystem.Metric);
+            properties.tensileCapacity = unit.Convert(UnitKind.ForcePerLength, TensileCapacityMetric, UnitSystem.Metric);
 
             properties.surfaceAreaFactor = SurfaceAreaFactor;
             properties.interfaceShearAngle = interfaceShearAngle; /*degrees*/

@@ -1,5 +1,4 @@
 using Ixtador;
-using Ixtador.Math;
 using Ixtador.AddIns.ReinforcementShared;
 
 namespace Ixtador.Geogrids

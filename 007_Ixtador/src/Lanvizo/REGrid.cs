@@ -160,7 +160,7 @@ public class REGrid : Geosynthetic
     [Label("Overall Reduction Factor")]
     public string OverallRFDisplay => OverallReductionFactor.PrettyPrintString(4);
     private double FactoredTensileCapacity => _unitSet.Convert(UnitKind.Force, TensileCapacityKn,
-        UnitSystem.SI, UnitSystem.English) / OverallReductionFactor;
+        UnitSystem.Metric) / OverallReductionFactor;
 
     [Label("Factored Tensile Capacity")]
     public string FactoredTensileCapacityDisplay =>
@@ -185,13 +185,13 @@ public class REGrid : Geosynthetic
             integrationOption =
                 ForceDistribution == ForceDistributionType.Distributed
                     ? IntegrationOption.Average
-                    : IntegrationOption.Singleton,
+                    : IntegrationOption.Point,
 
             pulloutReductionFactor = PulloutResistanceRF,
             interfaceAdhesion = _pulloutResistance,
 
             tensileCapacity =
-                _unitSet.Convert(UnitKind.Force, TensileCapacityKn, UnitSystem.SI, UnitSystem.English),
+                _unitSet.Convert(UnitKind.Force, TensileCapacityKn, UnitSystem.Metric),
             tensileCapacityReductionFactor = OverallReductionFactor,
 
             forceOrientation = ForceOrientation,

@@ -208,7 +208,7 @@ namespace Lanvizo
         [LabelAttribute("Overall Reduction Factor")]
         public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(TensileCapacityReductionFactor, 4);
 
-        private double FactoredTensileCapacityComputational => _unit.Convert(UnitKind.kTensile, TensileCapacity, UnitSystem.kMetric, UnitSystem.kImperial) / TensileCapacityReductionFactor;
+        private double FactoredTensileCapacityComputational => _unit.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric) / TensileCapacityReductionFactor;
 
         [LabelAttribute("Factored Tensile Capacity")]
         public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredTensileCapacityComputational, IsFofSDependent, _unit);
@@ -226,11 +226,11 @@ namespace Lanvizo
             var geoProperties = new GeosyntheticCalculatedProperties
             {
                 foSDependent = IsFofSDependent,
-                integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.kNumerical : IntegrationOption.kAnalytical,
+                integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average,
                 pulloutReductionFactor = PulloutResistanceRF,
                 interfaceAdhesion = _interfaceAdhesion,
                 forceOrientation = ForceOrientation,
-                tensileCapacity = _unit.Convert(UnitKind.kTensile, TensileCapacity, UnitSystem.kMetric, UnitSystem.kImperial),
+                tensileCapacity = _unit.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric),
                 tensileCapacityReductionFactor = TensileCapacityReductionFactor,
                 surfaceAreaFactor = SurfaceAreaFactor,
                 faceAnchorage = Anchorage,

@@ -270,7 +270,7 @@ namespace Norrovan
 		public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(this.OverallReductionFactor, 4);
 
 		private double FactoredTensileCapacity =>
-			this.Units.Convert(Ixtador.UnitKind.ForcePerWidth, this.LongTermTensileCapacity, Ixtador.UnitSystem.Metric, Ixtador.UnitSystem.US) / this.OverallReductionFactor;
+			this.Units.Convert(Ixtador.UnitKind.ForcePerLength, this.LongTermTensileCapacity, Ixtador.UnitSystem.Metric) / this.OverallReductionFactor;
 
 		[Ixtador.Label("Factored Tensile Capacity")]
 		public string FactoredTensileCapacityDisplay =>
@@ -301,12 +301,12 @@ namespace Norrovan
 			GeosyntheticCalculatedProperties Results = new();
 
 			Results.foSDependent = IsFofSDependent;
-			Results.integrationOption = ForceDistribution == ForceDistributionType.GeosyntheticLocalizedStrength ? IntegrationOption.Local : IntegrationOption.Global;
+			Results.integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average;
 			Results.surfaceAreaFactor = SurfaceAreaFactor;
 			Results.faceAnchorage = Anchorage;
 			Results.pulloutReductionFactor = ResRF;
 
-			Results.tensileCapacity = Units.Convert(Ixtador.UnitKind.ForcePerWidth, this.LongTermTensileCapacity, Ixtador.UnitSystem.Metric, Ixtador.UnitSystem.US);
+			Results.tensileCapacity = Units.Convert(Ixtador.UnitKind.ForcePerLength, this.LongTermTensileCapacity, Ixtador.UnitSystem.Metric);
 			Results.interfaceShearAngle = InterfaceShearAngle;
 
 			Results.forceOrientation = ForceOrientation;

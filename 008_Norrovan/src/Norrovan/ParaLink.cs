@@ -165,7 +165,7 @@ public class ParaLink : Geosynthetic
     private double DesignLifeFactor => DesignLife switch
     {
         _ when Analysis == CommonAnalysis.Seismic => 1.00,
-        _ when Temperature == CommonTemperature.Low
+        _ when Temperature == CommonTemperature.C20
             => DesignLife switch
             {
                 CommonDesignLife.Year2 => 1.29,
@@ -185,7 +185,7 @@ public class ParaLink : Geosynthetic
 
     private double PHFactor => (DesignLife, PH) switch
     {
-        _ when Temperature == CommonTemperature.Low
+        _ when Temperature == CommonTemperature.C20
             => DesignLife switch
         {
             _ when DesignLife == CommonDesignLife.Year2
@@ -400,9 +400,8 @@ public class ParaLink : Geosynthetic
 
     private double FactoredTensileCapacity =>
         m_unitSet.Convert(
-            UnitKind.ForceInKiloNewtonsPerMeter,
+            UnitKind.ForcePerLength,
             TensileCapacity,
-            UnitSystem.English,
             UnitSystem.Metric)
         / OverallRF;
 
@@ -557,14 +556,13 @@ public class ParaLink : Geosynthetic
         {
             foSDependent = IsFofSDependent,
             tensileCapacity = m_unitSet.Convert(
-                        UnitKind.ForceInKiloNewtonsPerMeter,
+                        UnitKind.ForcePerLength,
                         TensileCapacity,
-                        UnitSystem.English,
                         UnitSystem.Metric),
             integrationOption =
-                ForceDistribution is ForceDistributionType.Tension
-                    ? IntegrationOption.Access
-                    : IntegrationOption.Force,
+                ForceDistribution is ForceDistributionType.Concentrated
+                    ? IntegrationOption.Point
+                    : IntegrationOption.Average,
             tensileCapacityReductionFactor = OverallRF,
             pulloutReductionFactor = ResRF,
             interfaceShearAngle = InterfaceShearAngleDegrees,

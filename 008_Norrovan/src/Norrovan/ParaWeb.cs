@@ -1,9 +1,6 @@
 using Ixtador;
 using Ixtador.AddIns.ReinforcementShared;
-using Ixtador.AddOn;
-using Ixtador.Slope.Geometry;
 using Ixtador.Slope.Reinforcement;
-using Ixtador.UserInterface;
 
 namespace Norrovan
 {
@@ -269,8 +266,8 @@ namespace Norrovan
             {
                 switch (Analysis)
                 {
-                    case CommonAnalysis.ReproducibilityFactor:
-                        if (Temperature == CommonTemperature.Below25)
+                    case CommonAnalysis.Static:
+                        if (Temperature == CommonTemperature.C20)
                         {
                             switch (DesignLife)
                             {
@@ -306,7 +303,7 @@ namespace Norrovan
         {
             get
             {
-                if (Temperature == CommonTemperature.Below25)
+                if (Temperature == CommonTemperature.C20)
                 {
                     if (DesignLife == CommonDesignLife.Year2)
                     {
@@ -484,7 +481,7 @@ namespace Norrovan
         [Label("Overall Reduction Factor")]
         public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(OverallReductionFactor, 4);
 
-        double PerpendicularFactoredCapacity => units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.MetricEnvironmental, UnitSystem.Mks) / OverallReductionFactor;
+        double PerpendicularFactoredCapacity => units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.Metric) / OverallReductionFactor;
 
         [Label("Factored Tensile Capacity")]
         public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(PerpendicularFactoredCapacity, IsFofSDependent, units);
@@ -532,14 +529,14 @@ namespace Norrovan
         {
             GeosyntheticCalculatedProperties p = new GeosyntheticCalculatedProperties();
             p.foSDependent = new bool?(IsFofSDependent);
-            p.integrationOption = new IntegrationOption?(ForceDistribution == ForceDistributionType.Integrated ? IntegrationOption.SimpsonMethod : IntegrationOption.Incremental);
+            p.integrationOption = new IntegrationOption?(ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point);
             p.interfaceShearAngle = new double?(InterfaceShearAngle);
             p.interfaceAdhesion = new double?(interfaceAdhesion);
             p.pulloutReductionFactor = new double?(ResRF);
             p.faceAnchorage = new bool?(Anchorage);
             p.surfaceAreaFactor = new double?(SurfaceAreaFactor);
             p.forceOrientation = new double?(ForceOrientation);
-            p.tensileCapacity = new double?(units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.MetricEnvironmental, UnitSystem.Mks));
+            p.tensileCapacity = new double?(units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.Metric));
             p.tensileCapacityReductionFactor = new double?(OverallReductionFactor);
             SetProperties(p);
         }

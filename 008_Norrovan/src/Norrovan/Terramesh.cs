@@ -99,7 +99,7 @@ namespace Norrovan
         public string OverallRFDisplay => OverallRF.PrettyPrintString(4u);
 
         // Terramesh Factored Tensile Capacity:
-        private double FactoredTensileCapacity => unitSet.Convert(UnitKind.Force, TensileCapacity, UnitSystem.Imperial, UnitSystem.Metric) / OverallRF;
+        private double FactoredTensileCapacity => unitSet.Convert(UnitKind.Force, TensileCapacity, UnitSystem.Metric) / OverallRF;
 
         [Label(ReinforcementLabels.FactoredTensileCapacity)]
         public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredTensileCapacity, IsFofSDependent, unitSet);
@@ -131,7 +131,7 @@ namespace Norrovan
         }
         // Interface Adhesion:
         [Label(ReinforcementLabels.InterfaceAdhesion)]
-        public string InterfaceAdhesionDisplay => interfaceAdhesion.ToString(CultureInfo.CurrentCulture) + unitSet.GetStressString();
+        public string InterfaceAdhesionDisplay => interfaceAdhesion.ToString(CultureInfo.CurrentCulture) + (unitSet.IsMetric() ? " kPa" : " psf");
 
         // Terramesh Surface Area Factor
         [Label(ReinforcementLabels.SurfaceAreaFactor)]
@@ -141,14 +141,14 @@ namespace Norrovan
         public void Initialize()
         {
             var properties = new GeosyntheticCalculatedProperties();
-            properties.tensileCapacity = unitSet.Convert(UnitKind.Force, TensileCapacity, UnitSystem.Imperial, UnitSystem.Metric);
+            properties.tensileCapacity = unitSet.Convert(UnitKind.Force, TensileCapacity, UnitSystem.Metric);
             properties.tensileCapacityReductionFactor = OverallRF;
             properties.interfaceShearAngle = InterfaceShearAngle;
             properties.pulloutReductionFactor = ResRF;
             properties.surfaceAreaFactor = SurfaceAreaFactor;
             properties.faceAnchorage = Anchorage;
             properties.forceOrientation = ForceOrientation;
-            properties.integrationOption = ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Distributed : IntegrationOption.Concentrated;
+            properties.integrationOption = ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point;
             properties.interfaceAdhesion = interfaceAdhesion;
             properties.foSDependent = IsFofSDependent;
             base.SetProperties(properties);

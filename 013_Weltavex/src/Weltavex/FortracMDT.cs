@@ -278,7 +278,7 @@ namespace Weltavex
         [Label("Overall Reduction Factor")]
         public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(zlOverallReducFactor, 4);
 
-        private double FactoredResistance => zUnits.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric, UnitSystem.Default) / zlOverallReducFactor;
+        private double FactoredResistance => zUnits.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric) / zlOverallReducFactor;
 
         [Label("Factored Tensile Capacity")]
         public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredResistance, IsFofSDependent, zUnits);
@@ -306,11 +306,11 @@ namespace Weltavex
         {
             var properties = new GeosyntheticCalculatedProperties();
             properties.foSDependent = IsFofSDependent;
-            properties.integrationOption = ForceDistribution == ForceDistributionType.Axial ? IntegrationOption.Multiple : IntegrationOption.Single;
+            properties.integrationOption = ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point;
             properties.interfaceAdhesion = zmInterfaceAdhesion;
             properties.interfaceShearAngle = InterfaceShearAngle;
             properties.surfaceAreaFactor = SurfaceAreaFactor;
-            properties.tensileCapacity = zUnits.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric, UnitSystem.Default);
+            properties.tensileCapacity = zUnits.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric);
             properties.faceAnchorage = Anchorage;
             properties.pulloutReductionFactor = ResRF;//Don't apply factor to the PULLOUT, the reduction factor should be applied to the TENSILE capacity by decreasing the capacity used.
             properties.tensileCapacityReductionFactor = zlOverallReducFactor;

@@ -403,7 +403,7 @@ public class FortracMDT_ISO : Geosynthetic
         get
         {
             // Convert capacity from base unit kN/m to current display units before applying Reduction factors.
-            return _unitSet.Convert(UnitKind.FORCE_OVER_LENGTH, TC_kN_per_m, UnitSystem.BASE, UnitSystem.CURR) / RF;
+            return _unitSet.Convert(UnitKind.ForcePerLength, TC_kN_per_m, UnitSystem.Metric) / RF;
         }
     }
 
@@ -455,11 +455,11 @@ public class FortracMDT_ISO : Geosynthetic
         GeosyntheticCalculatedProperties props = new GeosyntheticCalculatedProperties
         {
             foSDependent = IsFofSDependent,
-            integrationOption = (ForceDistribution == ForceDistributionType.Distributed) ? IntegrationOption.DistributedForce : IntegrationOption.ConcentratedForce,
+            integrationOption = (ForceDistribution == ForceDistributionType.Distributed) ? IntegrationOption.Average : IntegrationOption.Point,
             interfaceAdhesion = _interfaceAdhesion,
             interfaceShearAngle = InterfaceShearAngle_δ_deg,
             surfaceAreaFactor = SurfaceAreaFactor,
-            tensileCapacity = _unitSet.Convert(UnitKind.FORCE_OVER_LENGTH, TC_kN_per_m, UnitSystem.BASE, UnitSystem.CURR),
+            tensileCapacity = _unitSet.Convert(UnitKind.ForcePerLength, TC_kN_per_m, UnitSystem.Metric),
             faceAnchorage = Anchorage,
             pulloutReductionFactor = ResRF,
             tensileCapacityReductionFactor = RF,

@@ -321,7 +321,7 @@ namespace Weltavex
         /// </summary>
         /// <value>The tensile capacity converted to current display units.</value>
         private double TensileCapacityCurrentUnits =>
-            m_unit.Convert(UnitKind.tensile, TensileCapacityMetric, UnitSystem.si, UnitSystem.english);
+            m_unit.Convert(UnitKind.ForcePerLength, TensileCapacityMetric, UnitSystem.Metric);
 
         /// <summary>
         /// Calculates the factored tensile capacity based on CD.
@@ -400,7 +400,7 @@ namespace Weltavex
         {
             GeosyntheticCalculatedProperties props = new GeosyntheticCalculatedProperties();
             props.foSDependent = IsFofSDependent;
-            props.integrationOption = ForceDistribution == ForceDistributionType.Direct ? IntegrationOption.Parallel : IntegrationOption.Axial;
+            props.integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average;
             props.interfaceAdhesion = m_interfaceAdhesion;
             props.interfaceShearAngle = CalculatedInterfaceShearAngleDegrees;
             props.surfaceAreaFactor = SurfaceAreaFactor;

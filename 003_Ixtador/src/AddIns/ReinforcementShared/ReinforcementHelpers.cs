@@ -10,7 +10,7 @@ namespace Ixtador.AddIns.ReinforcementShared
     {
         public static string PrettyPrintString(double value, uint decimals)
         {
-            string format = "";
+            string format = "0.";
             for (int i = 0; i < decimals; i++)
                 format += ('0');
             return value.ToString(format, System.Globalization.CultureInfo.CurrentCulture);
@@ -23,7 +23,7 @@ namespace Ixtador.AddIns.ReinforcementShared
 
         public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit)
         {
-            return PrettyPrintString(unit.Convert(UnitKind.ForcePerWidth, tensileCapacityMetric, UnitSystem.US, UnitSystem.Metric)) +
+            return PrettyPrintString(unit.Convert(UnitKind.ForcePerLength, tensileCapacityMetric, UnitSystem.Metric)) +
                   (unit.IsMetric() ? " kN/m" : " lb/ft");
         }
         public static string FactoredTensileCapacityDisplay(double factoredTCComputational, bool isFOSDependent, UnitSet unit)

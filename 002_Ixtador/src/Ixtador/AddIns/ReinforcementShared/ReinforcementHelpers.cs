@@ -6,9 +6,9 @@ namespace Ixtador.AddIns.ReinforcementShared
 {
 	public static partial class ReinforcementHelpers
 	{
-		private const string MetricForceSuffix = "";
-		private const string UsForceSuffix = "";
-		private const string FosDependentSuffix = "";
+		private const string MetricForceSuffix = " kN/m";
+		private const string UsForceSuffix = " lb/ft";
+		private const string FosDependentSuffix = " / FoS";
 		private const string UnitSetDocumentKey = "";
 
 		public static string PrettyPrintString(double value)
@@ -16,9 +16,14 @@ namespace Ixtador.AddIns.ReinforcementShared
 			return PrettyPrintString(value, 2u);
 		}
 
+		public static string PrettyPrintString(double value, uint decimals)
+		{
+			return value.ToString("0." + new string('0', (int)decimals), System.Globalization.CultureInfo.CurrentCulture);
+		}
+
 		public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit)
 		{
-			return PrettyPrintString(unit.Convert(UnitKind.Force, tensileCapacityMetric, UnitSystem.Metric, UnitSystem.US))
+			return PrettyPrintString(unit.Convert(UnitKind.Force, tensileCapacityMetric, UnitSystem.Metric))
 				+ (unit.IsMetric() ? MetricForceSuffix : UsForceSuffix);
 		}
 

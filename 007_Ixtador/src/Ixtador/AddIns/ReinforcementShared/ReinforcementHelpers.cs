@@ -7,9 +7,9 @@ namespace Ixtador.AddIns.ReinforcementShared
 {
     public static class ReinforcementHelpers
     {
-        public static string PrettyPrintString(double value, uint decimals)
+        public static string PrettyPrintString(this double value, uint decimals)
         {
-            string decimalString = "";
+            string decimalString = "0.";
             for (int i = 0; i < decimals; i++)
             {
                 decimalString += "0";
@@ -17,14 +17,14 @@ namespace Ixtador.AddIns.ReinforcementShared
             return value.ToString(decimalString, CultureInfo.CurrentCulture);
         }
 
-        public static string PrettyPrintString(double value)
+        public static string PrettyPrintString(this double value)
         {
             return PrettyPrintString(value, 2);
         }
 
         public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit)
         {
-            return PrettyPrintString(unit.Convert(UnitKind.kTensile, tensileCapacityMetric, UnitSystem.kMetric, UnitSystem.kImperial)) + 
+            return PrettyPrintString(unit.Convert(UnitKind.ForcePerLength, tensileCapacityMetric, UnitSystem.Metric)) + 
                    (unit.IsMetric() ? " kN/m" : " lb/ft");
         }
 

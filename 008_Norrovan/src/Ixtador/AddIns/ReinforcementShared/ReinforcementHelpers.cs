@@ -17,8 +17,8 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <param name="value">double value to print</param>
 		/// <param name="decimals">number of decimal places to include</param>
 		/// <returns>formatted string</returns>
-		public static string PrettyPrintString(double value, uint decimals) {
-			string numDecimals = "";
+		public static string PrettyPrintString(this double value, uint decimals) {
+			string numDecimals = "0.";
 			for (uint i = 0; i < decimals; i++) {
 				numDecimals += "0";
 			}
@@ -30,7 +30,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <param name="value">double value to print (two decimal places are used)</param>
 		/// <returns>formatted string</returns>
 		/// </summary>
-		public static string PrettyPrintString(double value) {
+		public static string PrettyPrintString(this double value) {
 			uint decimals = 2;
 			return PrettyPrintString(value, decimals);
 		}
@@ -42,7 +42,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <param name="unit">the current document's unit</param>
 		/// <returns> formated string of tensionK for reinforcement element</returns>
 		public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit) {
-			return PrettyPrintString(unit.Convert(UnitKind.Force, tensileCapacityMetric, UnitSystem.Metric, UnitSystem.Current)) + (unit.IsMetric() ? Constants.NaturalForcePerMeterString : Constants.ImperialForcePerMeterString);
+			return PrettyPrintString(unit.Convert(UnitKind.Force, tensileCapacityMetric, UnitSystem.Metric)) + (unit.IsMetric() ? " kN/m" : " lb/ft");
 		}
 
 
@@ -54,7 +54,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <param name="unit">current document's unit</param>
 		/// <returns>formatted string representing factored tensile capacity</returns>
 		public static string FactoredTensileCapacityDisplay(double factoredTCComputational, bool isFOSDependent, UnitSet unit) {
-			return PrettyPrintString(factoredTCComputational) + (unit.IsMetric() ? Constants.NaturalForcePerMeterString : Constants.ImperialForcePerMeterString) + (isFOSDependent ? Constants.FactoredTensileCapacity : String.Empty);
+			return PrettyPrintString(factoredTCComputational) + (unit.IsMetric() ? " kN/m" : " lb/ft") + (isFOSDependent ? " / FoS" : String.Empty);
 		}
 
 		/// <summary>
@@ -62,8 +62,8 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// </summary>
 		/// <returns>a unit set based on this add in/document</returns>
 		public static UnitSet CreateUnitSet() {
-			int language = Document.Get("language");
-			return new UnitSet(language);
+			string unitSystem = Document.Get("language");
+			return new UnitSet(unitSystem);
 		}
 		#endregion
 
@@ -76,12 +76,12 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <param name="forceOrientationValue">the force orientation value of the object</param>
 		/// <returns>the current force orientation value based on the force distribution</returns>
 		public static double GetForceOrientation(ForceDistributionType forceDistribution, double forceOrientationValue) {
-			// when the force distribution is not trapezoidal then we return the property value
-			if (forceDistribution != ForceDistributionType.Trapezoidal) {
+			// when the force distribution is not distributed then we return the property value
+			if (forceDistribution != ForceDistributionType.Distributed) {
 				return forceOrientationValue;
 			}
 
-			// the force distribution is trapezoidal, we always return 0 from this function
+			// the force distribution is distributed, we always return 0 from this function
 			return 0.0;
 		}
 
@@ -92,14 +92,14 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <param name="value">the incoming value for force orientation</param>
 		/// <returns>the set value that will be stored in the object (can be notify propert changed)</returns>
 		public static double SetForceOrientation(ForceDistributionType forceDistribution, double value) {
-			// when force distribution is not trapezoidal, we can have a data input for force orientation
-			if (forceDistribution != ForceDistributionType.Trapezoidal) {
+			// when force distribution is not distributed, we can have a data input for force orientation
+			if (forceDistribution != ForceDistributionType.Distributed) {
 
 				// we clamp the value between 0 and 1 here
 				return Math.Max(0.0, Math.Min(1.0, value));
 			}
 
-			// we always set the force orientation to 0 when the distribution is trapezoidal
+			// we always set the force orientation to 0 when the distribution is distributed
 			return 0.0;
 		}
 

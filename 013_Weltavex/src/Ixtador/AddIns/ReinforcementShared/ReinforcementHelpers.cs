@@ -24,8 +24,8 @@ namespace Ixtador.AddIns.ReinforcementShared
 
         public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit)
         {
-            return PrettyPrintString(unit.Convert(UnitKind.tensile, tensileCapacityMetric,
-                       UnitSystem.si, UnitSystem.english)) + (unit.IsMetric() ? " kN/m" : " lb/ft");
+            return PrettyPrintString(unit.Convert(UnitKind.ForcePerLength, tensileCapacityMetric,
+                       UnitSystem.Metric)) + (unit.IsMetric() ? " kN/m" : " lb/ft");
         }
 
         public static string FactoredTensileCapacityDisplay(double factoredTCComputational, bool isFOSDependent, UnitSet unit)
@@ -41,7 +41,7 @@ namespace Ixtador.AddIns.ReinforcementShared
 
         public static double GetForceOrientation(ForceDistributionType forceDistribution, double forceOrientationValue)
         {
-            if (forceDistribution == ForceDistributionType.Direct)
+            if (forceDistribution == ForceDistributionType.Concentrated)
             {
                 return forceOrientationValue;
             }
@@ -50,7 +50,7 @@ namespace Ixtador.AddIns.ReinforcementShared
 
         public static double SetForceOrientation(ForceDistributionType forceDistribution, double value)
         {
-            if (forceDistribution == ForceDistributionType.Direct)
+            if (forceDistribution == ForceDistributionType.Concentrated)
             {
                 return Math.Max(0, Math.Min(1, value));
             }
