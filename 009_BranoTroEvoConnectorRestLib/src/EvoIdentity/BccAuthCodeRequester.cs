@@ -102,8 +102,12 @@ public class BccAuthCodeRequester
         var pipeName = "evoconnector_" + Guid.NewGuid();
 
         // Must run before the token request so the redirect launches the handler with this pipe
-        // name.
-        UpdateRegistry_Unsafe(env, pipeName);
+        // name. Only Windows has the registry; elsewhere the desktop connection client finds the
+        // handler and the waiting pipe itself.
+        if (OperatingSystem.IsWindows())
+        {
+            UpdateRegistry_Unsafe(env, pipeName);
+        }
 
         var logger = Logging.Factory.CreateLogger<BccAuthCodeRequester>();
 
@@ -126,6 +130,7 @@ public class BccAuthCodeRequester
         return await GetAuthCodeThroughNamedPipe(pipeName, state);
     }
 
+    [System.Runtime.Versioning.SupportedOSPlatform("windows")]
     private static void UpdateRegistry_Unsafe(EvoEnvironment env, string pipeName)
     {
         var redirectUri = new Uri(env.RedirectUriBcc);
