@@ -27,6 +27,9 @@ namespace BranoTro.Evo.ConnectorGUI
         /// </summary>
         private FormWithExternalParent()
         {
+#if NETFRAMEWORK
+            NetFrameworkCompat.UseDesignFont(this);
+#endif
             InitializeComponent();
         }
 

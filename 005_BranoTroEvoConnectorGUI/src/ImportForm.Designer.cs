@@ -88,11 +88,11 @@ namespace BranoTro.Evo.ConnectorGUI
             txtSearchBox.Name = "txtSearchBox";
             txtSearchBox.Size = new Size(610, 23);
             txtSearchBox.TabIndex = 0;
-            pnlSearch.Controls.Add(txtSearchBox);
-            pnlSearch.Controls.Add(lblSearch);
             pnlSearch.Dock = DockStyle.Top;
             pnlSearch.Name = "pnlSearch";
             pnlSearch.Size = new Size(670, 35);
+            pnlSearch.Controls.Add(txtSearchBox);
+            pnlSearch.Controls.Add(lblSearch);
             // 
             // pnlObjects: the object page
             // 
@@ -121,14 +121,14 @@ namespace BranoTro.Evo.ConnectorGUI
             // 
             // pnlBottom
             // 
+            pnlBottom.Dock = DockStyle.Bottom;
+            pnlBottom.Name = "pnlBottom";
+            pnlBottom.Size = new Size(694, 35);
             pnlBottom.Controls.Add(pbQuery);
             pnlBottom.Controls.Add(btnBack);
             pnlBottom.Controls.Add(btnImport);
             pnlBottom.Controls.Add(btnSelectVersion);
             pnlBottom.Controls.Add(btnCancel);
-            pnlBottom.Dock = DockStyle.Bottom;
-            pnlBottom.Name = "pnlBottom";
-            pnlBottom.Size = new Size(694, 35);
             // 
             // ImportForm
             // 

@@ -7,6 +7,9 @@ namespace BranoTro.Evo.ConnectorGUI
     {
         public PublishEditPathForm()
         {
+#if NETFRAMEWORK
+            NetFrameworkCompat.UseDesignFont(this);
+#endif
             InitializeComponent();
         }
 

@@ -11,6 +11,9 @@ public partial class PublishSelection : UserControl
 
   public PublishSelection()
   {
+#if NETFRAMEWORK
+    NetFrameworkCompat.UseDesignFont(this);
+#endif
     InitializeComponent();
     Click += (_, _) => PublishSelection_Click();
   }
