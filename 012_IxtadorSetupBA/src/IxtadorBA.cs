@@ -379,6 +379,18 @@ namespace Ixtador.Setup.BA
 
             RootViewModel rootViewModel = new RootViewModel();
             DiagLog("RootViewModel created.");
+            if (Model.Command.Display != Display.Full)
+            {
+                // Without a full UI nobody closes the window (Quiet has none), so the loop ends
+                // once setup has applied or failed.
+                rootViewModel.PropertyChanged += (s, args) =>
+                {
+                    if (rootViewModel.State == InstallationState.Applied || rootViewModel.State == InstallationState.Failed)
+                    {
+                        Dispatcher.InvokeShutdown();
+                    }
+                };
+            }
             engine.Log(LogLevel.Verbose, "RootViewModel created.");
 
             // Quiet and other display modes create no window, so RootView stays null there.

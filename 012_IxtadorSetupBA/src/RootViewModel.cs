@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -116,22 +117,32 @@ namespace Ixtador.Setup.BA
                     {
                         // The inner view is refreshed only after detection and only with a full
                         // UI. Other display modes never swap views here.
-                        IxtadorBA.Dispatcher.BeginInvoke(new Action(() =>
-                        {
-                            // Errors are logged instead of escaping the dispatcher callback.
-                            try
-                            {
-                                if (IxtadorBA.RootView != null)
-                                    IxtadorBA.RootView.UpdateInnerView();
-                            }
-                            catch (Exception ex)
-                            {
-                                IxtadorBA.DiagLog($"UpdateInnerView exception: {ex}");
-                            }
-                        }));
+                        UpdateInnerViewLater();
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Kept out of the State setter so that the state logic also runs where WPF's dispatcher
+        /// can't be loaded (the tests on Linux).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void UpdateInnerViewLater()
+        {
+            IxtadorBA.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                // Errors are logged instead of escaping the dispatcher callback.
+                try
+                {
+                    if (IxtadorBA.RootView != null)
+                        IxtadorBA.RootView.UpdateInnerView();
+                }
+                catch (Exception ex)
+                {
+                    IxtadorBA.DiagLog($"UpdateInnerView exception: {ex}");
+                }
+            }));
         }
 
         /// <summary>

@@ -840,7 +840,7 @@ namespace Ixtador.Setup.BA.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Windows must be restarted to complete the installation of GeoStudio {{0}. Please save your work, then restart your computer at your next convenient opportunity..
+        ///   Looks up a localized string similar to Windows must be restarted to complete the installation of GeoStudio {0}. Please save your work, then restart your computer at your next convenient opportunity..
         /// </summary>
         public static string RestartDescription {
             get {

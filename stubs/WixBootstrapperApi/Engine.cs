@@ -1,0 +1,175 @@
+// Stand-in for the native installer engine that hosts the bootstrapper application. It keeps the
+// engine variables, writes the engine log, reports the related bundles it is given as detected,
+// plans whatever it is asked to, and applies its packages in order, stopping at the first that
+// fails or when the application cancels. The native engine can't be had here.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace WixToolset.BootstrapperApplicationApi
+{
+    /// <summary>A bundle of the same family found installed on this machine.</summary>
+    public record RelatedBundle(string ProductCode, string Version);
+
+    /// <summary>A package of the chain and the HRESULT its execution ends with.</summary>
+    public record Package(string Id, int Result);
+
+    public sealed class Engine : IEngine
+    {
+        /// <summary>HRESULT_FROM_WIN32(ERROR_INSTALL_USEREXIT).</summary>
+        public const int UserCanceled = unchecked((int)0x80070642);
+
+        readonly BootstrapperApplication application;
+        readonly Dictionary<string, string> variables = new Dictionary<string, string>(StringComparer.Ordinal);
+
+        public Engine(BootstrapperApplication application)
+        {
+            this.application = application;
+        }
+
+        public List<RelatedBundle> RelatedBundles { get; } = new List<RelatedBundle>();
+
+        public List<Package> Packages { get; } = new List<Package>();
+
+        public bool RestartRequired { get; set; }
+
+        public LaunchAction? PlannedAction { get; private set; }
+
+        public int? ExitCode { get; private set; }
+
+        public bool SplashScreenClosed { get; private set; }
+
+        public void Log(LogLevel level, string message)
+        {
+            string line = string.Format(CultureInfo.InvariantCulture, "[{0:X4}:{1:X4}][{2:yyyy-MM-ddTHH:mm:ss}]{3}000: {4}",
+                Environment.ProcessId, Environment.CurrentManagedThreadId, DateTime.Now, level == LogLevel.Error ? "e" : "i", message);
+            WriteLog(line);
+        }
+
+        public void Detect()
+        {
+            foreach (RelatedBundle bundle in RelatedBundles)
+            {
+                application.RaiseDetectRelatedBundle(new DetectRelatedBundleEventArgs(bundle.ProductCode, bundle.Version));
+            }
+            application.RaiseDetectComplete(new DetectCompleteEventArgs(0));
+        }
+
+        public void Plan(LaunchAction action)
+        {
+            PlannedAction = action;
+            application.RaisePlanComplete(new PlanCompleteEventArgs(0));
+        }
+
+        public void Apply(IntPtr hwndParent)
+        {
+            application.RaiseApplyBegin();
+
+            int status = 0;
+            for (int i = 0; i < Packages.Count; i++)
+            {
+                Package package = Packages[i];
+                var progress = new ProgressEventArgs(package.Id, (i + 1) * 100 / Packages.Count);
+                application.RaiseProgress(progress);
+                if (progress.Cancel)
+                {
+                    status = UserCanceled;
+                    break;
+                }
+
+                WriteLog(string.Format(CultureInfo.InvariantCulture, "[{0:X4}:{1:X4}][{2:yyyy-MM-ddTHH:mm:ss}]i319: Applied execute package: {3}, result: 0x{4:x}",
+                    Environment.ProcessId, Environment.CurrentManagedThreadId, DateTime.Now, package.Id, package.Result));
+                if (package.Result < 0)
+                {
+                    status = package.Result;
+                    break;
+                }
+            }
+
+            application.RaiseApplyComplete(new ApplyCompleteEventArgs(status, status >= 0 && RestartRequired));
+        }
+
+        public void Quit(int exitCode) => ExitCode = exitCode;
+
+        public void CloseSplashScreen() => SplashScreenClosed = true;
+
+        public bool ContainsVariable(string name) => variables.ContainsKey(name);
+
+        public string GetVariableString(string name) => variables[name];
+
+        public void SetVariableString(string name, string value, bool formatted) => variables[name] = value;
+
+        void WriteLog(string line)
+        {
+            if (variables.TryGetValue("WixBundleLog", out string path) && !string.IsNullOrEmpty(path))
+            {
+                File.AppendAllText(path, line + Environment.NewLine);
+            }
+            else
+            {
+                Console.Error.WriteLine(line);
+            }
+        }
+    }
+
+    /// <summary>The command line the engine was started with.</summary>
+    public sealed class Command : IBootstrapperCommand
+    {
+        public Command(LaunchAction action, Display display, string commandLine = "", string layoutDirectory = null)
+        {
+            Action = action;
+            Display = display;
+            CommandLine = commandLine;
+            LayoutDirectory = layoutDirectory;
+        }
+
+        public LaunchAction Action { get; }
+        public Display Display { get; }
+        public string CommandLine { get; }
+        public string LayoutDirectory { get; }
+
+        /// <summary>Reads -quiet, -passive, -uninstall, -repair, -modify and -layout [folder].</summary>
+        public static Command Parse(string[] args)
+        {
+            LaunchAction action = LaunchAction.Install;
+            Display display = Display.Full;
+            string layoutDirectory = null;
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i].TrimStart('-', '/').ToLowerInvariant())
+                {
+                    case "quiet": display = Display.Quiet; break;
+                    case "passive": display = Display.Passive; break;
+                    case "uninstall": action = LaunchAction.Uninstall; break;
+                    case "repair": action = LaunchAction.Repair; break;
+                    case "modify": action = LaunchAction.Modify; break;
+                    case "layout":
+                        action = LaunchAction.Layout;
+                        if (i + 1 < args.Length && !args[i + 1].StartsWith('-') && !args[i + 1].StartsWith('/'))
+                        {
+                            layoutDirectory = args[++i];
+                        }
+                        break;
+                }
+            }
+            return new Command(action, display, string.Join(" ", args), layoutDirectory);
+        }
+    }
+
+    public static class ManagedBootstrapperApplication
+    {
+        /// <summary>
+        /// Hosts the application the way the engine does: creates it with the engine and the
+        /// command line of this process, then runs it until it returns.
+        /// </summary>
+        public static void Run(BootstrapperApplication application)
+        {
+            var engine = new Engine(application);
+            engine.SetVariableString("WixBundleLog", Path.Combine(Path.GetTempPath(), "Setup.log"), false);
+            application.Create(engine, Command.Parse(Environment.GetCommandLineArgs().Skip(1).ToArray()));
+            application.Start();
+        }
+    }
+}
