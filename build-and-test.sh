@@ -7,6 +7,11 @@ status=0
 dotnet build All.sln -c Release -nologo -v q || exit 1
 dotnet test All.sln -c Release --no-build -nologo 2>&1 | tee "$log" || status=1
 # Further test runs (the net48 WinForms tests under Mono) append to "$log" here.
+# The net48 WinForms dialog tests run under Mono with Xvfb (xunit console runner copied beside them).
+gui=$(cd tests/ConnectorGUI.Tests/bin/Release/net48 && xvfb-run -a mono xunit.console.exe ConnectorGUI.Tests.dll 2>&1 | grep -v '^SendMessage (')
+echo "$gui"
+read -r total errors failures skipped < <(echo "$gui" | sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p')
+echo "ConnectorGUI.Tests (Mono): Passed: $(( ${total:-0} - ${failures:-0} - ${skipped:-0} )), Failed: $(( ${errors:-1} + ${failures:-0} ))" | tee -a "$log"
 passed=$(grep -oE 'Passed: +[0-9]+' "$log" | grep -oE '[0-9]+' | paste -sd+ - | bc)
 failed=$(grep -oE 'Failed: +[0-9]+' "$log" | grep -oE '[0-9]+' | paste -sd+ - | bc)
 echo "${passed:-0} passed, ${failed:-0} failed"
