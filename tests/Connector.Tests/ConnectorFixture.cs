@@ -1,0 +1,110 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using BranoTro.EvoService.V1;
+using Grpc.Net.Client;
+using Xunit;
+
+namespace Connector.Tests;
+
+/// <summary>
+/// Starts the connector once for the test collection with the README's start command,
+/// <c>dotnet BranoTro.Evo.Connector.dll launch-service &lt;client-id&gt; --port N --version X --high-dpi-mode M</c>,
+/// on a free loopback port, and waits until it answers CommunicateWithConnector.
+/// </summary>
+public class ConnectorFixture : IAsyncLifetime
+{
+    public const string ClientId = "connector-tests";
+
+    private Process? _process;
+    private readonly StringBuilder _output = new();
+
+    public int Port { get; private set; }
+    public GrpcChannel Channel { get; private set; } = null!;
+    public Evo.EvoClient Client { get; private set; } = null!;
+
+    /// <summary>What the connector printed so far, for failure messages.</summary>
+    public string Output { get { lock (_output) return _output.ToString(); } }
+
+    /// <summary>Arguments after the port, version and DPI mode; a subclass may add, e.g., --uat.</summary>
+    protected virtual IEnumerable<string> ExtraArguments => [];
+
+    /// <summary>Runs before the connector starts; a subclass may start other servers here.</summary>
+    protected virtual Task BeforeStartAsync() => Task.CompletedTask;
+
+    public static string ConnectorDll => typeof(ConnectorFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>()
+        .Single(a => a.Key == "ConnectorDll").Value!;
+
+    public static int FreeLoopbackPort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    public async Task InitializeAsync()
+    {
+        await BeforeStartAsync();
+        Port = FreeLoopbackPort();
+        var dll = Path.GetFullPath(ConnectorDll);
+        var start = new ProcessStartInfo("dotnet")
+        {
+            WorkingDirectory = Path.GetDirectoryName(dll)!,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        foreach (var arg in new[] { dll, "launch-service", ClientId, "--port", Port.ToString(), "--version", "1.0.0.0", "--high-dpi-mode", "SystemAware" }.Concat(ExtraArguments))
+            start.ArgumentList.Add(arg);
+
+        _process = Process.Start(start)!;
+        _process.OutputDataReceived += (_, e) => { lock (_output) _output.AppendLine(e.Data); };
+        _process.ErrorDataReceived += (_, e) => { lock (_output) _output.AppendLine(e.Data); };
+        _process.BeginOutputReadLine();
+        _process.BeginErrorReadLine();
+
+        // Plain HTTP/2 (prior knowledge), as the connector listens without TLS.
+        Channel = GrpcChannel.ForAddress($"http://localhost:{Port}");
+        Client = new Evo.EvoClient(Channel);
+
+        var deadline = DateTime.UtcNow.AddSeconds(60);
+        while (true)
+        {
+            if (_process.HasExited)
+                throw new InvalidOperationException($"The connector exited with {_process.ExitCode}:\n{Output}");
+            try
+            {
+                var reply = await Client.CommunicateWithConnectorAsync(new(), deadline: DateTime.UtcNow.AddSeconds(5));
+                if (reply.Value)
+                    return;
+            }
+            catch (Grpc.Core.RpcException) when (DateTime.UtcNow < deadline)
+            {
+            }
+            await Task.Delay(200);
+        }
+    }
+
+    public Task DisposeAsync()
+    {
+        Channel?.Dispose();
+        if (_process is { HasExited: false })
+        {
+            _process.Kill(entireProcessTree: true);
+            _process.WaitForExit(10_000);
+        }
+        _process?.Dispose();
+        return Task.CompletedTask;
+    }
+}
+
+/// <summary>Test classes marked [Collection(ConnectorCollection.Name)] share one running connector.</summary>
+[CollectionDefinition(Name)]
+public class ConnectorCollection : ICollectionFixture<ConnectorFixture>
+{
+    public const string Name = "Connector";
+}
