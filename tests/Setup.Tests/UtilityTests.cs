@@ -22,7 +22,7 @@ public class UtilityTests
         using var world = new SetupWorld();
         world.WriteProgram("Bin/GeoLicense.exe", """
             [ "$1" = "/tscheck" ] || exit 3
-            printf 'idle\r\nbind\r\nopenStorage\r\n---- GeoLicenseService ---\r\nPCS Server alpha\r\n\r\nPCS Server beta\r\n----\r\nPCS Server after\r\n'
+            printf 'idle\r\nbind\r\nopenStorage\r\n---- license service ---\r\nPCS Server alpha\r\n\r\nPCS Server beta\r\n----\r\nPCS Server after\r\n'
             """);
 
         CheckResult result = Utility.IxtadorTrustedStorageCheck(world.Folder);

@@ -44,6 +44,18 @@ public class ViewModelTests
     }
 
     [Fact]
+    public void Apply_that_needs_a_restart_says_so_with_the_version()
+    {
+        using var world = new SetupWorld(bundleVersion: Bundle);
+        world.Engine.RestartRequired = true;
+
+        var (root, states) = Start(world);
+
+        Assert.Equal(InstallationState.Applied, states.Last());
+        Assert.EndsWith(string.Format(IxtadorBA.GetLocalizedString("RestartDescription"), Bundle), root.InstallationViewModel.AppliedDescription);
+    }
+
+    [Fact]
     public void Failed_apply_shows_the_failure_and_hands_its_result_to_the_engine()
     {
         using var world = new SetupWorld();
