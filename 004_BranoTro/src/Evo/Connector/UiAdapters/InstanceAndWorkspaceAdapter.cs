@@ -1,4 +1,5 @@
 using BranoTro.Evo.ConnectorGUI;
+using BranoTro.Evo.ConnectorRestLib;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity.V2;
 using BranoTro.Evo.ConnectorRestLib.UiModel;
@@ -179,7 +180,7 @@ namespace BranoTro.Evo.Connector.UiAdapters
         {
             // Started before the loading indicator is turned on so the request is already in
             // flight.
-            var getInstancesTask = _model.GetInstances();
+            var getInstancesTask = _model.GetInstancesFromEvo();
 
             // show "Loading..." and disable controls while querying
             _view.ToggleQueryInProgress(true);
@@ -187,25 +188,25 @@ namespace BranoTro.Evo.Connector.UiAdapters
             var getInstancesResult = await getInstancesTask;
 
             // if the instances are successfully retrieved then get the workspaces
-            if (getInstancesResult.IsSuccess)
+            if (getInstancesResult.IsOk())
             {
-                _instances = getInstancesResult.SuccessValue;
+                _instances = getInstancesResult.AsOk().Value;
                 // Workspaces are requested for all instances in one call, giving one list per
                 // instance in the same order.
-                var getWorkspacesResult = await _model.GetWorkspaces(_instances);
+                var getWorkspacesResult = await _model.GetWorkspacesFromEvo();
 
-                if (getWorkspacesResult.IsSuccess)
+                if (getWorkspacesResult.IsOk())
                 {
-                    _workspaces = getWorkspacesResult.SuccessValue;
+                    _workspaces = getWorkspacesResult.AsOk().Value;
                 }
                 else
                 {
-                    _getWorkspacesError = getWorkspacesResult.FailureValue.errorMessage;
+                    _getWorkspacesError = getWorkspacesResult.AsErr().Value.errorMessage;
                 }
             }
             else
             {
-                _getInstancesError = getInstancesResult.FailureValue.errorMessage;
+                _getInstancesError = getInstancesResult.AsErr().Value.errorMessage;
             }
 
             // stop query indicator

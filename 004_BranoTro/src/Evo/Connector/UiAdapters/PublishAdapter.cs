@@ -69,7 +69,7 @@ namespace BranoTro.Evo.Connector.UiAdapters
             if (candidate == null)
             {
                 _view.InvokeAction(() => _view.ToggleQueryInProgress(true));
-                await _model.UpdateLastPublishedTimes();
+                await _model.UpdateLastPublishedTimesAsync();
                 _view.InvokeAction(() =>
                 {
                     _view.SetPublishCandidates(_model.PublishCandidates.ConvertAll(Convert));
@@ -78,7 +78,7 @@ namespace BranoTro.Evo.Connector.UiAdapters
             }
             else
             {
-                await _model.UpdateLastPublishedTime(candidate);
+                await _model.UpdateLastPublishedTimeOfAsync(candidate);
                 _view.SetPublishCandidates(_model.PublishCandidates.ConvertAll(Convert));
             }
         }
