@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 namespace WixToolset.BootstrapperApplicationApi
 {
@@ -162,14 +163,22 @@ namespace WixToolset.BootstrapperApplicationApi
     {
         /// <summary>
         /// Hosts the application the way the engine does: creates it with the engine and the
-        /// command line of this process, then runs it until it returns.
+        /// command line of this process, then runs it on a single-threaded apartment thread (a
+        /// window needs one) until it returns.
         /// </summary>
         public static void Run(BootstrapperApplication application)
         {
             var engine = new Engine(application);
             engine.SetVariableString("WixBundleLog", Path.Combine(Path.GetTempPath(), "Setup.log"), false);
             application.Create(engine, Command.Parse(Environment.GetCommandLineArgs().Skip(1).ToArray()));
-            application.Start();
+
+            var thread = new Thread(application.Start);
+            if (OperatingSystem.IsWindows())
+            {
+                thread.SetApartmentState(ApartmentState.STA);
+            }
+            thread.Start();
+            thread.Join();
         }
     }
 }
