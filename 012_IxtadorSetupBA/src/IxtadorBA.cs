@@ -385,7 +385,8 @@ namespace Ixtador.Setup.BA
                 // once setup has applied or failed.
                 rootViewModel.PropertyChanged += (s, args) =>
                 {
-                    if (rootViewModel.State == InstallationState.Applied || rootViewModel.State == InstallationState.Failed)
+                    if (args.PropertyName == nameof(RootViewModel.State) &&
+                        (rootViewModel.State == InstallationState.Applied || rootViewModel.State == InstallationState.Failed))
                     {
                         Dispatcher.InvokeShutdown();
                     }
