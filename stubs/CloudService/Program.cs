@@ -415,4 +415,5 @@ app.MapMethods("/blobs/{org:guid}/{ws:guid}/{name}", ["GET", "HEAD"], async (Htt
     if (!HttpMethods.IsHead(c.Request.Method)) await c.Response.Body.WriteAsync(data.AsMemory((int)from, (int)(to - from + 1)));
 });
 
+app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine($"Cloud-service stand-in listening on https://localhost:{httpsPort} and http://localhost:{httpPort}"));
 app.Run();

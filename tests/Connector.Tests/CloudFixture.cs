@@ -64,32 +64,13 @@ public class CloudFixture : ConnectorFixture, IAsyncLifetime
         var trust = Environment.GetEnvironmentVariable("SSL_CERT_FILE") ?? Path.Combine(Path.GetTempPath(), "evo-cloud-stub", "trust.pem");
         // The connector started next inherits it.
         Environment.SetEnvironmentVariable("SSL_CERT_FILE", trust);
-        var dll = Path.GetFullPath(CloudServiceDll);
-        var start = new ProcessStartInfo("dotnet")
+        // Waits for the line the stand-in prints once it listens; while another run's stand-in
+        // holds the fixed ports, this one exits, and is started again a little later.
+        for (var deadline = DateTime.UtcNow.AddSeconds(180); !await StartStandInAsync(Path.GetDirectoryName(trust)!);)
         {
-            WorkingDirectory = Path.GetDirectoryName(dll)!,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false,
-            ArgumentList = { dll, "--CertDir", Path.GetDirectoryName(trust)! },
-        };
-        _stub = Process.Start(start)!;
-        _stub.OutputDataReceived += (_, e) => { lock (_stubOutput) _stubOutput.AppendLine(e.Data); };
-        _stub.ErrorDataReceived += (_, e) => { lock (_stubOutput) _stubOutput.AppendLine(e.Data); };
-        _stub.BeginOutputReadLine();
-        _stub.BeginErrorReadLine();
-        for (var deadline = DateTime.UtcNow.AddSeconds(30); ; await Task.Delay(200))
-        {
-            if (_stub.HasExited)
-                throw new InvalidOperationException($"The cloud-service stand-in exited with {_stub.ExitCode}:\n{_stubOutput}");
-            try
-            {
-                await GrantsAsync();
-                break;
-            }
-            catch (HttpRequestException) when (DateTime.UtcNow < deadline)
-            {
-            }
+            if (DateTime.UtcNow > deadline || !StubOutput.Contains("address already in use", StringComparison.OrdinalIgnoreCase))
+                throw new InvalidOperationException($"The cloud-service stand-in exited with {_stub!.ExitCode}:\n{StubOutput}");
+            await Task.Delay(2000);
         }
         await SetupAsync(new
         {
@@ -98,6 +79,39 @@ public class CloudFixture : ConnectorFixture, IAsyncLifetime
             organizations = new[] { new { id = OrgId, display_name = "Test organisation" }, new { id = SecondOrgId, display_name = "Second organisation" } },
             service_access = new[] { new { hub_code = "local", org_id = OrgId, services = new[] { "evo" } }, new { hub_code = "local", org_id = SecondOrgId, services = new[] { "evo" } } },
         });
+    }
+
+    private string StubOutput { get { lock (_stubOutput) return _stubOutput.ToString(); } }
+
+    private async Task<bool> StartStandInAsync(string certDir)
+    {
+        lock (_stubOutput) _stubOutput.Clear();
+        _stub?.Dispose();
+        var dll = Path.GetFullPath(CloudServiceDll);
+        var start = new ProcessStartInfo("dotnet")
+        {
+            WorkingDirectory = Path.GetDirectoryName(dll)!,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+            ArgumentList = { dll, "--CertDir", certDir },
+        };
+        _stub = Process.Start(start)!;
+        _stub.OutputDataReceived += (_, e) => { lock (_stubOutput) _stubOutput.AppendLine(e.Data); };
+        _stub.ErrorDataReceived += (_, e) => { lock (_stubOutput) _stubOutput.AppendLine(e.Data); };
+        _stub.BeginOutputReadLine();
+        _stub.BeginErrorReadLine();
+        for (var deadline = DateTime.UtcNow.AddSeconds(30); DateTime.UtcNow < deadline; await Task.Delay(100))
+        {
+            if (StubOutput.Contains("stand-in listening"))
+                return true;
+            if (_stub.HasExited)
+            {
+                _stub.WaitForExit();
+                return false;
+            }
+        }
+        throw new TimeoutException($"The cloud-service stand-in did not start:\n{StubOutput}");
     }
 
     public new async Task DisposeAsync()
