@@ -24,6 +24,7 @@ using VariableType = ixtador.external.Variable.Type;
 public static class SolverHost
 {
   private static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
+  private static readonly HashSet<string> addInFolders = new HashSet<string>();
 
   public static int Main(string[] args)
   {
@@ -91,11 +92,12 @@ public static class SolverHost
   private static Type Load(string path, string className)
   {
     string dir = Path.GetDirectoryName(Path.GetFullPath(path));
-    AssemblyLoadContext.Default.Resolving += (context, name) =>
-    {
-      string candidate = Path.Combine(dir, name.Name + ".dll");
-      return File.Exists(candidate) ? context.LoadFromAssemblyPath(candidate) : null;
-    };
+    if (addInFolders.Add(dir))
+      AssemblyLoadContext.Default.Resolving += (context, name) =>
+      {
+        string candidate = Path.Combine(dir, name.Name + ".dll");
+        return File.Exists(candidate) ? context.LoadFromAssemblyPath(candidate) : null;
+      };
     Assembly assembly = AssemblyLoadContext.Default.LoadFromAssemblyName(AssemblyName.GetAssemblyName(path));
     return assembly.GetType(className) ?? assembly.GetTypes().FirstOrDefault(t => t.Name == className)
       ?? throw new ArgumentException($"{assembly.GetName().Name} holds no class {className}.");

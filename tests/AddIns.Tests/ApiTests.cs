@@ -112,6 +112,7 @@ namespace AddIns.Tests
         point.SetParam(DataParamType.eUnitWeight, 21);
         Assert.Equal(21, fn.GetParam(DataParamType.eUnitWeight));
         Assert.Equal(19, point.GetPrevStepParam(DataParamType.eUnitWeight));
+        Assert.Equal(21, DataTable.Load("analysis", TableType.eNodeTable, -1).Get(1, DataParamType.eUnitWeight));
         Assert.Throws<ArgumentOutOfRangeException>(() => Testing.SetFunctionInstance(fn, TableType.eNodeTable, 2));
         Assert.Throws<InvalidOperationException>(() => Testing.SetFunctionInstance(fn, TableType.eGaussTable, 0));
       }
@@ -119,6 +120,16 @@ namespace AddIns.Tests
       {
         Testing.Cleanup();
       }
+    }
+
+    [Fact]
+    public void MeshWeighsTheNodalValuesByDistance()
+    {
+      using var nodes = new DataTable(DataParamType.eCommonNodeNum, [DataParamType.eXCoord, DataParamType.eYCoord, DataParamType.eUnitWeight],
+        new double[,] { { 0, 0, 10 }, { 2, 0, 20 } });
+      Assert.Equal(20, Mesh.ComputeNodalValueAtXY(nodes, 2, 0, DataParamType.eUnitWeight));
+      Assert.Equal(15, Mesh.ComputeNodalValueAtXY(nodes, 1, 0, DataParamType.eUnitWeight), 12);
+      Assert.Throws<KeyNotFoundException>(() => Mesh.ComputeNodalValueAtXYZ(nodes, 1, 0, 0, DataParamType.eUnitWeight));
     }
 
     [Fact]
