@@ -45,7 +45,10 @@ public static class Tls
         }
         const string systemRoots = "/etc/ssl/certs/ca-certificates.crt";
         var roots = File.Exists(systemRoots) ? File.ReadAllText(systemRoots) : "";
-        File.WriteAllText(Path.Combine(dir, "trust.pem"), roots + "\n" + cert.ExportCertificatePem() + "\n");
+        // Written aside and moved, so a reader never sees half a file.
+        var part = Path.Combine(dir, $"trust.{Environment.ProcessId}.part");
+        File.WriteAllText(part, roots + "\n" + cert.ExportCertificatePem() + "\n");
+        File.Move(part, Path.Combine(dir, "trust.pem"), overwrite: true);
         return cert;
     }
 }
