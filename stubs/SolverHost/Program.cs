@@ -7,8 +7,9 @@
 // through Ixtador.Testing, calls Initialize() when there is one and then the method:
 //   Calculate <time in s>
 //   CalculateLocalizedForce <unfactored column weight> <mobilized shear direction in rad>
-//   CalculateForce|CalculateShearForce <x1,y1,z1,x2,y2,z2> <mobilized shear direction>
+//   CalculateForce|CalculateShearForce <xi,yi,zi;xb,yb,zb;xe,ye,ze> <mobilized shear direction>
 //                                      <column base inclination> <nx,ny,nz>
+//   (the points of the slip surface intersection, the reinforcement's begin and end, one a row)
 // It prints the result, then the add-in's public fields and properties.
 using System;
 using System.Collections.Generic;
@@ -223,9 +224,8 @@ public static class SolverHost
       case "CalculateForce":
       case "CalculateShearForce":
       {
-        double[] ends = Numbers(call[1]);
         Matrix force = Matrix.Zero(1, 3);
-        Matrix intersect = new Matrix(new[,] { { ends[0], ends[1], ends[2] }, { ends[3], ends[4], ends[5] } });
+        Matrix intersect = new Matrix(Matrix2D(call[1]));
         Matrix normal = new Matrix(Matrix2D(call[4]));
         Type[] parameters = [typeof(Matrix), typeof(Matrix), typeof(double), typeof(double), typeof(Matrix)];
         if (addIn.GetType().GetMethod(call[0], parameters) == null)
