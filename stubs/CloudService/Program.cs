@@ -5,7 +5,6 @@
 // Every route answers on both ports: HTTPS on HttpsPort (5443, identity) and HTTP on HttpPort
 // (5080, hubs and blobs; the CCApi stand-in plays the browser there).
 // Start: dotnet run --project stubs/CloudService -- [--HttpsPort 5443] [--HttpPort 5080] [--Setup f.json] [--CertDir dir]
-using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
