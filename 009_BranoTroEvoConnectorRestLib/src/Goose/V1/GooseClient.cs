@@ -293,7 +293,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 
 			try
 			{
-				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, null);
+				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, token);
 				_logger.LogInformation($"CreateObjectAsync Response Code: {(int)response.StatusCode} - {response.StatusCode}");
 				_logger.LogInformation($"CreateObjectAsync Response Content Size: {response.Content.Headers.ContentLength} bytes");
 
@@ -331,7 +331,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 
 			try
 			{
-				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, null);
+				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, token);
 				_logger.LogInformation($"GetObjectAsync Response Code: {(int)response.StatusCode} - {response.StatusCode}");
 				_logger.LogInformation($"GetObjectAsync Response Content Size: {response.Content.Headers.ContentLength} bytes");
 

@@ -263,7 +263,9 @@ public class GeometryPartsConverter : AsyncConverter
 
       if (!Utilities.IsMissing(goosePart.Transform))
       {
-        // Transform values are appended to the existing repeated field rather than assigned.
+        // The optional Transform message starts unset, so it is created before its repeated field
+        // is filled.
+        protoPart.Transform = new Catalog.Transform();
         protoPart.Transform.Array.AddRange(goosePart.Transform);
       }
 
