@@ -9,7 +9,7 @@ namespace Ixtador.AddIns.ReinforcementShared
 		private const string MetricForceSuffix = " kN/m";
 		private const string UsForceSuffix = " lb/ft";
 		private const string FosDependentSuffix = " / FoS";
-		private const string UnitSetDocumentKey = "";
+		private const string UnitSetDocumentKey = "Units";
 
 		public static string PrettyPrintString(double value)
 		{

@@ -62,7 +62,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// </summary>
 		/// <returns>a unit set based on this add in/document</returns>
 		public static UnitSet CreateUnitSet() {
-			string unitSystem = Document.Get("language");
+			string unitSystem = Document.Get("Units");
 			return new UnitSet(unitSystem);
 		}
 		#endregion

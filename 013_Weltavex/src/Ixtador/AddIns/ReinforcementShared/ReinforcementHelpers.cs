@@ -36,7 +36,7 @@ namespace Ixtador.AddIns.ReinforcementShared
 
         public static UnitSet CreateUnitSet()
         {
-            return new UnitSet(Ixtador.Document.Get("Unit"));
+            return new UnitSet(Ixtador.Document.Get("Units"));
         }
 
         public static double GetForceOrientation(ForceDistributionType forceDistribution, double forceOrientationValue)
