@@ -37,10 +37,10 @@ namespace Reinforcement.Tests
 
     /// <summary>
     /// Runs the product in Metric with CalculateForce and checks what Initialize computed, then
-    /// checks one display in Imperial.
+    /// checks the displays in Imperial.
     /// </summary>
     private static void Check(string assembly, string className, string[] inputs, double factoredMetric, string overallRF, string shearAngle,
-      string metricDisplay, string imperialDisplay, string displayName = "TensileCapacityDisplay")
+      string metricDisplay, string imperialDisplay, string factoredImperial, string displayName = "TensileCapacityDisplay")
     {
       var metric = Run(assembly, className, "Metric", [.. inputs, "CalculateForce", .. Axial]);
       double[] force = Force(metric);
@@ -52,42 +52,42 @@ namespace Reinforcement.Tests
 
       var imperial = Run(assembly, className, "Imperial", inputs);
       Assert.Equal(imperialDisplay, imperial[displayName]);
+      Assert.Equal(factoredImperial, imperial["FactoredTensileCapacityDisplay"]);
     }
 
     [Fact]
     public void RenvaLiaMiragrids()
     {
       Check("RenvaLia", "Miragrids", ["MiragridModel=Miragrid10XT", "SoilGroup=SandGravel", "DesignLifeDisplay=year75", "InternalFrictionAngle=30"],
-        138.6421 / 1.7424, "1.7424", "24.79", "138.64 kN/m", "31167.98 lb/ft");
+        138.6421 / 1.7424, "1.7424", "24.79", "138.64 kN/m", "9500.00 lb/ft", "5452.25 lb/ft");
     }
 
     [Fact]
     public void IxtadorGeogrid()
     {
       Check("Ixtador.Geogrids", "Geogrid", ["GGIModel=GG100I", "DesignLifeDisplay=Year60", "InternalFrictionAngle=34"],
-        100 / (1.41 * 1.03 * 1.05), "1.5249", "28.35", "100.00 kN/m", "6852.18 lb/ft");
+        100 / (1.41 * 1.03 * 1.05), "1.5249", "28.35", "100.00 kN/m", "6852.18 lb/ft", "4493.48 lb/ft");
     }
 
     [Fact]
     public void LanvizoREGrid()
     {
-      // Its tensile capacity is handed on as a force (kN), the display as kN/m.
       Check("Lanvizo", "REGrid", ["GridModel=RE560", "ParticleSize=PS75mm", "SoilTemp=C20", "InternalFrictionAngle=32"],
-        88.7 / (2.1037 * 1.15), "2.4193", "26.56", "88.70 kN/m", "6077.88 lb/ft");
+        88.7 / (2.1037 * 1.15), "2.4193", "26.56", "88.70 kN/m", "6077.88 lb/ft", "2512.29 lb/ft");
     }
 
     [Fact]
     public void NorrovanTerramesh()
     {
       Check("Norrovan", "Terramesh", ["TerrameshModel=GreenTerrameshLight", "ParticleSize=CoarseGravels", "SoilType=Sand", "InternalFrictionAngle=30"],
-        35 / (1.05 * 1.15 * 1.04), "1.2558", "20.57", "0 kPa", "0 psf", "InterfaceAdhesionDisplay");
+        35 / (1.05 * 1.15 * 1.04), "1.2558", "20.57", "0 kPa", "0 psf", "1909.75 lb/ft", "InterfaceAdhesionDisplay");
     }
 
     [Fact]
     public void WeltavexFortracMDT()
     {
       Check("Weltavex", "FortracMDT", ["FortracMDTModel=Fortrac80MDT", "SoilGroup=SandyGravel", "DesignLife=Year60", "InternalFrictionAngle=35"],
-        80 / (1.39 * 1.18 * 1.03), "1.6894", "32.22", "80.00 kN/m", "5481.74 lb/ft");
+        80 / (1.39 * 1.18 * 1.03), "1.6894", "32.22", "80.00 kN/m", "5481.74 lb/ft", "3244.77 lb/ft");
     }
 
     [Fact]

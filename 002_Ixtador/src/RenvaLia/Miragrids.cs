@@ -222,7 +222,7 @@ namespace RenvaLia
 		/// <summary>
 		/// Factored Tensile Capacity In Computational Units
 		/// </summary>
-		private double ftcComputational => m_unit.Convert(UnitKind.Force, tensileCapacity, UnitSystem.Metric) / overallReductionFactorComputational;
+		private double ftcComputational => m_unit.Convert(UnitKind.ForcePerLength, tensileCapacity, UnitSystem.Metric) / overallReductionFactorComputational;
 
 		[Label(ReinforcementLabels.FactoredTensileCapacity)]
 		public string FactoredTensileCapacityDisplay =>ReinforcementHelpers.FactoredTensileCapacityDisplay(ftcComputational, IsFofSDependent, m_unit);
@@ -261,7 +261,7 @@ namespace RenvaLia
 				foSDependent = IsFofSDependent,
 				integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average,
 				surfaceAreaFactor = SurfaceAreaFactor,
-				tensileCapacity = m_unit.Convert(UnitKind.Force, tensileCapacity, UnitSystem.Metric),
+				tensileCapacity = m_unit.Convert(UnitKind.ForcePerLength, tensileCapacity, UnitSystem.Metric),
 				interfaceAdhesion = m_interfaceAdhesion,
 				tensileCapacityReductionFactor = overallReductionFactorComputational,
 				faceAnchorage = Anchorage,

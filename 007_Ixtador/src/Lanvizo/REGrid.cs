@@ -159,7 +159,7 @@ public class REGrid : Geosynthetic
 
     [Label("Overall Reduction Factor")]
     public string OverallRFDisplay => OverallReductionFactor.PrettyPrintString(4);
-    private double FactoredTensileCapacity => _unitSet.Convert(UnitKind.Force, TensileCapacityKn,
+    private double FactoredTensileCapacity => _unitSet.Convert(UnitKind.ForcePerLength, TensileCapacityKn,
         UnitSystem.Metric) / OverallReductionFactor;
 
     [Label("Factored Tensile Capacity")]
@@ -191,7 +191,7 @@ public class REGrid : Geosynthetic
             interfaceAdhesion = _pulloutResistance,
 
             tensileCapacity =
-                _unitSet.Convert(UnitKind.Force, TensileCapacityKn, UnitSystem.Metric),
+                _unitSet.Convert(UnitKind.ForcePerLength, TensileCapacityKn, UnitSystem.Metric),
             tensileCapacityReductionFactor = OverallReductionFactor,
 
             forceOrientation = ForceOrientation,

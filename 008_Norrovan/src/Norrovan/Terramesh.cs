@@ -99,7 +99,7 @@ namespace Norrovan
         public string OverallRFDisplay => OverallRF.PrettyPrintString(4u);
 
         // Terramesh Factored Tensile Capacity:
-        private double FactoredTensileCapacity => unitSet.Convert(UnitKind.Force, TensileCapacity, UnitSystem.Metric) / OverallRF;
+        private double FactoredTensileCapacity => unitSet.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric) / OverallRF;
 
         [Label(ReinforcementLabels.FactoredTensileCapacity)]
         public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredTensileCapacity, IsFofSDependent, unitSet);
@@ -141,7 +141,7 @@ namespace Norrovan
         public void Initialize()
         {
             var properties = new GeosyntheticCalculatedProperties();
-            properties.tensileCapacity = unitSet.Convert(UnitKind.Force, TensileCapacity, UnitSystem.Metric);
+            properties.tensileCapacity = unitSet.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric);
             properties.tensileCapacityReductionFactor = OverallRF;
             properties.interfaceShearAngle = InterfaceShearAngle;
             properties.pulloutReductionFactor = ResRF;

@@ -23,7 +23,7 @@ namespace Ixtador.AddIns.ReinforcementShared
 
 		public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit)
 		{
-			return PrettyPrintString(unit.Convert(UnitKind.Force, tensileCapacityMetric, UnitSystem.Metric))
+			return PrettyPrintString(unit.Convert(UnitKind.ForcePerLength, tensileCapacityMetric, UnitSystem.Metric))
 				+ (unit.IsMetric() ? MetricForceSuffix : UsForceSuffix);
 		}
 

@@ -42,7 +42,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <param name="unit">the current document's unit</param>
 		/// <returns> formated string of tensionK for reinforcement element</returns>
 		public static string TensileCapacityDisplay(double tensileCapacityMetric, UnitSet unit) {
-			return PrettyPrintString(unit.Convert(UnitKind.Force, tensileCapacityMetric, UnitSystem.Metric)) + (unit.IsMetric() ? " kN/m" : " lb/ft");
+			return PrettyPrintString(unit.Convert(UnitKind.ForcePerLength, tensileCapacityMetric, UnitSystem.Metric)) + (unit.IsMetric() ? " kN/m" : " lb/ft");
 		}
 
 
