@@ -36,12 +36,6 @@ namespace WixToolset.BootstrapperApplicationApi
 
         public bool RestartRequired { get; set; }
 
-        public LaunchAction? PlannedAction { get; private set; }
-
-        public int? ExitCode { get; private set; }
-
-        public bool SplashScreenClosed { get; private set; }
-
         public void Log(LogLevel level, string message)
         {
             string line = string.Format(CultureInfo.InvariantCulture, "[{0:X4}:{1:X4}][{2:yyyy-MM-ddTHH:mm:ss}]{3}000: {4}",
@@ -60,7 +54,7 @@ namespace WixToolset.BootstrapperApplicationApi
 
         public void Plan(LaunchAction action)
         {
-            PlannedAction = action;
+            Log(LogLevel.Standard, "Plan begin, action: " + action);
             application.RaisePlanComplete(new PlanCompleteEventArgs(0));
         }
 
@@ -92,9 +86,10 @@ namespace WixToolset.BootstrapperApplicationApi
             application.RaiseApplyComplete(new ApplyCompleteEventArgs(status, status >= 0 && RestartRequired));
         }
 
-        public void Quit(int exitCode) => ExitCode = exitCode;
+        public void Quit(int exitCode) => Log(LogLevel.Standard, string.Format(CultureInfo.InvariantCulture, "Quit, exit code: 0x{0:x8}", exitCode));
 
-        public void CloseSplashScreen() => SplashScreenClosed = true;
+        /// <summary>This stand-in shows no splash screen.</summary>
+        public void CloseSplashScreen() { }
 
         public bool ContainsVariable(string name) => variables.ContainsKey(name);
 

@@ -37,7 +37,7 @@ public class ViewModelTests
         var (root, states) = Start(world);
 
         Assert.Equal(new[] { detected, InstallationState.Applying, InstallationState.Applied }, states);
-        Assert.Equal(action, world.Engine.PlannedAction);
+        Assert.Equal(action, world.Model.PlannedAction);
         Assert.Equal(0, world.Model.Result);
         Assert.Equal(IxtadorBA.GetLocalizedString(appliedKey), root.InstallationViewModel.AppliedDescription);
         Assert.Equal(100, root.ProgressViewModel.Progress);
@@ -127,7 +127,7 @@ public class ViewModelTests
         var (root, states) = Start(world);
 
         Assert.Equal(new[] { InstallationState.DetectedOlder, InstallationState.Failed }, states);
-        Assert.Null(world.Engine.PlannedAction);
+        Assert.Equal(LaunchAction.Unknown, world.Model.PlannedAction);
         Assert.Equal(Hresult.FromWin32(Hresult.Win32ErrorCode.NotSupported), world.Model.Result);
         Assert.False(root.InstallationViewModel.UpgradeCommand.CanExecute(null));
         Assert.Equal(root.InstallationViewModel.MaintenanceDescription, root.InstallationViewModel.Failure.Cause);
