@@ -77,7 +77,7 @@ namespace Ixtador.Setup.BA
             }
         }
 
-        public string BundleVersion => IxtadorBA.Model.Version.ToString();
+        string BundleVersion => IxtadorBA.Model.Version.ToString();
 
         public string InstalledVersion => this.installedVersion;
 

@@ -12,7 +12,9 @@ namespace BranoTro.Evo.WinApiUtils
     {
         /// <summary>
         /// Message posted to the host window asking it to resize its client area:
-        /// wParam holds the width and lParam the height, in pixels.
+        /// wParam holds the width and lParam the height, in pixels (the form's outer size, as
+        /// FormWithExternalParent.ShowForm sends it). No code or comment here names the message
+        /// the host listens for, so this private application message is this library's choice.
         /// </summary>
         public const uint WM_REQUEST_RESIZE_CLIENT_AREA = 0x8000 + 1; // WM_APP + 1
 
