@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
@@ -70,7 +71,7 @@ namespace Ixtador.Setup.BA
                     this.cancelCommand = new RelayCommand(param =>
                     {
                         //Determine if we want to cancel
-                        this.Canceled = MessageBoxResult.Yes == MessageBox.Show(IxtadorBA.RootView, IxtadorBA.GetLocalizedString("Messagebox_CancelWarning"), IxtadorBA.GetLocalizedString("Title"), MessageBoxButton.YesNo, MessageBoxImage.Error);
+                        this.Canceled = MessageBoxResult.Yes == MessageBox.Show(IxtadorBA.RootView, IxtadorBA.GetLocalizedString("Messagebox_CancelWarning"), this.Title, MessageBoxButton.YesNo, MessageBoxImage.Error);
                     }, param => this.State == InstallationState.Applying);
                 }
 
@@ -166,7 +167,7 @@ namespace Ixtador.Setup.BA
             }
         }
 
-        public string Title => IxtadorBA.GetLocalizedString("Title");
+        public string Title => string.Format(CultureInfo.CurrentCulture, IxtadorBA.GetLocalizedString("Title"), IxtadorBA.Model.Version);
 
         public string CancelCommand_Label => IxtadorBA.GetLocalizedString("CancelCommand_Label");
 
