@@ -16,7 +16,7 @@ namespace Ixtador
     public static readonly DataParamType eUnitWeight = new DataParamType(21);
     public static readonly DataParamType eSliceMidHeight = new DataParamType(22);
 
-    public DataParamType(uint id)
+    private DataParamType(uint id)
     {
       ID = id;
     }

@@ -40,11 +40,11 @@ namespace ixtador.mngsrv.impl
       return Testing.TableFor(tableId);
     }
 
-    public int RowCount => data.GetLength(0);
+    internal int RowCount => data.GetLength(0);
 
     public double Get(uint id, uint param) => Value(id, param, true);
 
-    public double GetPrevious(uint id, uint param) => Value(id, param, false);
+    internal double GetPrevious(uint id, uint param) => Value(id, param, false);
 
     private double Value(uint id, uint param, bool current)
     {
@@ -59,13 +59,13 @@ namespace ixtador.mngsrv.impl
       throw new KeyNotFoundException($"The table holds no parameter {param}.");
     }
 
-    public bool Has(uint id, uint param)
+    internal bool Has(uint id, uint param)
     {
       CheckRow(id);
       return param == keyParam || Array.IndexOf(parameters, param) >= 0 || setValues.ContainsKey((id, param));
     }
 
-    public void Set(uint id, uint param, double value)
+    internal void Set(uint id, uint param, double value)
     {
       CheckRow(id);
       setValues[(id, param)] = value;

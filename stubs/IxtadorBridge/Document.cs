@@ -9,13 +9,13 @@ namespace ixtador.mngsrv.impl
 {
   public static class Document
   {
-    public const string UnitsKey = "Units";
+    private const string UnitsKey = "Units";
     private static readonly Dictionary<string, object> values = new Dictionary<string, object> { [UnitsKey] = "Metric" };
 
     /// <summary>
     /// Puts a named value in the document: a string, an IOC or an IFn2D.
     /// </summary>
-    public static void Set(string name, object value) => values[name] = value;
+    internal static void Set(string name, object value) => values[name] = value;
 
     public static string Get(string name) => Find<string>(name);
 

@@ -30,7 +30,7 @@ namespace ixtador.mngsrv.impl
     public double PulloutReductionFactor { get; }
     public double ForceOrientation { get; }
 
-    public double FactoredTensileCapacity => TensileCapacity / TensileCapacityReductionFactor;
+    private double FactoredTensileCapacity => TensileCapacity / TensileCapacityReductionFactor;
 
     public void CalculateForce(IMatrix force, IMatrix ptIntersectBeginEnd, double mobilizedShearDirection, double columnBaseInclination, IMatrix columnBaseNormalVector)
     {
