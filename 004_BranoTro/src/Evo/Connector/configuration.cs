@@ -27,7 +27,7 @@ public static class Configuration
         // The file is resolved next to the executing assembly, not the working directory, so the
         // Config folder must ship beside the binary.
         string mylocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)!;
-        mylocation = Path.Join(mylocation, "Config", "evoenvironment." + sufId + ".json");
+        mylocation = Path.Join(mylocation, @"Config\evoenvironment." + sufId + ".json");
         // The file is required, so a missing file throws here. Only the section named after
         // EvoEnvironment is bound; other sections are ignored.
         builder.AddJsonFile(mylocation, optional: false)

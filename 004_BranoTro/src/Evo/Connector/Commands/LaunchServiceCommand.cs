@@ -111,7 +111,7 @@ namespace BranoTro.Evo.Connector.Commands
             
             var configFilePath = builder.Environment.ContentRootPath;
             // For example, --production gives "<content
-            // root>/Config/evoenvironment.Production.json", otherwise
+            // root>\Config\evoenvironment.Production.json", otherwise
             // "evoenvironment.Development.json".
             configFilePath = System.IO.Path.Join(configFilePath, "Config", "evoenvironment." + builder.Environment.EnvironmentName + ".json");
 

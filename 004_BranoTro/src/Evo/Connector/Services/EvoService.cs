@@ -440,9 +440,9 @@ namespace BranoTro.Evo.Connector.Services
                 await binaryBlobs.Download(geologicalModelMeshes.Links.Data);
                 protoMeshes = await geologicalModelMeshesConverter.Convert(geologicalModelMeshes.AsObject<GeologicalModelMeshes>(binaryBlobs));
             }
-            catch (NullReferenceException ex)
+            catch (NullReferenceException)
             {
-                return ReplyWithError_ImportGeologicalModelMeshesReply($"Object response is null: {ex.Message}", ToWarnings(isSchemaSupported.message));
+                return ReplyWithError_ImportGeologicalModelMeshesReply($"Object response is null: {getObjectResponse.AsErr().Value}", ToWarnings(isSchemaSupported.message));
             }
             catch (Exception ex)
             {
@@ -501,9 +501,9 @@ namespace BranoTro.Evo.Connector.Services
                 await binaryBlobs.Download(triangleMesh.Links.Data);
                 protoMesh = await triangleMeshConverter.Convert(triangleMesh.AsObject<TriangleMesh>(binaryBlobs));
             }
-            catch (NullReferenceException ex)
+            catch (NullReferenceException)
             {
-                return ReplyWithError_ImportTriangleMeshReply($"Object response is null: {ex.Message}", ToWarnings(isSchemaSupported.message));
+                return ReplyWithError_ImportTriangleMeshReply($"Object response is null: {getObjectResponse.AsErr().Value}", ToWarnings(isSchemaSupported.message));
             }
             catch (Exception ex)
             {
@@ -562,9 +562,9 @@ namespace BranoTro.Evo.Connector.Services
                 await binaryBlobs.Download(geologicalSections.Links.Data);
                 protoSections = await geologicalSectionsConverter.Convert(geologicalSections.AsObject<BranoTro.Evo.ConnectorRestLib.Goose.V1_2_0.GeologicalSections>(binaryBlobs));
             }
-            catch (NullReferenceException ex)
+            catch (NullReferenceException)
             {
-                return ReplyWithError_ImportGeologicalSectionsReply($"Object response is null: {ex.Message}", ToWarnings(isSchemaSupported.message));
+                return ReplyWithError_ImportGeologicalSectionsReply($"Object response is null: {getObjectResponse.AsErr().Value}", ToWarnings(isSchemaSupported.message));
             }
             catch (Exception ex)
             {
@@ -704,9 +704,9 @@ namespace BranoTro.Evo.Connector.Services
                 }
                 return reply;
             }
-            catch (NullReferenceException ex)
+            catch (NullReferenceException)
             {
-                return ReplyWithError_ImportDesignGeometryReply($"Object response is null: {ex.Message}", ToWarnings(isSchemaSupported.message));
+                return ReplyWithError_ImportDesignGeometryReply($"Object response is null: {getObjectResponse.AsErr().Value}", ToWarnings(isSchemaSupported.message));
             }
             catch (Exception ex)
             {
