@@ -1,9 +1,9 @@
 // Stand-in for the native solver that hosts the add-ins, which can't be had here. It does the
 // solver's part for one point and no more:
-//   SolverHost <add-in.dll> <class> [label=value]... [-p Param=value]... [--table eNodeTable]
-//              [--doc Key=value]... [<method> <argument>...]
+//   SolverHost <add-in.dll> <class> [label=value]... [-p Param=value]... [--doc Key=value]...
+//              [<method> <argument>...]
 // It loads the add-in with its dependencies, creates the class, sets its [Label] fields and
-// properties, makes a one-row table of the -p parameters (DataParamType names) the current point
+// properties, makes a one-row node table of the -p parameters (DataParamType names) the current point
 // through Ixtador.Testing, calls Initialize() when there is one and then the method:
 //   Calculate <time in s>
 //   CalculateLocalizedForce <unfactored column weight> <mobilized shear direction in rad>
@@ -44,20 +44,17 @@ public static class SolverHost
   public static string Run(params string[] args)
   {
     if (args.Length < 2)
-      throw new ArgumentException("Usage: SolverHost <add-in.dll> <class> [label=value]... [-p Param=value]... [--table eNodeTable] [--doc Key=value]... [<method> <argument>...]");
+      throw new ArgumentException("Usage: SolverHost <add-in.dll> <class> [label=value]... [-p Param=value]... [--doc Key=value]... [<method> <argument>...]");
     Type type = Load(args[0], args[1]);
     var labels = new List<string>();
     var point = new List<string>();
     var call = new List<string>();
-    TableType table = TableType.eNodeTable;
     for (int i = 2; i < args.Length; ++i)
     {
       if (call.Count > 0 || !args[i].Contains('=') && !args[i].StartsWith('-'))
         call.Add(args[i]);
       else if (args[i] == "-p")
         point.Add(args[++i]);
-      else if (args[i] == "--table")
-        table = Enum.Parse<TableType>(args[++i]);
       else if (args[i] == "--doc")
       {
         var (key, value) = Split(args[++i]);
@@ -73,9 +70,9 @@ public static class SolverHost
     Testing.Initialize();
     try
     {
-      using var row = PointTable(table, point);
-      Testing.AssociateTable(table, row);
-      Testing.SetFunctionInstance(new DeepContext(), table, 0);
+      using var row = PointTable(point);
+      Testing.AssociateTable(TableType.eNodeTable, row);
+      Testing.SetFunctionInstance(new DeepContext(), TableType.eNodeTable, 0);
       Invoke(addIn, "Initialize", Type.EmptyTypes, []);
       var output = new StringBuilder();
       if (call.Count > 0)
@@ -171,7 +168,7 @@ public static class SolverHost
 
   private static double[] Numbers(string text) => text.Split(',').Select(v => double.Parse(v, Invariant)).ToArray();
 
-  private static DataTable PointTable(TableType table, List<string> point)
+  private static DataTable PointTable(List<string> point)
   {
     Ixtador.DataParamType Param(string name) =>
       typeof(Ixtador.DataParamType).GetField(name, BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as Ixtador.DataParamType
@@ -180,12 +177,7 @@ public static class SolverHost
     var data = new double[1, pairs.Count];
     for (int j = 0; j < pairs.Count; ++j)
       data[0, j] = double.Parse(pairs[j].Item2, Invariant);
-    var key = table switch
-    {
-      TableType.eGaussTable or TableType.eGauss1DTable => Ixtador.DataParamType.eCommonGaussPointNum,
-      _ => Ixtador.DataParamType.eCommonNodeNum
-    };
-    return new DataTable(key, pairs.Select(p => Param(p.Item1)).ToArray(), data);
+    return new DataTable(Ixtador.DataParamType.eCommonNodeNum, pairs.Select(p => Param(p.Item1)).ToArray(), data);
   }
 
   private static object Invoke(object addIn, string name, Type[] parameters, object[] args)
