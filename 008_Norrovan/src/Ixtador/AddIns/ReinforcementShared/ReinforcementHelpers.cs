@@ -62,8 +62,8 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// </summary>
 		/// <returns>a unit set based on this add in/document</returns>
 		public static UnitSet CreateUnitSet() {
-			string unitSystem = Document.Get("Units");
-			return new UnitSet(unitSystem);
+			string language = Document.Get("Units");
+			return new UnitSet(language);
 		}
 		#endregion
 
