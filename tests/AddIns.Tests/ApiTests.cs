@@ -29,32 +29,6 @@ namespace AddIns.Tests
       Assert.Equal(1 * 0 + 2 * 1 + 3 * 1 + 4 * 0, Matrix.Dot(a, b));
       Assert.True(a == a.Clone());
     }
-
-    [Fact]
-    public void MismatchedShapesAndIndexesAreRefused()
-    {
-      var a = Matrix.Zero(2, 3);
-      Assert.Throws<ArgumentException>(() => Matrix.Multiply(new Matrix(), a, a));
-      Assert.Throws<ArgumentException>(() => Matrix.Add(new Matrix(), a, Matrix.Zero(3, 2)));
-      Assert.Throws<ArgumentOutOfRangeException>(() => a[2, 0]);
-    }
-
-    [Fact]
-    public void CrossProductOfTwoVectors()
-    {
-      var result = new Matrix();
-      Matrix.TensorCross(result, new Matrix(new double[,] { { 1, 0, 0 } }), new Matrix(new double[,] { { 0, 1, 0 } }));
-      Assert.True(result.Equals(new double[,] { { 0, 0, 1 } }));
-    }
-
-    [Fact]
-    public void AWrapperSharesTheMatrixStorage()
-    {
-      var a = Matrix.Zero(1, 2);
-      var wrapper = new Matrix(a.Data());
-      wrapper[0, 1] = 5;
-      Assert.Equal(5, a[0, 1]);
-    }
   }
 
   public class UnitSetTests

@@ -5,7 +5,8 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// The harness and the current point are the solver's global state, so the tests run one at a time.
+// The harness, the current point and the document are the solver's global state, so the tests run
+// one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace AddIns.Tests
@@ -15,9 +16,12 @@ namespace AddIns.Tests
   /// </summary>
   internal static class HostRun
   {
-    public static Dictionary<string, string> Run(string addIn, params string[] args)
+    public static Dictionary<string, string> Run(string addIn, params string[] args) => RunClass(addIn, addIn, args);
+
+    public static Dictionary<string, string> RunClass(string assembly, string className, params string[] args)
     {
-      string output = SolverHost.Run([Path.Combine(AppContext.BaseDirectory, addIn + ".dll"), addIn, .. args]);
+      CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+      string output = SolverHost.Run([Path.Combine(AppContext.BaseDirectory, assembly + ".dll"), className, .. args]);
       return output.Split('\n', StringSplitOptions.RemoveEmptyEntries)
         .Select(line => line.Split(" = ", 2))
         .ToDictionary(parts => parts[0], parts => parts[1]);

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Linq;
 using Xunit;
-
-// The document and the harness are the solver's global state, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+using static AddIns.Tests.HostRun;
 
 namespace Reinforcement.Tests
 {
@@ -23,17 +18,10 @@ namespace Reinforcement.Tests
     // Intersection, begin and end: the reinforcement runs along x; the base normal leans 0.6 toward x.
     private static readonly string[] Axial = ["5,2,0;0,2,0;10,2,0", "0", "0", "0.6,0.8,0"];
 
-    private static Dictionary<string, string> Run(string assembly, string className, string units, params string[] args)
-    {
-      CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-      string output = SolverHost.Run([Path.Combine(AppContext.BaseDirectory, assembly + ".dll"), className, "--doc", "Units=" + units, .. args]);
-      return output.Split('\n', StringSplitOptions.RemoveEmptyEntries)
-        .Select(line => line.Split(" = ", 2))
-        .ToDictionary(parts => parts[0], parts => parts[1]);
-    }
+    private static Dictionary<string, string> Run(string assembly, string className, string units, params string[] args) =>
+      RunClass(assembly, className, ["--doc", "Units=" + units, .. args]);
 
-    private static double[] Force(Dictionary<string, string> result) =>
-      result["force"].Split(' ').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+    private static double[] Force(Dictionary<string, string> result) => Numbers(result["force"]);
 
     /// <summary>
     /// Runs the product in Metric with CalculateForce and checks what Initialize computed, then
