@@ -20,7 +20,7 @@ namespace WixToolset.BootstrapperApplicationApi
     public sealed class Engine : IEngine
     {
         /// <summary>HRESULT_FROM_WIN32(ERROR_INSTALL_USEREXIT).</summary>
-        public const int UserCanceled = unchecked((int)0x80070642);
+        const int UserCanceled = unchecked((int)0x80070642);
 
         readonly BootstrapperApplication application;
         readonly Dictionary<string, string> variables = new Dictionary<string, string>(StringComparer.Ordinal);

@@ -112,7 +112,7 @@ public class ViewModelTests
         world.Engine.Detect();
 
         Assert.Equal(InstallationState.Failed, root.State);
-        Assert.Equal(Engine.UserCanceled, world.Model.Result);
+        Assert.Equal(Hresult.FromWin32((int)EngineError.UserCanceled), world.Model.Result);
         Assert.DoesNotContain("Applied execute package: Core", File.ReadAllText(world.Engine.GetVariableString("WixBundleLog")));
     }
 
