@@ -21,15 +21,11 @@ public class ConnectorFixture : IAsyncLifetime
     private Process? _process;
     private readonly StringBuilder _output = new();
 
-    public int Port { get; private set; }
-    public GrpcChannel Channel { get; private set; } = null!;
+    private GrpcChannel? _channel;
     public Evo.EvoClient Client { get; private set; } = null!;
 
     /// <summary>What the connector printed so far, for failure messages.</summary>
     public string Output { get { lock (_output) return _output.ToString(); } }
-
-    /// <summary>Arguments after the port, version and DPI mode; a subclass may add, e.g., --uat.</summary>
-    protected virtual IEnumerable<string> ExtraArguments => [];
 
     /// <summary>Runs before the connector starts; a subclass may start other servers here.</summary>
     protected virtual Task BeforeStartAsync() => Task.CompletedTask;
@@ -49,7 +45,7 @@ public class ConnectorFixture : IAsyncLifetime
     public async Task InitializeAsync()
     {
         await BeforeStartAsync();
-        Port = FreeLoopbackPort();
+        var port = FreeLoopbackPort();
         var dll = Path.GetFullPath(ConnectorDll);
         var start = new ProcessStartInfo("dotnet")
         {
@@ -58,7 +54,7 @@ public class ConnectorFixture : IAsyncLifetime
             RedirectStandardError = true,
             UseShellExecute = false,
         };
-        foreach (var arg in new[] { dll, "launch-service", ClientId, "--port", Port.ToString(), "--version", "1.0.0.0", "--high-dpi-mode", "SystemAware" }.Concat(ExtraArguments))
+        foreach (var arg in new[] { dll, "launch-service", ClientId, "--port", port.ToString(), "--version", "1.0.0.0", "--high-dpi-mode", "SystemAware" })
             start.ArgumentList.Add(arg);
 
         _process = Process.Start(start)!;
@@ -68,8 +64,8 @@ public class ConnectorFixture : IAsyncLifetime
         _process.BeginErrorReadLine();
 
         // Plain HTTP/2 (prior knowledge), as the connector listens without TLS.
-        Channel = GrpcChannel.ForAddress($"http://localhost:{Port}");
-        Client = new Evo.EvoClient(Channel);
+        _channel = GrpcChannel.ForAddress($"http://localhost:{port}");
+        Client = new Evo.EvoClient(_channel);
 
         var deadline = DateTime.UtcNow.AddSeconds(60);
         while (true)
@@ -91,7 +87,7 @@ public class ConnectorFixture : IAsyncLifetime
 
     public Task DisposeAsync()
     {
-        Channel?.Dispose();
+        _channel?.Dispose();
         if (_process is { HasExited: false })
         {
             _process.Kill(entireProcessTree: true);
