@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using CloudService;
 using Microsoft.AspNetCore.Mvc;
 
@@ -314,29 +315,33 @@ app.MapPost(goose + "/objects/path/{**path}", (HttpRequest r, Guid org, Guid ws,
     }
 });
 
-app.MapGet(goose + "/objects", (HttpRequest r, Guid org, Guid ws, string? path, int? limit, int? offset) =>
+// The objects whose schema matches one of the schema_id filters (ImportModel sends one
+// "ilike:*name*" per schema: case-insensitive, * for any run of characters), all without one.
+bool SchemaMatches(string schema, string filter) => filter.StartsWith("ilike:")
+    ? Regex.IsMatch(schema, "^" + string.Join(".*", filter["ilike:".Length..].Split('*').Select(Regex.Escape)) + "$", RegexOptions.IgnoreCase)
+    : schema == filter;
+
+app.MapGet(goose + "/objects", (HttpRequest r, Guid org, Guid ws, string[]? schema_id) =>
 {
     if (Caller(r) is null) return Unauthorized();
     lock (store.Lock)
     {
-        var matching = store.ObjectsOf(org, ws).Where(o => path == null || o.Path.StartsWith(NormalPath(path))).ToList();
-        var page = matching.Skip(offset ?? 0).Take(limit ?? 5000).Select(o =>
-        {
-            var first = o.Versions[0];
-            var last = o.Versions[^1];
-            var cut = o.Path.LastIndexOf('/') + 1;
-            return new
+        var objects = store.ObjectsOf(org, ws)
+            .Where(o => schema_id is not { Length: > 0 } || schema_id.Any(f => SchemaMatches(o.Versions[^1].Object["schema"]?.ToString() ?? "", f)))
+            .Select(o =>
             {
-                name = o.Path[cut..], created_at = first.CreatedAt.ToString("O"), created_by = AuthorOf(first.CreatedBy),
-                modified_at = last.CreatedAt.ToString("O"), modified_by = AuthorOf(last.CreatedBy), etag = last.Etag,
-                links = new { download = DownloadUrl(r, org, ws, o, last) }, object_id = o.Id.ToString(),
-                schema = last.Object["schema"]?.ToString() ?? "", version_id = last.VersionId, path = o.Path[..cut],
-            };
-        }).ToList();
-        string? Link(int at) => $"{BaseUrl(r)}{r.Path}?limit={limit ?? 5000}&offset={at}";
-        var next = (offset ?? 0) + page.Count < matching.Count ? Link((offset ?? 0) + page.Count) : null;
-        var prev = (offset ?? 0) > 0 ? Link(Math.Max(0, (offset ?? 0) - (limit ?? 5000))) : null;
-        return Results.Json(new { links = new { next, prev }, objects = page });
+                var first = o.Versions[0];
+                var last = o.Versions[^1];
+                var cut = o.Path.LastIndexOf('/') + 1;
+                return new
+                {
+                    name = o.Path[cut..], created_at = first.CreatedAt.ToString("O"), created_by = AuthorOf(first.CreatedBy),
+                    modified_at = last.CreatedAt.ToString("O"), modified_by = AuthorOf(last.CreatedBy), etag = last.Etag,
+                    links = new { download = DownloadUrl(r, org, ws, o, last) }, object_id = o.Id.ToString(),
+                    schema = last.Object["schema"]?.ToString() ?? "", version_id = last.VersionId, path = o.Path[..cut],
+                };
+            }).ToList();
+        return Results.Json(new { links = new { next = (string?)null, prev = (string?)null }, objects });
     }
 });
 
@@ -380,7 +385,7 @@ app.MapPut("/blobs/{org:guid}/{ws:guid}/{name}", async (HttpContext c, Guid org,
     return Results.StatusCode(201);
 });
 
-app.MapMethods("/blobs/{org:guid}/{ws:guid}/{name}", ["GET", "HEAD"], async (HttpContext c, Guid org, Guid ws, string name) =>
+app.MapGet("/blobs/{org:guid}/{ws:guid}/{name}", async (HttpContext c, Guid org, Guid ws, string name) =>
 {
     byte[]? data;
     lock (store.Lock) store.Blobs.TryGetValue($"{org}/{ws}/{name}", out data);
@@ -395,23 +400,19 @@ app.MapMethods("/blobs/{org:guid}/{ws:guid}/{name}", ["GET", "HEAD"], async (Htt
     c.Response.Headers["x-ms-blob-type"] = "BlockBlob";
     c.Response.Headers.AcceptRanges = "bytes";
     c.Response.ContentType = "application/octet-stream";
-    var range = (c.Request.Headers["x-ms-range"].FirstOrDefault() ?? c.Request.Headers.Range.FirstOrDefault())?.Replace("bytes=", "").Split('-');
+    // BlobClient downloads in ranges ("x-ms-range: bytes=from-to"), learning the length from the
+    // first answer's Content-Range.
+    var range = c.Request.Headers["x-ms-range"].FirstOrDefault()?.Replace("bytes=", "").Split('-');
     long from = 0, to = data.Length - 1;
     if (range != null && data.Length > 0)
     {
         from = long.Parse(range[0]);
         if (range.Length > 1 && range[1].Length > 0) to = Math.Min(long.Parse(range[1]), to);
-        if (from >= data.Length)
-        {
-            c.Response.Headers["x-ms-error-code"] = "InvalidRange";
-            await BlobError(416, "InvalidRange").ExecuteAsync(c);
-            return;
-        }
         c.Response.StatusCode = 206;
         c.Response.Headers.ContentRange = $"bytes {from}-{to}/{data.Length}";
     }
     c.Response.ContentLength = to - from + 1;
-    if (!HttpMethods.IsHead(c.Request.Method)) await c.Response.Body.WriteAsync(data.AsMemory((int)from, (int)(to - from + 1)));
+    await c.Response.Body.WriteAsync(data.AsMemory((int)from, (int)(to - from + 1)));
 });
 
 app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine($"Cloud-service stand-in listening on https://localhost:{httpsPort} and http://localhost:{httpPort}"));

@@ -2,7 +2,10 @@ using System.Net;
 using System.Text;
 using BranoTro.Evo.ConnectorRestLib;
 using BranoTro.Evo.ConnectorRestLib.Common;
+using BranoTro.Evo.ConnectorRestLib.EvoIdentity;
+using BranoTro.Evo.ConnectorRestLib.EvoIdentity.V2;
 using BranoTro.Evo.ConnectorRestLib.Goose.V1;
+using BranoTro.Evo.ConnectorRestLib.UiModel;
 using BranoTro.Evo.ConnectorRestLib.Workspaces.V1;
 using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
@@ -10,8 +13,8 @@ using Xunit;
 namespace Connector.Tests;
 
 /// <summary>
-/// 009's public calls that the connector doesn't make, against the cloud stand-in, signed in as
-/// the fixture's user.
+/// 009's public calls that the connector doesn't make here (the import dialog's model only runs on
+/// Windows), against the cloud stand-in, signed in as the fixture's user.
 /// </summary>
 [Collection(CloudCollection.Name)]
 public class RestLibraryTests(CloudFixture cloud) : IDisposable
@@ -92,6 +95,23 @@ public class RestLibraryTests(CloudFixture cloud) : IDisposable
         Assert.NotEqual(first.VersionId, second.VersionId);
         Assert.Equal([(first.ObjectId, second.VersionId), (other.ObjectId, other.VersionId)],
             latest.Select(v => (v.ObjectId, v.VersionId)).OrderBy(v => v.ObjectId != first.ObjectId));
+    }
+
+    [Fact]
+    public async Task The_import_model_lists_only_the_objects_of_the_supported_schemas()
+    {
+        var workspace = await NewWorkspaceAsync();
+        foreach (var (path, schema) in new[] { ("walls/wall.json", "design-geometry/1.1.0/design-geometry"),
+                     ("mesh.json", "triangle-mesh/2.2.0/triangle-mesh"), ("points.json", "pointset/1.0.1/pointset") })
+            await Goose.CreateObjectAsync(cloud.TokenManager, Hub, cloud.OrgId, workspace.Id, path, $$"""{"schema":"/objects/{{schema}}.schema.json"}""");
+        var entitlements = new EntitlementsHttpClient(NullLogger<EntitlementsHttpClient>.Instance, _http, cloud.EvoEnv);
+        var client = new Client(new OAuthHttpClient(NullLogger<OAuthHttpClient>.Instance, _http, cloud.EvoEnv), entitlements, cloud.EvoEnv);
+        IImportModel model = new ImportModel(cloud.TokenManager, client, entitlements, cloud.EvoEnv, cloud.OrgId, workspace.Id);
+
+        var items = (await model.GetImportableItemsFromEvo(
+            [BranoTro.Evo.ConnectorRestLib.Goose.V1_1_0.DesignGeometry.SchemaName, BranoTro.Evo.ConnectorRestLib.Goose.V2_2_0.TriangleMesh.SchemaName])).AsOk().Value;
+
+        Assert.Equal([("/walls/", "wall.json"), ("/", "mesh.json")], items.Select(i => (i.DataLocation, i.Name)).OrderBy(i => i.Name != "wall.json"));
     }
 
     [Fact]
