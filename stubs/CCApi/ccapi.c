@@ -1,6 +1,7 @@
 /* Stand-in for the desktop connection client's native API (CCApi.dll), with the calls of 009's
- * BccApiInterop. gcc builds it into libCCApi.dll.so beside the .NET binaries (CCApi.targets),
- * which is where DllImport("CCApi.dll") finds it on Linux.
+ * BccApiInterop that 009 makes (CCApi_StartClientApp and CCApi_IsUserSessionActive, which nothing
+ * calls, are left out). gcc builds it into libCCApi.dll.so beside the .NET binaries
+ * (CCApi.targets), which is where DllImport("CCApi.dll") finds it on Linux.
  * A token request plays the browser and the OS: it asks the cloud-service stand-in's
  * /connect/authorize (plain HTTP; CCAPI_AUTHORIZE_URL, default
  * http://localhost:5080/connect/authorize) for a code bound to the code challenge, then waits for
@@ -30,7 +31,6 @@ extern char **environ;
 #define PIPE_PREFIX "CoreFxPipe_evoconnector_"
 
 typedef void (*EventCallback)(int eventId, const uint16_t *data);
-typedef struct { EventCallback listeners[16]; } Api;
 
 /* .NET hands strings over as UTF-16; everything this API gets is ASCII. */
 static char *narrow(const uint16_t *w)
@@ -226,10 +226,11 @@ static void *deliver_redirect(void *arg)
     return NULL;
 }
 
+/* The handle carries nothing: the stand-in keeps no state between calls. */
 API void *CCApi_InitializeApi(int threading)
 {
     (void)threading;
-    return calloc(1, sizeof(Api));
+    return malloc(1);
 }
 
 API void CCApi_FreeApi(void *api) { free(api); }
@@ -268,38 +269,23 @@ API int CCApi_ShowLoginWindow(void *api, int64_t parentWindowHandle)
     return api ? 0 : -1;
 }
 
-API int CCApi_StartClientApp(void *api, int minimizeOnStartup)
-{
-    (void)minimizeOnStartup;
-    return api ? 0 : -1;
-}
-
 API int CCApi_IsRunning(void *api, uint8_t *isRunning)
 {
     *isRunning = api != NULL;
     return 0;
 }
 
-API int CCApi_IsUserSessionActive(void *api, uint8_t *isSessionActive)
-{
-    *isSessionActive = api != NULL;
-    return 0;
-}
-
+/* The stand-in raises no sign-in events, so a listener is only accepted. */
 API int CCApi_AddClientEventListener(void *api, EventCallback callback)
 {
-    Api *a = api;
-    for (int i = 0; a && i < 16; i++)
-        if (!a->listeners[i]) { a->listeners[i] = callback; return 0; }
-    return -1;
+    (void)callback;
+    return api ? 0 : -1;
 }
 
 API int CCApi_RemoveClientEventListener(void *api, EventCallback callback)
 {
-    Api *a = api;
-    for (int i = 0; a && i < 16; i++)
-        if (a->listeners[i] == callback) { a->listeners[i] = NULL; return 0; }
-    return -1;
+    (void)callback;
+    return api ? 0 : -1;
 }
 
 /* Two-call pattern: with no buffer the length comes back; then the characters and a terminator. */
