@@ -130,7 +130,6 @@ public class BccAuthCodeRequester
         return await GetAuthCodeThroughNamedPipe(pipeName, state);
     }
 
-    [System.Runtime.Versioning.SupportedOSPlatform("windows")]
     private static void UpdateRegistry_Unsafe(EvoEnvironment env, string pipeName)
     {
         var redirectUri = new Uri(env.RedirectUriBcc);
