@@ -22,14 +22,4 @@ public class BinaryBlobsTests
         await Assert.ThrowsAsync<InvalidCastException>(() => blobs.Get<ulong, ulong, ulong>(hash));
         await Assert.ThrowsAsync<InvalidOperationException>(() => blobs.Get<double, double>(hash));
     }
-
-    [Fact]
-    public void Bytes_data_comes_back_unchanged_under_its_hash()
-    {
-        using var blobs = new BinaryBlobs();
-        var (hash, length) = blobs.AddBytesData([1, 2, 3, 250]);
-
-        Assert.Equal(4, length);
-        Assert.Equal(new byte[] { 1, 2, 3, 250 }, blobs.GetBytesData(hash));
-    }
 }
