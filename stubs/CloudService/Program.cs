@@ -109,7 +109,7 @@ app.MapPost("/connect/token", async (HttpRequest request) =>
 });
 
 app.MapGet("/connect/userinfo", (HttpRequest request) =>
-    Caller(request) is User u ? Results.Json(new { sub = u.Id, email = u.Email, name = u.Name }) : Unauthorized());
+    Caller(request) is User u ? Results.Json(new { sub = u.Id, email = u.Email }) : Unauthorized());
 
 // ---- entitlements discovery: the caller's organisations, their hubs and service accesses ----
 app.MapGet("/evo/identity/v2/discovery", (HttpRequest request, string? service) =>
@@ -129,11 +129,8 @@ app.MapGet("/evo/identity/v2/discovery", (HttpRequest request, string? service) 
 });
 
 // ---- workspaces ----
-object WorkspaceJson(Workspace w) => new
-{
-    w.Id, w.Name, w.Description, w.DefaultCoordinateSystem, w.Labels, w.BoundingBox,
-    created_at = w.CreatedAt.ToString("O"), created_by = AuthorOf(w.CreatedBy),
-};
+// What 009's Workspace reads; labels and bounding box, which nothing reads back, are not kept.
+object WorkspaceJson(Workspace w) => new { w.Id, w.Name, w.Description, w.DefaultCoordinateSystem };
 IResult WorkspaceNotFound(Guid id) => Problem(404, "Workspace not found", $"Workspace {id} does not exist.");
 Workspace? FindWorkspace(Guid org, Guid ws) => store.Workspaces.FirstOrDefault(w => w.Org == org && w.Id == ws);
 
@@ -163,10 +160,9 @@ app.MapPost("/workspace/orgs/{org:guid}/workspaces", (HttpRequest request, Guid 
             return Problem(409, "Workspace exists", $"A workspace named {name} already exists.");
         var ws = new Workspace
         {
-            Id = Guid.NewGuid(), Org = org, Name = name, CreatedBy = user, CreatedAt = DateTime.UtcNow,
+            Id = Guid.NewGuid(), Org = org, Name = name,
             Description = body["description"]?.GetValue<string>() ?? "",
             DefaultCoordinateSystem = body["default_coordinate_system"]?.GetValue<string>() ?? "",
-            Labels = body["labels"]?.DeepClone(), BoundingBox = body["bounding_box"]?.DeepClone(),
         };
         ws.Roles[user.Id] = "owner";
         store.Workspaces.Add(ws);

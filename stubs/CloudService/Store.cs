@@ -30,10 +30,6 @@ public class Workspace
     public required string Name { get; init; }
     public string Description { get; init; } = "";
     public string DefaultCoordinateSystem { get; init; } = "";
-    public JsonNode? Labels { get; init; }
-    public JsonNode? BoundingBox { get; init; }
-    public required User CreatedBy { get; init; }
-    public DateTime CreatedAt { get; init; }
     public Dictionary<string, string> Roles { get; } = [];
 }
 
