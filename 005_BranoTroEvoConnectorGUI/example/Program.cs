@@ -40,6 +40,8 @@ static IFormWithExternalParent InstanceAndWorkspace()
     view.InstanceSelected += (_, i) =>
     {
         instance = i;
+        workspace = -1;
+        view.EnableOKButton(false);
         view.SetWorkspaces(i >= 0 ? workspaces[i] : []);
         view.ClearWorkspaceSelection();
         view.EnableWorkspaceComboBox(i >= 0);

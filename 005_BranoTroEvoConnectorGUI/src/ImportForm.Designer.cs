@@ -13,57 +13,17 @@ namespace BranoTro.Evo.ConnectorGUI
             base.Dispose(disposing);
         }
 
-        private static DataGridView NewGrid(string name, params DataGridViewColumn[] columns)
-        {
-            var grid = new DataGridView
-            {
-                AllowUserToAddRows = false,
-                AllowUserToDeleteRows = false,
-                AllowUserToResizeRows = false,
-                BackgroundColor = SystemColors.Window,
-                ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize,
-                Dock = DockStyle.Fill,
-                MultiSelect = false,
-                Name = name,
-                ReadOnly = true,
-                RowHeadersVisible = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-            };
-            grid.Columns.AddRange(columns);
-            return grid;
-        }
-
-        private static DataGridViewTextBoxColumn NewColumn(string name, string header, int width)
-        {
-            var column = new DataGridViewTextBoxColumn { Name = name, HeaderText = header, MinimumWidth = 50, SortMode = DataGridViewColumnSortMode.NotSortable };
-            if (width > 0) { column.Width = width; } else { column.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill; }
-            return column;
-        }
-
-        private static Button NewButton(string name, string text, int x)
-        {
-            return new Button
-            {
-                Anchor = AnchorStyles.Bottom | AnchorStyles.Right,
-                Location = new Point(x, 6),
-                Name = name,
-                Size = new Size(100, 23),
-                Text = text,
-                UseVisualStyleBackColor = true,
-            };
-        }
-
         private void InitializeComponent()
         {
-            dgvColObject = NewColumn("dgvColObject", "Object", 180);
-            dgvColSchema = NewColumn("dgvColSchema", "Schema", 150);
-            dgvColLastPublished = NewColumn("dgvColLastPublished", "Last Published", 130);
-            dgvColDataLocation = NewColumn("dgvColDataLocation", "Data Location", 0);
-            dgvColVersion = NewColumn("dgvColVersion", "Version", 80);
-            dgvColPublishDate = NewColumn("dgvColPublishDate", "Published", 150);
-            dgvColAuthor = NewColumn("dgvColAuthor", "Author", 0);
-            dgvImportables = NewGrid("dgvImportables", dgvColObject, dgvColSchema, dgvColLastPublished, dgvColDataLocation);
-            dgvVersions = NewGrid("dgvVersions", dgvColVersion, dgvColPublishDate, dgvColAuthor);
+            dgvImportables = new DataGridView();
+            dgvColObject = new DataGridViewTextBoxColumn();
+            dgvColSchema = new DataGridViewTextBoxColumn();
+            dgvColLastPublished = new DataGridViewTextBoxColumn();
+            dgvColDataLocation = new DataGridViewTextBoxColumn();
+            dgvVersions = new DataGridView();
+            dgvColVersion = new DataGridViewTextBoxColumn();
+            dgvColPublishDate = new DataGridViewTextBoxColumn();
+            dgvColAuthor = new DataGridViewTextBoxColumn();
             txtSearchBox = new TextBox();
             lblSearch = new Label();
             pnlSearch = new Panel();
@@ -71,64 +31,221 @@ namespace BranoTro.Evo.ConnectorGUI
             pnlVersions = new Panel();
             pnlBottom = new Panel();
             pbQuery = new ProgressBar();
-            btnBack = NewButton("btnBack", "< Back", 370);
-            btnImport = NewButton("btnImport", "Import", 476);
-            btnSelectVersion = NewButton("btnSelectVersion", "Select Version", 476);
-            btnCancel = NewButton("btnCancel", "Cancel", 582);
+            btnBack = new Button();
+            btnImport = new Button();
+            btnSelectVersion = new Button();
+            btnCancel = new Button();
+            ((System.ComponentModel.ISupportInitialize)dgvImportables).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)dgvVersions).BeginInit();
+            pnlSearch.SuspendLayout();
+            pnlObjects.SuspendLayout();
+            pnlVersions.SuspendLayout();
+            pnlBottom.SuspendLayout();
             SuspendLayout();
             // 
-            // lblSearch, txtSearchBox
+            // dgvImportables
             // 
-            lblSearch.AutoSize = true;
-            lblSearch.Location = new Point(0, 9);
-            lblSearch.Name = "lblSearch";
-            lblSearch.Text = "Search:";
+            dgvImportables.AllowUserToAddRows = false;
+            dgvImportables.AllowUserToDeleteRows = false;
+            dgvImportables.AllowUserToResizeRows = false;
+            dgvImportables.BackgroundColor = SystemColors.Window;
+            dgvImportables.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            dgvImportables.Columns.AddRange(new DataGridViewColumn[] { dgvColObject, dgvColSchema, dgvColLastPublished, dgvColDataLocation });
+            dgvImportables.Dock = DockStyle.Fill;
+            dgvImportables.Location = new Point(12, 35);
+            dgvImportables.MultiSelect = false;
+            dgvImportables.Name = "dgvImportables";
+            dgvImportables.ReadOnly = true;
+            dgvImportables.RowHeadersVisible = false;
+            dgvImportables.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            dgvImportables.Size = new Size(670, 250);
+            dgvImportables.TabIndex = 0;
+            // 
+            // dgvColObject
+            // 
+            dgvColObject.HeaderText = "Object";
+            dgvColObject.MinimumWidth = 50;
+            dgvColObject.Name = "dgvColObject";
+            dgvColObject.SortMode = DataGridViewColumnSortMode.NotSortable;
+            dgvColObject.Width = 180;
+            // 
+            // dgvColSchema
+            // 
+            dgvColSchema.HeaderText = "Schema";
+            dgvColSchema.MinimumWidth = 50;
+            dgvColSchema.Name = "dgvColSchema";
+            dgvColSchema.SortMode = DataGridViewColumnSortMode.NotSortable;
+            dgvColSchema.Width = 150;
+            // 
+            // dgvColLastPublished
+            // 
+            dgvColLastPublished.HeaderText = "Last Published";
+            dgvColLastPublished.MinimumWidth = 50;
+            dgvColLastPublished.Name = "dgvColLastPublished";
+            dgvColLastPublished.SortMode = DataGridViewColumnSortMode.NotSortable;
+            dgvColLastPublished.Width = 130;
+            // 
+            // dgvColDataLocation
+            // 
+            dgvColDataLocation.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            dgvColDataLocation.HeaderText = "Data Location";
+            dgvColDataLocation.MinimumWidth = 50;
+            dgvColDataLocation.Name = "dgvColDataLocation";
+            dgvColDataLocation.SortMode = DataGridViewColumnSortMode.NotSortable;
+            // 
+            // dgvVersions
+            // 
+            dgvVersions.AllowUserToAddRows = false;
+            dgvVersions.AllowUserToDeleteRows = false;
+            dgvVersions.AllowUserToResizeRows = false;
+            dgvVersions.BackgroundColor = SystemColors.Window;
+            dgvVersions.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            dgvVersions.Columns.AddRange(new DataGridViewColumn[] { dgvColVersion, dgvColPublishDate, dgvColAuthor });
+            dgvVersions.Dock = DockStyle.Fill;
+            dgvVersions.Location = new Point(12, 12);
+            dgvVersions.MultiSelect = false;
+            dgvVersions.Name = "dgvVersions";
+            dgvVersions.ReadOnly = true;
+            dgvVersions.RowHeadersVisible = false;
+            dgvVersions.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            dgvVersions.Size = new Size(670, 273);
+            dgvVersions.TabIndex = 0;
+            // 
+            // dgvColVersion
+            // 
+            dgvColVersion.HeaderText = "Version";
+            dgvColVersion.MinimumWidth = 50;
+            dgvColVersion.Name = "dgvColVersion";
+            dgvColVersion.SortMode = DataGridViewColumnSortMode.NotSortable;
+            dgvColVersion.Width = 80;
+            // 
+            // dgvColPublishDate
+            // 
+            dgvColPublishDate.HeaderText = "Published";
+            dgvColPublishDate.MinimumWidth = 50;
+            dgvColPublishDate.Name = "dgvColPublishDate";
+            dgvColPublishDate.SortMode = DataGridViewColumnSortMode.NotSortable;
+            dgvColPublishDate.Width = 150;
+            // 
+            // dgvColAuthor
+            // 
+            dgvColAuthor.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            dgvColAuthor.HeaderText = "Author";
+            dgvColAuthor.MinimumWidth = 50;
+            dgvColAuthor.Name = "dgvColAuthor";
+            dgvColAuthor.SortMode = DataGridViewColumnSortMode.NotSortable;
+            // 
+            // txtSearchBox
+            // 
             txtSearchBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             txtSearchBox.Location = new Point(60, 6);
             txtSearchBox.Name = "txtSearchBox";
             txtSearchBox.Size = new Size(610, 23);
             txtSearchBox.TabIndex = 0;
-            pnlSearch.Dock = DockStyle.Top;
-            pnlSearch.Name = "pnlSearch";
-            pnlSearch.Size = new Size(670, 35);
+            // 
+            // lblSearch
+            // 
+            lblSearch.AutoSize = true;
+            lblSearch.Location = new Point(0, 9);
+            lblSearch.Name = "lblSearch";
+            lblSearch.Size = new Size(45, 15);
+            lblSearch.TabIndex = 1;
+            lblSearch.Text = "Search:";
+            // 
+            // pnlSearch
+            // 
             pnlSearch.Controls.Add(txtSearchBox);
             pnlSearch.Controls.Add(lblSearch);
+            pnlSearch.Dock = DockStyle.Top;
+            pnlSearch.Location = new Point(12, 0);
+            pnlSearch.Name = "pnlSearch";
+            pnlSearch.Size = new Size(670, 35);
+            pnlSearch.TabIndex = 1;
             // 
-            // pnlObjects: the object page
+            // pnlObjects
             // 
             pnlObjects.Controls.Add(dgvImportables);
             pnlObjects.Controls.Add(pnlSearch);
             pnlObjects.Dock = DockStyle.Fill;
+            pnlObjects.Location = new Point(0, 0);
             pnlObjects.Name = "pnlObjects";
             pnlObjects.Padding = new Padding(12, 0, 12, 0);
+            pnlObjects.Size = new Size(694, 285);
+            pnlObjects.TabIndex = 0;
             // 
-            // pnlVersions: the version page, hidden until ShowVersionSelect
+            // pnlVersions
             // 
             pnlVersions.Controls.Add(dgvVersions);
             pnlVersions.Dock = DockStyle.Fill;
+            pnlVersions.Location = new Point(0, 0);
             pnlVersions.Name = "pnlVersions";
             pnlVersions.Padding = new Padding(12, 12, 12, 0);
+            pnlVersions.Size = new Size(694, 285);
+            pnlVersions.TabIndex = 1;
             pnlVersions.Visible = false;
-            btnBack.Visible = false;
-            btnImport.Visible = false;
-            // 
-            // pbQuery: shown while the importable objects load
-            // 
-            pbQuery.Location = new Point(12, 9);
-            pbQuery.Name = "pbQuery";
-            pbQuery.Size = new Size(145, 17);
-            pbQuery.Style = ProgressBarStyle.Marquee;
             // 
             // pnlBottom
             // 
-            pnlBottom.Dock = DockStyle.Bottom;
-            pnlBottom.Name = "pnlBottom";
-            pnlBottom.Size = new Size(694, 35);
             pnlBottom.Controls.Add(pbQuery);
             pnlBottom.Controls.Add(btnBack);
             pnlBottom.Controls.Add(btnImport);
             pnlBottom.Controls.Add(btnSelectVersion);
             pnlBottom.Controls.Add(btnCancel);
+            pnlBottom.Dock = DockStyle.Bottom;
+            pnlBottom.Location = new Point(0, 285);
+            pnlBottom.Name = "pnlBottom";
+            pnlBottom.Size = new Size(694, 35);
+            pnlBottom.TabIndex = 2;
+            // 
+            // pbQuery
+            // 
+            pbQuery.Location = new Point(12, 9);
+            pbQuery.Name = "pbQuery";
+            pbQuery.Size = new Size(145, 17);
+            pbQuery.Style = ProgressBarStyle.Marquee;
+            pbQuery.TabIndex = 0;
+            // 
+            // btnBack
+            // 
+            btnBack.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            btnBack.Location = new Point(370, 6);
+            btnBack.Name = "btnBack";
+            btnBack.Size = new Size(100, 23);
+            btnBack.TabIndex = 1;
+            btnBack.Text = "< Back";
+            btnBack.UseVisualStyleBackColor = true;
+            btnBack.Visible = false;
+            // 
+            // btnImport
+            // 
+            btnImport.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            btnImport.Location = new Point(476, 6);
+            btnImport.Name = "btnImport";
+            btnImport.Size = new Size(100, 23);
+            btnImport.TabIndex = 2;
+            btnImport.Text = "Import";
+            btnImport.UseVisualStyleBackColor = true;
+            btnImport.Visible = false;
+            // 
+            // btnSelectVersion
+            // 
+            btnSelectVersion.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            btnSelectVersion.Location = new Point(476, 6);
+            btnSelectVersion.Name = "btnSelectVersion";
+            btnSelectVersion.Size = new Size(100, 23);
+            btnSelectVersion.TabIndex = 3;
+            btnSelectVersion.Text = "Select Version";
+            btnSelectVersion.UseVisualStyleBackColor = true;
+            // 
+            // btnCancel
+            // 
+            btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            btnCancel.Location = new Point(582, 6);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new Size(100, 23);
+            btnCancel.TabIndex = 4;
+            btnCancel.Text = "Cancel";
+            btnCancel.UseVisualStyleBackColor = true;
             // 
             // ImportForm
             // 
@@ -141,6 +258,13 @@ namespace BranoTro.Evo.ConnectorGUI
             FormBorderStyle = FormBorderStyle.None;
             Name = "ImportForm";
             Text = "Import from Garsavia Evo";
+            ((System.ComponentModel.ISupportInitialize)dgvImportables).EndInit();
+            ((System.ComponentModel.ISupportInitialize)dgvVersions).EndInit();
+            pnlSearch.ResumeLayout(false);
+            pnlSearch.PerformLayout();
+            pnlObjects.ResumeLayout(false);
+            pnlVersions.ResumeLayout(false);
+            pnlBottom.ResumeLayout(false);
             ResumeLayout(false);
         }
 
