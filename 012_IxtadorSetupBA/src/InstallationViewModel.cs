@@ -45,7 +45,7 @@ namespace Ixtador.Setup.BA
 
             this.LanguageContinueCommand = new RelayCommand(param => this.ShowDetectedState());
             this.InstallCommand = new RelayCommand(param => this.StartInstall());
-            this.UpgradeCommand = new RelayCommand(param => this.StartInstall(), param => this.maintenance.checkStatus != CheckStatus.Conflict);
+            this.UpgradeCommand = new RelayCommand(param => this.StartInstall(), param => this.maintenance.checkStatus == CheckStatus.NoConflict);
             this.ContinueInstallCommand = new RelayCommand(param => IxtadorBA.Plan(LaunchAction.Install));
             this.RepairCommand = new RelayCommand(param => IxtadorBA.Plan(LaunchAction.Repair));
             this.UninstallCommand = new RelayCommand(param => IxtadorBA.Plan(LaunchAction.Uninstall));
@@ -173,10 +173,11 @@ namespace Ixtador.Setup.BA
                 // An install over an installed version checks with the license tool it carries.
                 string installFolder = this.InstallDirectory;
                 this.trustedStorage = Utility.IxtadorTrustedStorageCheck(installFolder);
-                if (this.detectedState == InstallationState.DetectedOlder && installFolder != null)
+                if (this.detectedState == InstallationState.DetectedOlder)
                 {
+                    // Always run: without an install folder there is no tool, which answers Error.
                     DateTime built = File.GetLastWriteTime(typeof(IxtadorBA).Assembly.Location);
-                    this.maintenance = Utility.IxtadorMaintenanceCheck(Path.Combine(installFolder, "Bin", "GeoLicense.exe"), built.Day, built.Month, built.Year);
+                    this.maintenance = Utility.IxtadorMaintenanceCheck(installFolder == null ? null : Path.Combine(installFolder, "Bin", "GeoLicense.exe"), built.Day, built.Month, built.Year);
                 }
             }
 
@@ -189,9 +190,10 @@ namespace Ixtador.Setup.BA
             {
                 // Without a full UI nobody picks an action: the command line's action runs.
                 this.root.State = this.detectedState;
-                if (this.detectedState == InstallationState.DetectedOlder && this.maintenance.checkStatus == CheckStatus.Conflict && IxtadorBA.Model.Command.Action == LaunchAction.Install)
+                LaunchAction action = IxtadorBA.Model.Command.Action;
+                if (this.detectedState == InstallationState.DetectedOlder && this.maintenance.checkStatus != CheckStatus.NoConflict && action != LaunchAction.Uninstall && action != LaunchAction.Layout)
                 {
-                    // The maintenance check holds without a UI too.
+                    // The maintenance check holds without a UI too: only NoConflict lets the upgrade go ahead.
                     this.Fail(Hresult.FromWin32(Hresult.Win32ErrorCode.NotSupported), new FailureEntry { Cause = this.MaintenanceDescription });
                 }
                 else if (IxtadorBA.Model.Command.Action == LaunchAction.Layout)
@@ -261,8 +263,8 @@ namespace Ixtador.Setup.BA
         }
 
         /// <summary>
-        /// Shows why setup failed: the given entry, else the connect client's own failure when the
-        /// engine log has it, else the planned action's failure text.
+        /// Shows why setup failed: the given entry, else the user's cancel, else the connect client's
+        /// own failure when the engine log has it, else the planned action's failure text.
         /// </summary>
         void Fail(int status, FailureEntry? entry = null)
         {
@@ -273,6 +275,11 @@ namespace Ixtador.Setup.BA
             if (entry.HasValue)
             {
                 this.failure = entry.Value;
+            }
+            else if (status == Hresult.FromWin32((int)EngineError.UserCanceled))
+            {
+                string label = this.ActionKey switch { "Repair" => "RepairCommand_Label", "Uninstall" => "UninstallCommand_Label", "Update" => "UpgradeCommand_Label", _ => "InstallCommand_Label" };
+                this.failure = new FailureEntry { Cause = string.Format(CultureInfo.CurrentCulture, IxtadorBA.GetLocalizedString("IVM_Failed_Canceled"), Verb(label)) };
             }
             else if (!string.IsNullOrEmpty(log) && File.Exists(log) && File.ReadLines(log).Any(BentleyConnectFailureHelper.IsFailureLine))
             {

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Resources;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Controls;
 using WixToolset.BootstrapperApplicationApi;
@@ -101,37 +102,16 @@ namespace Ixtador.Setup.BA
             if (String.IsNullOrEmpty(Model.Command.LayoutDirectory))
             {
                 // Without a layout directory on the command line, the current directory is the
-                // default. In a non-Full display the directory is set but no plan is started here.
+                // default. Without a full UI nobody picks another, so the layout is planned there.
                 Model.LayoutDirectory = Directory.GetCurrentDirectory();
 
                 if (Model.Command.Display == Display.Full)
                 {
-                    // always recreate a new browser dialog due to the weird modal closing code
-                    // occuring in the WinForms implementation.
-                    Dispatcher.Invoke(new Action(() =>
-                    {
-                        WinForms.FolderBrowserDialog browser = new WinForms.FolderBrowserDialog();
-
-                        browser.RootFolder = Environment.SpecialFolder.MyComputer;
-                        browser.SelectedPath = Model.LayoutDirectory;
-
-                        // Dispatcher.Invoke blocks the caller until the dialog on the UI thread
-                        // closes.
-                        var result = browser.ShowDialog();
-                        if (result == WinForms.DialogResult.OK)
-                        {
-                            Model.LayoutDirectory = browser.SelectedPath;
-
-                            // Planning only starts once the user has confirmed a folder.
-                            Plan(Model.Command.Action);
-                        }
-                        else
-                        {
-                            // Cancelling the folder choice ends the session instead of laying out
-                            // to the default directory.
-                            RootView.Close();
-                        }
-                    }));
+                    BrowseLayoutDirectory();
+                }
+                else
+                {
+                    Plan(Model.Command.Action);
                 }
             }
             else
@@ -140,6 +120,41 @@ namespace Ixtador.Setup.BA
 
                 Plan(Model.Command.Action);
             }
+        }
+
+        /// <summary>
+        /// Kept out of PlanLayout so that a layout without a full UI also runs where WPF's
+        /// dispatcher can't be loaded (the tests on Linux).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static void BrowseLayoutDirectory()
+        {
+            // always recreate a new browser dialog due to the weird modal closing code
+            // occuring in the WinForms implementation.
+            Dispatcher.Invoke(new Action(() =>
+            {
+                WinForms.FolderBrowserDialog browser = new WinForms.FolderBrowserDialog();
+
+                browser.RootFolder = Environment.SpecialFolder.MyComputer;
+                browser.SelectedPath = Model.LayoutDirectory;
+
+                // Dispatcher.Invoke blocks the caller until the dialog on the UI thread
+                // closes.
+                var result = browser.ShowDialog();
+                if (result == WinForms.DialogResult.OK)
+                {
+                    Model.LayoutDirectory = browser.SelectedPath;
+
+                    // Planning only starts once the user has confirmed a folder.
+                    Plan(Model.Command.Action);
+                }
+                else
+                {
+                    // Cancelling the folder choice ends the session instead of laying out
+                    // to the default directory.
+                    RootView.Close();
+                }
+            }));
         }
 
         /// <summary>

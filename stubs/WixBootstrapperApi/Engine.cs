@@ -1,7 +1,8 @@
 // Stand-in for the native installer engine that hosts the bootstrapper application. It keeps the
 // engine variables, writes the engine log, reports the related bundles it is given as detected,
-// plans whatever it is asked to, and applies its packages in order, stopping at the first that
-// fails or when the application cancels. The native engine can't be had here.
+// plans whatever it is asked to, and applies its packages in order (the same list whatever the
+// action; a layout copies nothing), stopping at the first that fails or when the application
+// cancels. The native engine can't be had here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -164,7 +165,8 @@ namespace WixToolset.BootstrapperApplicationApi
         public static void Run(BootstrapperApplication application)
         {
             var engine = new Engine(application);
-            engine.SetVariableString("WixBundleLog", Path.Combine(Path.GetTempPath(), "Setup.log"), false);
+            // Each run gets its own log, named with its start time, as an engine's does.
+            engine.SetVariableString("WixBundleLog", Path.Combine(Path.GetTempPath(), string.Format(CultureInfo.InvariantCulture, "Setup_{0:yyyyMMdd_HHmmss_fff}.log", DateTime.Now)), false);
             application.Create(engine, Command.Parse(Environment.GetCommandLineArgs().Skip(1).ToArray()));
 
             var thread = new Thread(application.Start);

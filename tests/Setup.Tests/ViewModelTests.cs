@@ -33,6 +33,9 @@ public class ViewModelTests
     {
         using var world = new SetupWorld(Display.Quiet, action, Bundle);
         if (installed != null) world.Engine.RelatedBundles.Add(new RelatedBundle("{related}", installed));
+        // A made-up license tool whose maintenance check answers NoConflict lets the upgrade through.
+        world.Engine.SetVariableString("InstallFolder", world.Folder, false);
+        world.WriteProgram("Bin/GeoLicense.exe", "exit 0");
 
         var (root, states) = Start(world);
 
@@ -113,6 +116,7 @@ public class ViewModelTests
 
         Assert.Equal(InstallationState.Failed, root.State);
         Assert.Equal(Hresult.FromWin32((int)EngineError.UserCanceled), world.Model.Result);
+        Assert.Equal(string.Format(IxtadorBA.GetLocalizedString("IVM_Failed_Canceled"), "install"), root.InstallationViewModel.Failure.Cause);
         Assert.DoesNotContain("Applied execute package: Core", File.ReadAllText(world.Engine.GetVariableString("WixBundleLog")));
     }
 
@@ -131,5 +135,27 @@ public class ViewModelTests
         Assert.Equal(Hresult.FromWin32(Hresult.Win32ErrorCode.NotSupported), world.Model.Result);
         Assert.False(root.InstallationViewModel.UpgradeCommand.CanExecute(null));
         Assert.Equal(root.InstallationViewModel.MaintenanceDescription, root.InstallationViewModel.Failure.Cause);
+    }
+
+    [Theory]
+    [InlineData(null, LaunchAction.Repair, "Error")]
+    [InlineData("exit 2", LaunchAction.Modify, "LicServerOld")]
+    public void Upgrade_is_blocked_by_any_maintenance_answer_but_NoConflict(string checker, LaunchAction action, string answer)
+    {
+        using var world = new SetupWorld(Display.Passive, action);
+        world.Engine.RelatedBundles.Add(new RelatedBundle("{related}", "25.2.0.900"));
+        // Without an install folder there is no license tool: the check still runs.
+        if (checker != null)
+        {
+            world.Engine.SetVariableString("InstallFolder", world.Folder, false);
+            world.WriteProgram("Bin/GeoLicense.exe", checker);
+        }
+
+        var (root, states) = Start(world);
+
+        Assert.Equal(new[] { InstallationState.DetectedOlder, InstallationState.Failed }, states);
+        Assert.Equal(LaunchAction.Unknown, world.Model.PlannedAction);
+        Assert.False(root.InstallationViewModel.UpgradeCommand.CanExecute(null));
+        Assert.Equal(string.Format(IxtadorBA.GetLocalizedString("IVM_maintenanceWarningDescription_" + answer), "25.2.0.900", "upgrade"), root.InstallationViewModel.Failure.Cause);
     }
 }

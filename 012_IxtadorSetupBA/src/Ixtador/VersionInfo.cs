@@ -1,3 +1,8 @@
+using System.Reflection;
+
+[assembly: AssemblyVersion(Ixtador.VersionInfo.AssemblyVersion)]
+[assembly: AssemblyFileVersion(Ixtador.VersionInfo.Win32FileVersion)]
+
 namespace Ixtador;
 public static class VersionInfo
 {
