@@ -247,6 +247,7 @@ app.MapGet("/geoscience-object/health_check", () => Results.Json(new
 
 IResult GetObject(HttpRequest r, Guid org, Guid ws, GeoObject? o, string what, string? version, bool? include_versions)
 {
+    if (FindWorkspace(org, ws) is null) return WorkspaceNotFound(ws);
     if (o == null) return ObjectNotFound(what);
     var v = version == null ? o.Versions[^1] : o.Versions.FirstOrDefault(x => x.VersionId == version);
     if (v == null) return ObjectNotFound($"Version {version} of {what}");
@@ -290,6 +291,7 @@ app.MapPost(goose + "/objects/path/{**path}", (HttpRequest r, Guid org, Guid ws,
     path = NormalPath(path);
     lock (store.Lock)
     {
+        if (FindWorkspace(org, ws) is null) return WorkspaceNotFound(ws);
         var objects = store.ObjectsOf(org, ws);
         Guid? uuid = Guid.TryParse(body["uuid"]?.ToString(), out var u) ? u : null;
         var atPath = objects.FirstOrDefault(o => o.Path == path);
@@ -322,6 +324,7 @@ app.MapGet(goose + "/objects", (HttpRequest r, Guid org, Guid ws, string[]? sche
     if (Caller(r) is null) return Unauthorized();
     lock (store.Lock)
     {
+        if (FindWorkspace(org, ws) is null) return WorkspaceNotFound(ws);
         var objects = store.ObjectsOf(org, ws)
             .Where(o => schema_id is not { Length: > 0 } || schema_id.Any(f => SchemaMatches(o.Versions[^1].Object["schema"]?.ToString() ?? "", f)))
             .Select(o =>
@@ -346,19 +349,25 @@ app.MapMethods(goose + "/objects", ["PATCH"], (HttpRequest r, Guid org, Guid ws,
 {
     if (Caller(r) is null) return Unauthorized();
     lock (store.Lock)
+    {
+        if (FindWorkspace(org, ws) is null) return WorkspaceNotFound(ws);
         return Results.Json(store.ObjectsOf(org, ws).Where(o => ids.Contains(o.Id))
             .Select(o => new { object_id = o.Id.ToString(), version_id = o.Versions[^1].VersionId }).ToList());
+    }
 });
 
 app.MapPut(goose + "/data", (HttpRequest r, Guid org, Guid ws, [FromBody] JsonArray names) =>
 {
     if (Caller(r) is null) return Unauthorized();
     lock (store.Lock)
+    {
+        if (FindWorkspace(org, ws) is null) return WorkspaceNotFound(ws);
         return Results.Json(names.Select(n => n?["name"]?.ToString() ?? "").Select(n => new
         {
             exists = store.Blobs.ContainsKey($"{org}/{ws}/{n}"), id = store.BlobId($"{org}/{ws}/{n}").ToString(), name = n,
             upload_url = BlobUrl(r, org, ws, n),
         }).ToList());
+    }
 });
 
 // ---- blob storage (the upload and download URLs handed out above) ----

@@ -64,7 +64,7 @@ public static class SolverHost
         labels.Add(args[i]);
     }
 
-    object addIn = Activator.CreateInstance(type);
+    object addIn = Activator.CreateInstance(type, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DoNotWrapExceptions, null, null, null);
     foreach (string label in labels)
       SetLabel(addIn, label);
     Testing.Initialize();

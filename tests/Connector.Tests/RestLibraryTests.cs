@@ -52,6 +52,17 @@ public class RestLibraryTests(CloudFixture cloud) : IDisposable
     }
 
     [Fact]
+    public async Task An_object_without_a_schema_is_rejected_with_the_json_path()
+    {
+        var workspace = await NewWorkspaceAsync();
+
+        var error = (await Goose.CreateObjectAsync(cloud.TokenManager, Hub, cloud.OrgId, workspace.Id, "wall.json", """{"name":"wall"}""")).AsErr().Value;
+
+        Assert.Equal((ServiceError.ErrorType.ValidationError, HttpStatusCode.BadRequest), (error.Kind, error.StatusCode));
+        Assert.Equal("$.schema", Assert.IsType<GooseError.InvalidObjectGooseError>(error).JsonPath);
+    }
+
+    [Fact]
     public async Task An_assigned_role_is_listed_with_the_workspace_users()
     {
         var workspace = await NewWorkspaceAsync();

@@ -475,7 +475,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 					// rejected.
 					return new Result<T, GooseError>.Err(new GooseError.InvalidObjectGooseError
 					{
-						Kind = ServiceError.ErrorType.Unauthorized,
+						Kind = ServiceError.ErrorType.ValidationError,
 						StatusCode = statusCode,
 						Title = response.Title,
 						Detail = response.Detail,

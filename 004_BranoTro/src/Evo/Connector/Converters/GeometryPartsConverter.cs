@@ -135,7 +135,7 @@ public class GeometryPartsConverter : AsyncConverter
         protoPart.Transform?.Array.ToArray(),
         BoundingBoxConverter.Convert(protoPart.BoundingBox),
         protoPart.HasLayer ? protoPart.Layer.NullIfMissing() : null,
-        protoPart.Color,
+        protoPart.HasColor ? protoPart.Color : null,
         geometry
       );
     }
