@@ -268,7 +268,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 			}
 		}
 
-		public async Task<Result<PostObjectResponse, GooseError>> CreateObjectAsync(IOAuthTokenManager tokenManager, Uri hostUrl, Guid instanceId, Guid workspaceId, string objectPath, string objectRawJsonContent, CancellationToken? token = null)
+		public async Task<Result<PostObjectResponse, GooseError>> CreateObjectAsync(IOAuthTokenManager tokenManager, Uri hostUrl, Guid instanceId, Guid workspaceId, string objectPath, string objectRawJsonContent, CancellationToken? cancellationToken = null)
 		{
 			_logger.LogInformation("CreateObjectAsync Started");
 
@@ -293,7 +293,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 
 			try
 			{
-				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, token);
+				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, cancellationToken);
 				_logger.LogInformation($"CreateObjectAsync Response Code: {(int)response.StatusCode} - {response.StatusCode}");
 				_logger.LogInformation($"CreateObjectAsync Response Content Size: {response.Content.Headers.ContentLength} bytes");
 
@@ -316,7 +316,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 			}
 		}
 
-		public async Task<Result<GetObjectResponse, GooseError>> GetObjectAsync(IOAuthTokenManager tokenManager, Uri hostUrl, Guid instanceId, Guid workspaceId, string objectPath, List<KeyValuePair<string, object>>? queryParameters = null, CancellationToken? token = null)
+		public async Task<Result<GetObjectResponse, GooseError>> GetObjectAsync(IOAuthTokenManager tokenManager, Uri hostUrl, Guid instanceId, Guid workspaceId, string objectPath, List<KeyValuePair<string, object>>? queryParameters = null, CancellationToken? cancellationToken = null)
 		{
 			_logger.LogInformation("GetObjectAsync Started");
 			
@@ -331,7 +331,7 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 
 			try
 			{
-				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, token);
+				using var response = await tokenManager.SendAsync(_httpClient, request, _logger, cancellationToken);
 				_logger.LogInformation($"GetObjectAsync Response Code: {(int)response.StatusCode} - {response.StatusCode}");
 				_logger.LogInformation($"GetObjectAsync Response Content Size: {response.Content.Headers.ContentLength} bytes");
 

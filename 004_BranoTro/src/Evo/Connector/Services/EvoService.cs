@@ -321,7 +321,7 @@ namespace BranoTro.Evo.Connector.Services
             bool isUpdate = false;
             string? publishedObjectId = null;
             CancellationToken? cancelToken = GetCancellationToken(request.RequestInfo.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, token: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, cancellationToken: cancelToken);
             if (getObjectResponse == null)
             {
                 return ReplyWithError_PublishDesignGeometryReply("Trying to check if the path exist failed. No response was returned.");
@@ -379,7 +379,7 @@ namespace BranoTro.Evo.Connector.Services
             var serialized = ConnectorRestLib.Utilities.Serialize(designGeometry);
             // The cancel token is passed to the lookup and the final create but not to the blob
             // upload, so cancelling mid-upload takes effect only at the create call.
-            var response = await gooseClient.CreateObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, serialized, token: cancelToken);
+            var response = await gooseClient.CreateObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectPath, serialized, cancellationToken: cancelToken);
 
             if (response.IsErr())
             {
@@ -414,7 +414,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportGeologicalModelMeshesReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
@@ -479,7 +479,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportTriangleMeshReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
@@ -540,7 +540,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportGeologicalSectionsReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
@@ -658,7 +658,7 @@ namespace BranoTro.Evo.Connector.Services
             var gooseClient = new BranoTro.Evo.ConnectorRestLib.Goose.V1.GooseClient(ConnectorRestLib.Logging.Factory.CreateLogger<ConnectorRestLib.Goose.V1.GooseClient>(), client, environment);
 
             CancellationToken? cancelToken = GetCancellationToken(request.CancelToken);
-            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), token: cancelToken);
+            var getObjectResponse = await gooseClient.GetObjectAsync(userSessionData.OAuthTokenManager, hubData.Url, instanceId, workspaceId, objectId.ToString(), CreateVersionQuery(request), cancellationToken: cancelToken);
             if (getObjectResponse.IsErr())
             {
                 return ReplyWithError_ImportDesignGeometryReply($"Could not retrieve object: {getObjectResponse.AsErr().Value}");
