@@ -8,6 +8,8 @@
 //   OrgId, SecondOrgId, UserId, Email, ColleagueId, HubUrl   what the stand-in was set up with;
 //   EvoEnv, TokenManager   an EvoEnvironment and a signed-in OAuthTokenManager (same user) for
 //                          calling 009 in the test process;
+//   Http, Workspaces, Goose, NewWorkspaceAsync   009's clients on one HTTP client for those calls,
+//                          and a new workspace through them;
 //   SetupAsync(setup)      POST /admin/setup (users, hubs, organisations, token lifetime);
 //   GrantsAsync()          the grant types of the tokens issued so far.
 // Only one stand-in can run (fixed ports): keep every test that needs it in this collection.
@@ -18,6 +20,9 @@ using System.Reflection;
 using System.Text;
 using BranoTro.Evo.ConnectorRestLib;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity;
+using BranoTro.Evo.ConnectorRestLib.Goose.V1;
+using BranoTro.Evo.ConnectorRestLib.Workspaces.V1;
+using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
 namespace Connector.Tests;
@@ -42,6 +47,14 @@ public class CloudFixture : ConnectorFixture, IAsyncLifetime
 
     private OAuthTokenManager? _tokenManager;
     public OAuthTokenManager TokenManager => _tokenManager ??= new OAuthTokenManager(EvoEnv);
+
+    private EvoHttpClient? _http;
+    public EvoHttpClient Http => _http ??= new EvoHttpClient(EvoEnv);
+    public WorkspacesClient Workspaces => new(NullLogger<WorkspacesClient>.Instance, Http);
+    public GooseClient Goose => new(NullLogger<GooseClient>.Instance, Http, EvoEnv);
+
+    public async Task<Workspace> NewWorkspaceAsync(Guid org, string name, string description = "") =>
+        (await Workspaces.CreateWorkspaceAsync(TokenManager, HubUrl, org, new(name, description))).AsOk().Value;
 
     public static readonly HttpClient Admin = new() { BaseAddress = HubUrl };
     private Process? _stub;
@@ -87,20 +100,7 @@ public class CloudFixture : ConnectorFixture, IAsyncLifetime
     {
         lock (_stubOutput) _stubOutput.Clear();
         _stub?.Dispose();
-        var dll = Path.GetFullPath(CloudServiceDll);
-        var start = new ProcessStartInfo("dotnet")
-        {
-            WorkingDirectory = Path.GetDirectoryName(dll)!,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false,
-            ArgumentList = { dll, "--CertDir", certDir },
-        };
-        _stub = Process.Start(start)!;
-        _stub.OutputDataReceived += (_, e) => { lock (_stubOutput) _stubOutput.AppendLine(e.Data); };
-        _stub.ErrorDataReceived += (_, e) => { lock (_stubOutput) _stubOutput.AppendLine(e.Data); };
-        _stub.BeginOutputReadLine();
-        _stub.BeginErrorReadLine();
+        _stub = StartDotnet(CloudServiceDll, _stubOutput, "--CertDir", certDir);
         for (var deadline = DateTime.UtcNow.AddSeconds(30); DateTime.UtcNow < deadline; await Task.Delay(100))
         {
             if (StubOutput.Contains("stand-in listening"))
@@ -117,13 +117,9 @@ public class CloudFixture : ConnectorFixture, IAsyncLifetime
     public new async Task DisposeAsync()
     {
         _tokenManager?.Dispose();
+        _http?.Dispose();
         await base.DisposeAsync();
-        if (_stub is { HasExited: false })
-        {
-            _stub.Kill(entireProcessTree: true);
-            _stub.WaitForExit(10_000);
-        }
-        _stub?.Dispose();
+        Stop(_stub);
     }
 }
 

@@ -46,22 +46,7 @@ public class ConnectorFixture : IAsyncLifetime
     {
         await BeforeStartAsync();
         var port = FreeLoopbackPort();
-        var dll = Path.GetFullPath(ConnectorDll);
-        var start = new ProcessStartInfo("dotnet")
-        {
-            WorkingDirectory = Path.GetDirectoryName(dll)!,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false,
-        };
-        foreach (var arg in new[] { dll, "launch-service", ClientId, "--port", port.ToString(), "--version", "1.0.0.0", "--high-dpi-mode", "SystemAware" })
-            start.ArgumentList.Add(arg);
-
-        _process = Process.Start(start)!;
-        _process.OutputDataReceived += (_, e) => { lock (_output) _output.AppendLine(e.Data); };
-        _process.ErrorDataReceived += (_, e) => { lock (_output) _output.AppendLine(e.Data); };
-        _process.BeginOutputReadLine();
-        _process.BeginErrorReadLine();
+        _process = StartDotnet(ConnectorDll, _output, "launch-service", ClientId, "--port", port.ToString(), "--version", "1.0.0.0", "--high-dpi-mode", "SystemAware");
 
         // Plain HTTP/2 (prior knowledge), as the connector listens without TLS.
         _channel = GrpcChannel.ForAddress($"http://localhost:{port}");
@@ -85,15 +70,39 @@ public class ConnectorFixture : IAsyncLifetime
         }
     }
 
+    /// <summary>Starts <c>dotnet &lt;dll&gt; args</c> in the dll's folder, collecting what it prints into output.</summary>
+    public static Process StartDotnet(string dll, StringBuilder output, params string[] args)
+    {
+        dll = Path.GetFullPath(dll);
+        var start = new ProcessStartInfo("dotnet", [dll, .. args])
+        {
+            WorkingDirectory = Path.GetDirectoryName(dll)!,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        var process = Process.Start(start)!;
+        process.OutputDataReceived += (_, e) => { lock (output) output.AppendLine(e.Data); };
+        process.ErrorDataReceived += (_, e) => { lock (output) output.AppendLine(e.Data); };
+        process.BeginOutputReadLine();
+        process.BeginErrorReadLine();
+        return process;
+    }
+
+    public static void Stop(Process? process)
+    {
+        if (process is { HasExited: false })
+        {
+            process.Kill(entireProcessTree: true);
+            process.WaitForExit(10_000);
+        }
+        process?.Dispose();
+    }
+
     public Task DisposeAsync()
     {
         _channel?.Dispose();
-        if (_process is { HasExited: false })
-        {
-            _process.Kill(entireProcessTree: true);
-            _process.WaitForExit(10_000);
-        }
-        _process?.Dispose();
+        Stop(_process);
         return Task.CompletedTask;
     }
 }

@@ -17,17 +17,13 @@ namespace Connector.Tests;
 /// Windows), against the cloud stand-in, signed in as the fixture's user.
 /// </summary>
 [Collection(CloudCollection.Name)]
-public class RestLibraryTests(CloudFixture cloud) : IDisposable
+public class RestLibraryTests(CloudFixture cloud)
 {
-    private readonly EvoHttpClient _http = new(cloud.EvoEnv);
-    private WorkspacesClient Workspaces => new(NullLogger<WorkspacesClient>.Instance, _http);
-    private GooseClient Goose => new(NullLogger<GooseClient>.Instance, _http, cloud.EvoEnv);
+    private WorkspacesClient Workspaces => cloud.Workspaces;
+    private GooseClient Goose => cloud.Goose;
     private static readonly Uri Hub = CloudFixture.HubUrl;
 
-    public void Dispose() => _http.Dispose();
-
-    private async Task<Workspace> NewWorkspaceAsync() =>
-        (await Workspaces.CreateWorkspaceAsync(cloud.TokenManager, Hub, cloud.OrgId, new("Site " + Guid.NewGuid(), "drill data"))).AsOk().Value;
+    private Task<Workspace> NewWorkspaceAsync() => cloud.NewWorkspaceAsync(cloud.OrgId, "Site " + Guid.NewGuid(), "drill data");
 
     [Fact]
     public async Task A_workspace_is_created_read_and_deleted()
@@ -115,8 +111,8 @@ public class RestLibraryTests(CloudFixture cloud) : IDisposable
         foreach (var (path, schema) in new[] { ("walls/wall.json", "design-geometry/1.1.0/design-geometry"),
                      ("mesh.json", "triangle-mesh/2.2.0/triangle-mesh"), ("points.json", "pointset/1.0.1/pointset") })
             await Goose.CreateObjectAsync(cloud.TokenManager, Hub, cloud.OrgId, workspace.Id, path, $$"""{"schema":"/objects/{{schema}}.schema.json"}""");
-        var entitlements = new EntitlementsHttpClient(NullLogger<EntitlementsHttpClient>.Instance, _http, cloud.EvoEnv);
-        var client = new Client(new OAuthHttpClient(NullLogger<OAuthHttpClient>.Instance, _http, cloud.EvoEnv), entitlements, cloud.EvoEnv);
+        var entitlements = new EntitlementsHttpClient(NullLogger<EntitlementsHttpClient>.Instance, cloud.Http, cloud.EvoEnv);
+        var client = new Client(new OAuthHttpClient(NullLogger<OAuthHttpClient>.Instance, cloud.Http, cloud.EvoEnv), entitlements, cloud.EvoEnv);
         IImportModel model = new ImportModel(cloud.TokenManager, client, entitlements, cloud.EvoEnv, cloud.OrgId, workspace.Id);
 
         var items = (await model.GetImportableItemsFromEvo(

@@ -2,8 +2,6 @@ using System.Reflection;
 using System.Resources;
 using BranoTro.Evo.ConnectorRestLib;
 using BranoTro.Evo.ConnectorRestLib.EvoIdentity;
-using BranoTro.Evo.ConnectorRestLib.Workspaces.V1;
-using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
 namespace Connector.Tests;
@@ -84,12 +82,10 @@ public class SignInTests(CloudFixture cloud)
     [Fact]
     public async Task GetWorkspaces_lists_the_workspaces_of_an_instance()
     {
-        using var http = new EvoHttpClient(cloud.EvoEnv);
-        var workspaces = new WorkspacesClient(NullLogger<WorkspacesClient>.Instance, http);
         var names = new[] { "Pit A " + Guid.NewGuid(), "Pit B " + Guid.NewGuid() };
         var created = new List<Guid>();
         foreach (var name in names)
-            created.Add((await workspaces.CreateWorkspaceAsync(cloud.TokenManager, CloudFixture.HubUrl, cloud.SecondOrgId, new(name))).AsOk().Value.Id);
+            created.Add((await cloud.NewWorkspaceAsync(cloud.SecondOrgId, name)).Id);
 
         var reply = await cloud.Client.GetWorkspacesAsync(new() { Value = cloud.SecondOrgId.ToString() });
 
