@@ -27,15 +27,8 @@ public class ServiceTests(ConnectorFixture connector)
         await connector.Client.CancelOperationAsync(second);
         await connector.Client.DestroyCancellationTokenAsync(second);
 
-        // A destroyed index is unknown from then on.
-        await Assert.ThrowsAsync<RpcException>(async () => await connector.Client.CancelOperationAsync(first));
-    }
-
-    [Fact]
-    public async Task A_call_on_an_unknown_token_index_fails()
-    {
-        var ex = await Assert.ThrowsAsync<RpcException>(async () =>
-            await connector.Client.CancelOperationAsync(new() { Value = uint.MaxValue }));
+        // A destroyed index is unknown from then on, and a call on an unknown index fails.
+        var ex = await Assert.ThrowsAsync<RpcException>(async () => await connector.Client.CancelOperationAsync(first));
         Assert.Equal(StatusCode.Unknown, ex.StatusCode);
     }
 }
