@@ -31,9 +31,8 @@ namespace Ixtador.Setup.BA
         {
             this.root = root;
 
-            // The languages GetLocalizedString has resources for; English is preselected unless
-            // the UI language is one of the others.
-            this.Languages = new[] { 1033, 0x0a, 0x0c, 0x0804, 0x0416, 0x0407, 0x0011 }.Select(id => new Language(id)).ToList();
+            // English is preselected unless the UI language is one of the others.
+            this.Languages = IxtadorBA.LanguageIds.Select(id => new Language(id)).ToList();
             int uiLanguage = Thread.CurrentThread.CurrentUICulture.LCID;
             this.selectedLanguage = this.Languages.FirstOrDefault(l => l.LangId == uiLanguage) ?? this.Languages[0];
 
@@ -196,13 +195,13 @@ namespace Ixtador.Setup.BA
                     // The maintenance check holds without a UI too: only NoConflict lets the upgrade go ahead.
                     this.Fail(Hresult.FromWin32(Hresult.Win32ErrorCode.NotSupported), new FailureEntry { Cause = this.MaintenanceDescription });
                 }
-                else if (IxtadorBA.Model.Command.Action == LaunchAction.Layout)
+                else if (action == LaunchAction.Layout)
                 {
                     IxtadorBA.PlanLayout();
                 }
                 else
                 {
-                    IxtadorBA.Plan(IxtadorBA.Model.Command.Action);
+                    IxtadorBA.Plan(action);
                 }
             }
         }
@@ -269,8 +268,8 @@ namespace Ixtador.Setup.BA
         void Fail(int status, FailureEntry? entry = null)
         {
             IxtadorBA.Model.Result = status;
-            IxtadorBA.Model.Engine.Log(LogLevel.Error, string.Format(CultureInfo.InvariantCulture, "Setup failed: 0x{0:x8}", status));
             IEngine engine = IxtadorBA.Model.Engine;
+            engine.Log(LogLevel.Error, string.Format(CultureInfo.InvariantCulture, "Setup failed: 0x{0:x8}", status));
             string log = engine.ContainsVariable("WixBundleLog") ? engine.GetVariableString("WixBundleLog") : null;
             if (entry.HasValue)
             {

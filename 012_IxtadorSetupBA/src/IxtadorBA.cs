@@ -24,6 +24,8 @@ namespace Ixtador.Setup.BA
     public class IxtadorBA : BootstrapperApplication
     {
         static Dictionary<CultureInfo, ResourceManager> resources_;
+        /// <summary>The LCIDs that have a string table, English first.</summary>
+        internal static readonly int[] LanguageIds = { 1033, 0x0a, 0x0c, 0x0804, 0x0416, 0x0407, 0x0011 };
         IEngine engine;
         IBootstrapperCommand command;
         static string diagLogPath = null;
@@ -172,7 +174,7 @@ namespace Ixtador.Setup.BA
 
                 // String.Format prints each code in decimal, so 0x0804 maps to "Strings-2052" and
                 // 0x0a maps to "Strings-10". The resource names must follow that form.
-                foreach (int cultureCode in new[] { 1033, 0x0a, 0x0c, 0x0804, 0x0416, 0x0407, 0x0011 })
+                foreach (int cultureCode in LanguageIds)
                 {
                     resources_.Add(new CultureInfo(cultureCode), new ResourceManager(String.Format("Ixtador.Setup.BA.Resources.Strings-{0}", cultureCode), Assembly.GetExecutingAssembly()));
                 }
