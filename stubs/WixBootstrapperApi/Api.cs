@@ -74,13 +74,8 @@ namespace WixToolset.BootstrapperApplicationApi
 
     public class DetectRelatedBundleEventArgs : EventArgs
     {
-        public DetectRelatedBundleEventArgs(string productCode, string version)
-        {
-            ProductCode = productCode;
-            Version = version;
-        }
+        public DetectRelatedBundleEventArgs(string version) => Version = version;
 
-        public string ProductCode { get; }
         public string Version { get; }
     }
 

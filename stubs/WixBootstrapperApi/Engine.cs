@@ -12,9 +12,6 @@ using System.Threading;
 
 namespace WixToolset.BootstrapperApplicationApi
 {
-    /// <summary>A bundle of the same family found installed on this machine.</summary>
-    public record RelatedBundle(string ProductCode, string Version);
-
     /// <summary>A package of the chain and the HRESULT its execution ends with.</summary>
     public record Package(string Id, int Result);
 
@@ -31,24 +28,20 @@ namespace WixToolset.BootstrapperApplicationApi
             this.application = application;
         }
 
-        public List<RelatedBundle> RelatedBundles { get; } = new List<RelatedBundle>();
+        /// <summary>The versions of the bundles of the same family found installed on this machine.</summary>
+        public List<string> RelatedBundles { get; } = new List<string>();
 
         public List<Package> Packages { get; } = new List<Package>();
 
         public bool RestartRequired { get; set; }
 
-        public void Log(LogLevel level, string message)
-        {
-            string line = string.Format(CultureInfo.InvariantCulture, "[{0:X4}:{1:X4}][{2:yyyy-MM-ddTHH:mm:ss}]{3}000: {4}",
-                Environment.ProcessId, Environment.CurrentManagedThreadId, DateTime.Now, level == LogLevel.Error ? "e" : "i", message);
-            WriteLog(line);
-        }
+        public void Log(LogLevel level, string message) => WriteLog(level == LogLevel.Error ? "e000" : "i000", message);
 
         public void Detect()
         {
-            foreach (RelatedBundle bundle in RelatedBundles)
+            foreach (string version in RelatedBundles)
             {
-                application.RaiseDetectRelatedBundle(new DetectRelatedBundleEventArgs(bundle.ProductCode, bundle.Version));
+                application.RaiseDetectRelatedBundle(new DetectRelatedBundleEventArgs(version));
             }
             application.RaiseDetectComplete(new DetectCompleteEventArgs(0));
         }
@@ -75,8 +68,7 @@ namespace WixToolset.BootstrapperApplicationApi
                     break;
                 }
 
-                WriteLog(string.Format(CultureInfo.InvariantCulture, "[{0:X4}:{1:X4}][{2:yyyy-MM-ddTHH:mm:ss}]i319: Applied execute package: {3}, result: 0x{4:x}",
-                    Environment.ProcessId, Environment.CurrentManagedThreadId, DateTime.Now, package.Id, package.Result));
+                WriteLog("i319", string.Format(CultureInfo.InvariantCulture, "Applied execute package: {0}, result: 0x{1:x}", package.Id, package.Result));
                 if (package.Result < 0)
                 {
                     status = package.Result;
@@ -98,8 +90,11 @@ namespace WixToolset.BootstrapperApplicationApi
 
         public void SetVariableString(string name, string value, bool formatted) => variables[name] = value;
 
-        void WriteLog(string line)
+        /// <summary>Writes one line of the engine log: process, thread, time, then the message id and text.</summary>
+        void WriteLog(string messageId, string message)
         {
+            string line = string.Format(CultureInfo.InvariantCulture, "[{0:X4}:{1:X4}][{2:yyyy-MM-ddTHH:mm:ss}]{3}: {4}",
+                Environment.ProcessId, Environment.CurrentManagedThreadId, DateTime.Now, messageId, message);
             if (variables.TryGetValue("WixBundleLog", out string path) && !string.IsNullOrEmpty(path))
             {
                 File.AppendAllText(path, line + Environment.NewLine);

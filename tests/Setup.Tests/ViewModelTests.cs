@@ -32,7 +32,7 @@ public class ViewModelTests
     public void Detected_bundle_decides_the_state_then_the_action_applies(string installed, LaunchAction action, InstallationState detected, string appliedKey)
     {
         using var world = new SetupWorld(Display.Quiet, action, Bundle);
-        if (installed != null) world.Engine.RelatedBundles.Add(new RelatedBundle("{related}", installed));
+        if (installed != null) world.Engine.RelatedBundles.Add(installed);
         // A made-up license tool whose maintenance check answers NoConflict lets the upgrade through.
         world.Engine.SetVariableString("InstallFolder", world.Folder, false);
         world.WriteProgram("Bin/GeoLicense.exe", "exit 0");
@@ -120,30 +120,14 @@ public class ViewModelTests
         Assert.DoesNotContain("Applied execute package: Core", File.ReadAllText(world.Engine.GetVariableString("WixBundleLog")));
     }
 
-    [Fact]
-    public void Upgrade_stops_when_the_maintenance_check_finds_a_conflict()
-    {
-        using var world = new SetupWorld();
-        world.Engine.RelatedBundles.Add(new RelatedBundle("{related}", "25.2.0.900"));
-        world.Engine.SetVariableString("InstallFolder", world.Folder, false);
-        world.WriteProgram("Bin/GeoLicense.exe", """[ "$1" = "maintenancecheck" ] && exit 1; exit 0""");
-
-        var (root, states) = Start(world);
-
-        Assert.Equal(new[] { InstallationState.DetectedOlder, InstallationState.Failed }, states);
-        Assert.Equal(LaunchAction.Unknown, world.Model.PlannedAction);
-        Assert.Equal(Hresult.FromWin32(Hresult.Win32ErrorCode.NotSupported), world.Model.Result);
-        Assert.False(root.InstallationViewModel.UpgradeCommand.CanExecute(null));
-        Assert.Equal(root.InstallationViewModel.MaintenanceDescription, root.InstallationViewModel.Failure.Cause);
-    }
-
     [Theory]
-    [InlineData(null, LaunchAction.Repair, "Error")]
-    [InlineData("exit 2", LaunchAction.Modify, "LicServerOld")]
-    public void Upgrade_is_blocked_by_any_maintenance_answer_but_NoConflict(string checker, LaunchAction action, string answer)
+    [InlineData("""[ "$1" = "maintenancecheck" ] && exit 1; exit 0""", Display.Quiet, LaunchAction.Install, "Conflict")]
+    [InlineData(null, Display.Passive, LaunchAction.Repair, "Error")]
+    [InlineData("exit 2", Display.Passive, LaunchAction.Modify, "LicServerOld")]
+    public void Upgrade_is_blocked_by_any_maintenance_answer_but_NoConflict(string checker, Display display, LaunchAction action, string answer)
     {
-        using var world = new SetupWorld(Display.Passive, action);
-        world.Engine.RelatedBundles.Add(new RelatedBundle("{related}", "25.2.0.900"));
+        using var world = new SetupWorld(display, action);
+        world.Engine.RelatedBundles.Add("25.2.0.900");
         // Without an install folder there is no license tool: the check still runs.
         if (checker != null)
         {
@@ -155,7 +139,9 @@ public class ViewModelTests
 
         Assert.Equal(new[] { InstallationState.DetectedOlder, InstallationState.Failed }, states);
         Assert.Equal(LaunchAction.Unknown, world.Model.PlannedAction);
+        Assert.Equal(Hresult.FromWin32(Hresult.Win32ErrorCode.NotSupported), world.Model.Result);
         Assert.False(root.InstallationViewModel.UpgradeCommand.CanExecute(null));
+        Assert.Equal(root.InstallationViewModel.MaintenanceDescription, root.InstallationViewModel.Failure.Cause);
         Assert.Equal(string.Format(IxtadorBA.GetLocalizedString("IVM_maintenanceWarningDescription_" + answer), "25.2.0.900", "upgrade"), root.InstallationViewModel.Failure.Cause);
     }
 }
