@@ -29,6 +29,7 @@ public class ViewModelTests
     [InlineData(Bundle, LaunchAction.Repair, InstallationState.DetectedPresent, "IVM_Applied_Repair")]
     [InlineData("25.2.0.900", LaunchAction.Install, InstallationState.DetectedOlder, "IVM_Applied_Update")]
     [InlineData("27.0.0.1", LaunchAction.Install, InstallationState.DetectedNewer, "IVM_Applied_Install")]
+    [InlineData(null, LaunchAction.Layout, InstallationState.DetectedAbsent, "IVM_Applied_UnknownAction")]
     public void Detected_bundle_decides_the_state_then_the_action_applies(string installed, LaunchAction action, InstallationState detected, string appliedKey)
     {
         using var world = new SetupWorld(Display.Quiet, action, Bundle);
