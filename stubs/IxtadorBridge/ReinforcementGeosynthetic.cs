@@ -1,7 +1,8 @@
 // Stand-in for the native half of the bridge Ixtador.MngSrv.Interop (the solver's geosynthetic
-// reinforcement force, which can't be had here). It keeps the properties the add-in hands over and
-// gives the factored tensile capacity (capacity / reduction factor) as the force, pointed between the
-// reinforcement's axis (force orientation 0) and the column base (1).
+// reinforcement force, which can't be had here). Of the properties the add-in hands over it uses the
+// tensile capacity, its reduction factor and the force orientation: the force is the factored tensile
+// capacity (capacity / reduction factor), pointed between the reinforcement's axis (force
+// orientation 0) and the column base (1).
 // ptIntersectBeginEnd holds one point a row: the slip surface intersection, the begin and the end
 // of the reinforcement; the force pulls toward the end. Result matrices are vectors (row or column).
 using System;
@@ -11,26 +12,14 @@ namespace ixtador.mngsrv.impl
 {
   public abstract class ReinforcementGeosynthetic : ILineForce
   {
-    protected ReinforcementGeosynthetic(bool foSDependent, bool distributed, bool faceAnchorage, double tensileCapacity, double tensileCapacityReductionFactor, double pulloutReductionFactor, double forceOrientation)
+    private readonly double factoredTensileCapacity;
+    private readonly double forceOrientation;
+
+    protected ReinforcementGeosynthetic(double tensileCapacity, double tensileCapacityReductionFactor, double forceOrientation)
     {
-      FoSDependent = foSDependent;
-      Distributed = distributed;
-      FaceAnchorage = faceAnchorage;
-      TensileCapacity = tensileCapacity;
-      TensileCapacityReductionFactor = tensileCapacityReductionFactor;
-      PulloutReductionFactor = pulloutReductionFactor;
-      ForceOrientation = forceOrientation;
+      factoredTensileCapacity = tensileCapacity / tensileCapacityReductionFactor;
+      this.forceOrientation = forceOrientation;
     }
-
-    public bool FoSDependent { get; }
-    public bool Distributed { get; }
-    public bool FaceAnchorage { get; }
-    public double TensileCapacity { get; }
-    public double TensileCapacityReductionFactor { get; }
-    public double PulloutReductionFactor { get; }
-    public double ForceOrientation { get; }
-
-    private double FactoredTensileCapacity => TensileCapacity / TensileCapacityReductionFactor;
 
     public void CalculateForce(IMatrix force, IMatrix ptIntersectBeginEnd, double mobilizedShearDirection, double columnBaseInclination, IMatrix columnBaseNormalVector)
     {
@@ -67,10 +56,10 @@ namespace ixtador.mngsrv.impl
       Normalize(along);
       var f = new double[dim];
       for (int i = 0; i < dim; ++i)
-        f[i] = (1 - ForceOrientation) * axis[i] + ForceOrientation * along[i];
+        f[i] = (1 - forceOrientation) * axis[i] + forceOrientation * along[i];
       Normalize(f);
       for (int i = 0; i < dim; ++i)
-        f[i] *= FactoredTensileCapacity;
+        f[i] *= factoredTensileCapacity;
       return f;
     }
 
@@ -102,26 +91,16 @@ namespace ixtador.mngsrv.impl
   public sealed class ReinforcementGeosyntheticCalculated : ReinforcementGeosynthetic
   {
     public ReinforcementGeosyntheticCalculated(bool foSDependent, bool distributed, bool faceAnchorage, double tensileCapacity, double tensileCapacityReductionFactor, double pulloutReductionFactor, double forceOrientation, double surfaceAreaFactor, double interfaceShearAngle, double interfaceAdhesion)
-      : base(foSDependent, distributed, faceAnchorage, tensileCapacity, tensileCapacityReductionFactor, pulloutReductionFactor, forceOrientation)
+      : base(tensileCapacity, tensileCapacityReductionFactor, forceOrientation)
     {
-      SurfaceAreaFactor = surfaceAreaFactor;
-      InterfaceShearAngle = interfaceShearAngle;
-      InterfaceAdhesion = interfaceAdhesion;
     }
-
-    public double SurfaceAreaFactor { get; }
-    public double InterfaceShearAngle { get; }
-    public double InterfaceAdhesion { get; }
   }
 
   public sealed class ReinforcementGeosyntheticPulloutResistance : ReinforcementGeosynthetic
   {
     public ReinforcementGeosyntheticPulloutResistance(bool foSDependent, bool distributed, bool faceAnchorage, double tensileCapacity, double tensileCapacityReductionFactor, double bondPulloutResistance, double pulloutReductionFactor, double forceOrientation)
-      : base(foSDependent, distributed, faceAnchorage, tensileCapacity, tensileCapacityReductionFactor, pulloutReductionFactor, forceOrientation)
+      : base(tensileCapacity, tensileCapacityReductionFactor, forceOrientation)
     {
-      BondPulloutResistance = bondPulloutResistance;
     }
-
-    public double BondPulloutResistance { get; }
   }
 }
