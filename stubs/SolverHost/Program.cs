@@ -136,18 +136,12 @@ public static class SolverHost
     {
       case VariableType.Double: return double.Parse(text, Invariant);
       case VariableType.Bool: return bool.Parse(text);
-      case VariableType.Int32: return int.Parse(text, Invariant);
-      case VariableType.UInt32: return uint.Parse(text, Invariant);
       case VariableType.CString: return text;
       case VariableType.Enum:
         // The solver offers an enum's members by their labels; the member names are taken too.
         var byLabel = type.GetFields(BindingFlags.Public | BindingFlags.Static)
           .FirstOrDefault(m => m.GetCustomAttribute<LabelAttribute>()?.Label == text);
         return byLabel?.GetValue(null) ?? Enum.Parse(type, text);
-      case VariableType.Adt:
-        return new Matrix(Matrix2D(text));
-      case VariableType.PlasticStateSet:
-        return new PlasticStateSet(text.Split(',').Select(Enum.Parse<PlasticState>).ToArray());
       default:
         throw new ArgumentException($"The solver can't set a field of type {type.Name}.");
     }
