@@ -6,8 +6,8 @@ log=$(mktemp)
 status=0
 dotnet build All.sln -c Release -nologo -v q || exit 1
 dotnet test All.sln -c Release --no-build -nologo 2>&1 | tee "$log" || status=1
-# Further test runs (the net48 WinForms tests under Mono) append to "$log" here.
-# The net48 WinForms dialog tests run under Mono with Xvfb (xunit console runner copied beside them).
+# The net48 WinForms dialog tests run under Mono with Xvfb (xunit console runner copied beside them)
+# and append their counts to "$log".
 gui=$(cd tests/ConnectorGUI.Tests/bin/Release/net48 && xvfb-run -a mono xunit.console.exe ConnectorGUI.Tests.dll 2>&1 | grep -v '^SendMessage (')
 echo "$gui"
 read -r total errors failures skipped < <(echo "$gui" | sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p')
