@@ -73,7 +73,7 @@ public static class SolverHost
       using var row = PointTable(point);
       Testing.AssociateTable(TableType.eNodeTable, row);
       Testing.SetFunctionInstance(new DeepContext(), TableType.eNodeTable, 0);
-      Invoke(addIn, "Initialize", Type.EmptyTypes, []);
+      Invoke(addIn, "Initialize", Type.EmptyTypes, [], required: false);
       var output = new StringBuilder();
       if (call.Count > 0)
         output.Append(Call(addIn, call));
@@ -174,11 +174,11 @@ public static class SolverHost
     return new DataTable(Ixtador.DataParamType.eCommonNodeNum, pairs.Select(p => Param(p.Item1)).ToArray(), data);
   }
 
-  private static object Invoke(object addIn, string name, Type[] parameters, object[] args)
+  private static object Invoke(object addIn, string name, Type[] parameters, object[] args, bool required = true)
   {
     MethodInfo method = addIn.GetType().GetMethod(name, parameters);
     if (method == null)
-      return null;
+      return required ? throw new ArgumentException($"The add-in has no {name}.") : null;
     try
     {
       return method.Invoke(addIn, args);
@@ -196,15 +196,12 @@ public static class SolverHost
     switch (call[0])
     {
       case "Calculate":
-        object result = Invoke(addIn, "Calculate", [typeof(double)], [Number(1)]) ?? throw new ArgumentException("The add-in has no Calculate(double).");
+        object result = Invoke(addIn, "Calculate", [typeof(double)], [Number(1)]);
         return $"result = {((double)result).ToString("R", Invariant)}\n";
       case "CalculateLocalizedForce":
       {
         Matrix force = Matrix.Zero(1, 3), location = Matrix.Zero(1, 3);
-        Type[] parameters = [typeof(Matrix), typeof(Matrix), typeof(double), typeof(double)];
-        if (addIn.GetType().GetMethod(call[0], parameters) == null)
-          throw new ArgumentException("The add-in has no CalculateLocalizedForce.");
-        Invoke(addIn, call[0], parameters, [force, location, Number(1), Number(2)]);
+        Invoke(addIn, call[0], [typeof(Matrix), typeof(Matrix), typeof(double), typeof(double)], [force, location, Number(1), Number(2)]);
         return $"force = {Row(force)}\nlocation = {Row(location)}\n";
       }
       case "CalculateForce":
@@ -213,10 +210,7 @@ public static class SolverHost
         Matrix force = Matrix.Zero(1, 3);
         Matrix intersect = new Matrix(Matrix2D(call[1]));
         Matrix normal = new Matrix(Matrix2D(call[4]));
-        Type[] parameters = [typeof(Matrix), typeof(Matrix), typeof(double), typeof(double), typeof(Matrix)];
-        if (addIn.GetType().GetMethod(call[0], parameters) == null)
-          throw new ArgumentException($"The add-in has no {call[0]}.");
-        Invoke(addIn, call[0], parameters, [force, intersect, Number(2), Number(3), normal]);
+        Invoke(addIn, call[0], [typeof(Matrix), typeof(Matrix), typeof(double), typeof(double), typeof(Matrix)], [force, intersect, Number(2), Number(3), normal]);
         return $"force = {Row(force)}\n";
       }
       default:
