@@ -227,8 +227,6 @@ public static class SolverHost
     {
       if (member.DeclaringType.Assembly == typeof(ShallowContext).Assembly || member is not (FieldInfo or PropertyInfo { CanRead: true }))
         continue;
-      if (member is PropertyInfo property && property.GetIndexParameters().Length > 0)
-        continue;
       object value;
       try
       {
