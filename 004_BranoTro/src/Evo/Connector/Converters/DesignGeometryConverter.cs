@@ -101,8 +101,9 @@ namespace BranoTro.Evo.Connector.Converters
             var protoDesignGeometry = new ProtoDesignGeometry();
             protoDesignGeometry.BaseSpatialDataProperties = new();
             protoDesignGeometry.BaseSpatialDataProperties.BaseObjectProperties = new();
-            // Name is assigned unconditionally, so a null goose name reaches the protobuf setter.
-            protoDesignGeometry.BaseSpatialDataProperties.BaseObjectProperties.Name = gooseDesignGeometry.Name;
+            // Name is assigned only when present, so a null goose name leaves it unset.
+            if (!Utilities.IsMissing(gooseDesignGeometry.Name))
+                protoDesignGeometry.BaseSpatialDataProperties.BaseObjectProperties.Name = gooseDesignGeometry.Name;
 
             if (!Utilities.IsMissing(gooseDesignGeometry.Description))
                 protoDesignGeometry.BaseSpatialDataProperties.BaseObjectProperties.Description = gooseDesignGeometry.Description;
