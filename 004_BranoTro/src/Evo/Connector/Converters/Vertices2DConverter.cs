@@ -32,7 +32,7 @@ public class Vertices2DConverter : AsyncConverter
     /// </summary>
     private async Task<Vertices2d?> Convert(IList<EvoService.V1.Coord2D>? protoCoords2D)
     {
-        if (Utilities.IsMissing(protoCoords2D))
+        if (protoCoords2D == null || protoCoords2D.Count == 0)
         {
             return null;
         }
