@@ -31,7 +31,7 @@ public class Vertices3DConverter : AsyncConverter
     public async Task<Vertices3d?> Convert(IList<EvoService.V1.Coord3D>? protoCoords3D)
     {
         // Null and empty lists both return null, so no empty blob is ever written for 3D vertices.
-        if (Utilities.IsMissing(protoCoords3D))
+        if (Utilities.IsMissing(protoCoords3D) || protoCoords3D.Count == 0)
         {
             return null;
         }
