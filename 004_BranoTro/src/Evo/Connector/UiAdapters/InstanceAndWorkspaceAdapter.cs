@@ -350,11 +350,12 @@ namespace BranoTro.Evo.Connector.UiAdapters
         private void WorkspaceSelected(int selectedWorkspaceIndex)
         {
             // Stored even when it means no choice, but OK is only enabled for a real index; a
-            // deselect leaves OK as it was.
+            // deselect disables OK.
             _selectedWorkspaceIndex = selectedWorkspaceIndex;
 
             if (_selectedWorkspaceIndex == NO_CHOICE_MADE)
             {
+                _view.EnableOKButton(false);
                 return;
             }
 
