@@ -121,9 +121,8 @@ namespace BranoTro.Evo.ConnectorGUI
 
         void IInstanceAndWorkspaceView.ClearWorkspaceSelection()
         {
-            // An empty string is not among the items, so this leaves the selection unchanged or
-            // cleared rather than selecting an entry.
-            cbWorkspace.SelectedItem = "";
+            // Index -1 clears the selection, so no entry stays selected.
+            cbWorkspace.SelectedIndex = -1;
         }
 
         void IInstanceAndWorkspaceView.EnableOKButton(bool enable)
