@@ -20,11 +20,14 @@ public sealed class BinaryBlobs : IDisposable
     private Dictionary<string, Stream> _hashToStreamMap = [];
 
     /// <summary>
-    /// Drops the map entries without disposing the streams, so the temporary files stay open until
-    /// their streams are closed elsewhere.
+    /// Disposes the streams and drops the map entries, so the temporary files are removed.
     /// </summary>
     public void Clear()
     {
+        foreach (var hashWithStream in _hashToStreamMap)
+        {
+            hashWithStream.Value.Dispose();
+        }
         _hashToStreamMap.Clear();
     }
 
@@ -185,6 +188,7 @@ public sealed class BinaryBlobs : IDisposable
     {
         // create list of download tasks
         var tasks = new List<Task>();
+        var pending = new List<(string, Stream, Task)>();
 
         foreach (var downloadUrl in dataDownloladUrls)
         {
@@ -194,15 +198,30 @@ public sealed class BinaryBlobs : IDisposable
             if (_hashToStreamMap.ContainsKey(hash) == false)
             {
                 var fileStream = CreateAndOpenTempFile();
-                // The stream enters the map before its download completes, so a failed download
-                // leaves an empty or partial file under that hash.
+                // The stream enters the map before its download completes, and is removed again
+                // if the download fails.
                 _hashToStreamMap.Add(hash, fileStream);
                 var task = DownloadAsync(downloadUrl.Url, fileStream);
                 tasks.Add(task);
+                pending.Add((hash, fileStream, task));
             }
         }
 
-        await Task.WhenAll(tasks);
+        try
+        {
+            await Task.WhenAll(tasks);
+        }
+        finally
+        {
+            foreach (var (pendingHash, pendingStream, pendingTask) in pending)
+            {
+                if (!pendingTask.IsCompletedSuccessfully)
+                {
+                    _hashToStreamMap.Remove(pendingHash);
+                    pendingStream.Dispose();
+                }
+            }
+        }
     }
 
     private static async Task DownloadAsync(string downloladUrl, Stream fileStream)
