@@ -68,11 +68,19 @@ namespace BranoTro.Evo.ConnectorRestLib.Common.V1
             IEvoHttpClient httpClient, HttpRequestMessage request, JsonTypeInfo<THealthCheck> healthCheckTypeInfo, JsonTypeInfo<TErrorResponse> healthCheckErrorInfo)
         {
             using HttpResponseMessage response = await httpClient.SendAsync(request);
-            // The body is parsed as JSON before the status is checked. An empty or non-JSON body
-            // makes ParseAsync throw, and that exception reaches the caller instead of being
-            // returned as an error result.
+            // The body is parsed as JSON before the status is checked. On a failure status an empty
+            // or non-JSON body is returned as an error result without a parsed error value.
             await using Stream stream = await response.Content.ReadAsStreamAsync();
-            using var document = await JsonDocument.ParseAsync(stream);
+            JsonDocument parsed;
+            try
+            {
+                parsed = await JsonDocument.ParseAsync(stream);
+            }
+            catch (JsonException) when (!response.IsSuccessStatusCode)
+            {
+                return (new Result<THealthCheck, TErrorResponse>.Err(default!), response.StatusCode);
+            }
+            using var document = parsed;
             var root = document.RootElement;
 
             if (response.IsSuccessStatusCode)
