@@ -242,11 +242,11 @@ public static class Utilities
     private class SchemaHeader
     {
         [JsonInclude] [JsonPropertyName("schema")]
-        public required string Schema;
+        public string Schema;
         
         /// <summary>
-        /// The required member is still enforced during deserialization, so a document without a
-        /// "schema" field throws rather than returning null.
+        /// A document without a "schema" field passes null to this constructor rather than
+        /// throwing.
         /// </summary>
         public SchemaHeader(string schema) => Schema = schema;
     }
@@ -430,8 +430,8 @@ public static class Utilities
     /// </summary>
     public static string GetSchemaString(string json)
     {
-        // JsonDocument.Parse throws on malformed JSON; an empty string is returned only when
-        // deserialization itself yields null.
+        // JsonDocument.Parse throws on malformed JSON; an empty string is returned when
+        // deserialization yields null or no schema.
         return Deserialize<SchemaHeader>(json)?.Schema ?? string.Empty;
     }
     
