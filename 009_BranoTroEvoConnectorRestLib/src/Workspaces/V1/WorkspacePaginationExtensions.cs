@@ -11,8 +11,8 @@ namespace BranoTro.Evo.ConnectorRestLib.Workspaces.V1;
 public static class WorkspacePaginationExtensions
 {
     /// <summary>
-    /// Used both as the default page size and as the fallback for values below 1; larger values are
-    /// passed on unchanged.
+    /// Used as the default page size, as the fallback for values below 1, and as the cap for larger
+    /// values.
     /// </summary>
     private const int UpperLimitPerPage = 100;
     
@@ -21,7 +21,7 @@ public static class WorkspacePaginationExtensions
         Guid instanceId, int limitPerPage = UpperLimitPerPage)
     {
 
-        if (limitPerPage < 1)
+        if (limitPerPage < 1 || limitPerPage > UpperLimitPerPage)
         {
             limitPerPage = UpperLimitPerPage;
         }
