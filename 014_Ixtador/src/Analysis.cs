@@ -652,11 +652,12 @@ namespace Ixtador
     }
 
     /// <summary>
-    /// Forwards the managed argument itself to the interop Equals, not its interop matrix.
+    /// Forwards the interop matrix of a managed Matrix argument to the interop Equals; any other
+    /// argument is forwarded as is.
     /// </summary>
     public override bool Equals(object? obj)
     {
-      return impl.Equals(obj);
+      return obj is Matrix other ? impl.Equals(other.impl) : impl.Equals(obj);
     }
 
     public override int GetHashCode()

@@ -89,7 +89,6 @@ namespace ixtador.mngsrv.impl
     {
       IMatrix m => Equals(m),
       double[,] a => Equals(a),
-      Ixtador.Matrix m => Equals(m.As2DArray()),
       _ => false
     };
 

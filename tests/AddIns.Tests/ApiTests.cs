@@ -28,6 +28,7 @@ namespace AddIns.Tests
       Assert.True(a.Equals(new double[,] { { 1, 2 }, { 3, 4 } }));
       Assert.Equal(1 * 0 + 2 * 1 + 3 * 1 + 4 * 0, Matrix.Dot(a, b));
       Assert.True(a == a.Clone());
+      Assert.True(a.Equals((object)a.Clone()));
     }
   }
 
