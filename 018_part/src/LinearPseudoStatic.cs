@@ -30,6 +30,8 @@ public class LinearPseudoStatic : ShallowContext
 		// Input time is in seconds; dividing by 86400 gives days, matching StartTime and EndTime.
 		// For example, 172800 seconds is 2 days.
 		double ixtador_time = time/86400;
+		if (ixtador_time < StartTime) ixtador_time = StartTime;
+		if (ixtador_time > EndTime) ixtador_time = EndTime;
 
 		return coefficient * unitWeight*(ixtador_time-StartTime) / (EndTime - StartTime);
 	}

@@ -25,6 +25,10 @@ namespace AddIns.Tests
       // Two days (172800 s) lies halfway between day 1 and day 3.
       var output = Run("LinearPseudoStatic", "coefficient=0.2", "StartTime=1", "EndTime=3", "graphUnitWeight=20", "-p", "eUnitWeight=18", "Calculate", "172800");
       Assert.Equal(0.2 * 18 * 0.5, double.Parse(output["result"]), 12);
+
+      // Day 5 lies past the end time, so the load holds at its full value.
+      output = Run("LinearPseudoStatic", "coefficient=0.2", "StartTime=1", "EndTime=3", "graphUnitWeight=20", "-p", "eUnitWeight=18", "Calculate", "432000");
+      Assert.Equal(0.2 * 18, double.Parse(output["result"]), 12);
     }
 
     [Fact]
