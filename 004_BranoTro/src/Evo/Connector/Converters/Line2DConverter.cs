@@ -23,7 +23,7 @@ public class Lines2DConverter : AsyncConverter
   }
   
   /// <summary>
-  /// Null message or null list both give null, so no empty blob is ever written.
+  /// Null message, null list or empty list all give null, so no empty blob is ever written.
   /// </summary>
   public async Task<Goose.Lines2dIndices?> Convert(Catalog.Line2DIndices? protoLines2D)
   {
@@ -32,7 +32,7 @@ public class Lines2DConverter : AsyncConverter
 
   private async Task<Goose.Lines2dIndices?> Convert(IList<Catalog.Line2D>? protoLines2D)
   {
-    if (Utilities.IsMissing(protoLines2D))
+    if (Utilities.IsMissing(protoLines2D) || protoLines2D.Count == 0)
     {
       return null;
     }

@@ -26,11 +26,11 @@ public class Lines3DConverter : AsyncConverter
   }
 
   /// <summary>
-  /// Returns null for a null or missing list so no blob is created for absent lines.
+  /// Returns null for a null, missing or empty list so no blob is created for absent lines.
   /// </summary>
   private async Task<Goose.Lines3dIndices?> Convert(IList<Catalog.Line3D>? protoLines3D)
   {
-    if (Utilities.IsMissing(protoLines3D))
+    if (Utilities.IsMissing(protoLines3D) || protoLines3D.Count == 0)
     {
       return null;
     }
