@@ -34,6 +34,25 @@ public class ConverterTests
     }
 
     [Fact]
+    public async Task A_design_geometry_without_a_name_or_3D_lines_goes_there_and_back_without_them()
+    {
+        var proto = Pit();
+        proto.BaseSpatialDataProperties.BaseObjectProperties.ClearName();
+        proto.Vertices3D.List.Clear();
+        proto.Lines3DIndices.List.Clear();
+        using var blobs = new BinaryBlobs();
+        var converter = new Converters.DesignGeometryConverter(blobs);
+
+        var goose = await converter.Convert(proto);
+
+        Assert.Null(goose.Vertices3d);
+        Assert.Null(goose.Lines3d);
+        var back = await converter.Convert(goose);
+        Assert.False(back.BaseSpatialDataProperties.BaseObjectProperties.HasName);
+        Assert.Null(back.Vertices3D);
+    }
+
+    [Fact]
     public async Task A_part_on_an_unknown_material_is_rejected()
     {
         var proto = Pit();
