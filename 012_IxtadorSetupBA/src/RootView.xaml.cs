@@ -66,9 +66,9 @@ namespace Ixtador.Setup.BA
                 viewModel.ViewWindowHandle = new WindowInteropHelper(this).Handle;
                 IxtadorBA.DiagLog($"RootView_Loaded: handle = 0x{viewModel.ViewWindowHandle.ToInt64():X}");
             }
-            catch (Exception hex)
+            catch (Exception ex)
             {
-                IxtadorBA.DiagLog($"RootView_Loaded: handle failed: {hex}");
+                IxtadorBA.DiagLog($"RootView_Loaded: handle failed: {ex}");
             }
         }
 
