@@ -73,9 +73,7 @@ namespace Ixtador.Setup.BA
                     // Parsed once from the running executable's file version and cached. It needs
                     // a file version of two to four numeric parts, or the Version constructor
                     // throws.
-                    Version aVersion = new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(Environment.ProcessPath).FileVersion);
-
-                    this.version = aVersion;
+                    this.version = new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(Environment.ProcessPath).FileVersion);
                 }
 
                 return this.version;

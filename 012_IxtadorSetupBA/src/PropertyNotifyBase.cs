@@ -33,8 +33,7 @@ namespace Ixtador.Setup.BA
             PropertyChangedEventHandler handler = PropertyChanged;
             if (null != handler)
             {
-                PropertyChangedEventArgs e = new PropertyChangedEventArgs(propertyName);
-                handler(this, e);
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
