@@ -19,7 +19,7 @@ internal static class XUnitDetector
             // counts as no match.
             if (assembly.FullName?.ToLowerInvariant().StartsWith("xunit") ?? false)
             {
-                _runningFromNUnit = true;
+                _runningFromXUnit = true;
                 return;
             }
         }
@@ -27,8 +27,8 @@ internal static class XUnitDetector
 
     // Returns true when an xUnit assembly is loaded in the current application domain, false otherwise.
 
-    public static bool IsUnitTest => _runningFromNUnit;
+    public static bool IsUnitTest => _runningFromXUnit;
 
-    private static bool _runningFromNUnit = false;
+    private static bool _runningFromXUnit = false;
 
 }
