@@ -304,8 +304,8 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
     {
         // With no root list of this type there is nothing to patch, and the table is empty as
         // well, since every table entry comes from adding to this list.
-        var embeddedMesh = root[typeName];
-        if (embeddedMesh == null)
+        var rootMeshes = root[typeName];
+        if (rootMeshes == null)
         {
             return;
         }
@@ -313,10 +313,10 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
         foreach (var entry in table)
         {
             // extract one part
-            var meshIndex = geom.parts.Count; // this is also the index of an embedded structure
-            var target = (JsonObject)embeddedMesh.AsArray()[entry.Key]!;
+            var partIndex = geom.parts.Count; // this is also the index of an embedded structure
+            var target = (JsonObject)rootMeshes.AsArray()[entry.Key]!;
             // The root entry is located through the index kept as the table key.
-            target["parts"] = new JsonArray { new JsonObject { ["index"] = meshIndex } };
+            target["parts"] = new JsonArray { new JsonObject { ["index"] = partIndex } };
             
             // extract verts
             int vertexOffset = geom.vertices.Count;

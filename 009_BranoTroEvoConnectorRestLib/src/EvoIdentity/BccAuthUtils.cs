@@ -51,8 +51,8 @@ public static class BccAuthUtils
         var http = new HttpClient();
         var content = new FormUrlEncodedContent(tokenRequest);
         http.DefaultRequestHeaders.Add("Accept", "application/json");
-        var idHost = Endpoints.EvoAccessTokenUrl(Utilities.GetIdHost(env)).ToString();
-        var response = await http.PostAsync(idHost, content);
+        var accessTokenUrl = Endpoints.EvoAccessTokenUrl(Utilities.GetIdHost(env)).ToString();
+        var response = await http.PostAsync(accessTokenUrl, content);
         if (!response.IsSuccessStatusCode)
             return null;
         // Values arrive as JsonElement objects, so each field is read through ToString rather than

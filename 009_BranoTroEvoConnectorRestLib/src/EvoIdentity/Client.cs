@@ -105,10 +105,10 @@ public class Client : IClient
 
         // No match reuses the same NotAcceptable error as missing data, so callers cannot tell the
         // two cases apart.
-        var instanceServiceAccesses = GetInstanceHubData(instanceId, serviceAccesses, hubCodeToUrl);
-        if (instanceServiceAccesses != null)
+        var instanceHubData = GetInstanceHubData(instanceId, serviceAccesses, hubCodeToUrl);
+        if (instanceHubData != null)
         {
-            return new Result<HubData, GetHubError>.Ok(instanceServiceAccesses);
+            return new Result<HubData, GetHubError>.Ok(instanceHubData);
         }
         return new Result<HubData, GetHubError>.Err(new GetHubError
         (

@@ -78,11 +78,11 @@ public class PublishModel : IPublishModel
             publishCandidate.LastPublished = "";
             publishCandidate.Author = "";
 
-            var result_G = await gooseClient.GetObjectAsync(_tokenManager, hubData.Url, _instance.Id,
+            var getObjectResult = await gooseClient.GetObjectAsync(_tokenManager, hubData.Url, _instance.Id,
                 _workspace.Id, objectPath);
-            if (result_G.IsOk())
+            if (getObjectResult.IsOk())
             {
-                var obj = result_G.AsOk().Value;
+                var obj = getObjectResult.AsOk().Value;
                 publishCandidate.LastPublished = obj?.CreatedAt ?? "Unknown";
                 publishCandidate.Author = obj?.User?.Name ?? "Unknown Author";
             }
