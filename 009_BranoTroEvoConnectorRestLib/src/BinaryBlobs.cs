@@ -181,12 +181,12 @@ public sealed class BinaryBlobs : IDisposable
         await blobClient.UploadAsync(fileStream);
     }
 
-    public async Task Download(DataDownloadUrl[] dataDownloladUrls)
+    public async Task Download(DataDownloadUrl[] dataDownloadUrls)
     {
         // create list of download tasks
         var tasks = new List<Task>();
 
-        foreach (var downloadUrl in dataDownloladUrls)
+        foreach (var downloadUrl in dataDownloadUrls)
         {
             string hash = downloadUrl.GetHash();
             // Hashes that are already stored are not fetched again, and repeated hashes within one
@@ -205,9 +205,9 @@ public sealed class BinaryBlobs : IDisposable
         await Task.WhenAll(tasks);
     }
 
-    private static async Task DownloadAsync(string downloladUrl, Stream fileStream)
+    private static async Task DownloadAsync(string downloadUrl, Stream fileStream)
     {
-        var blobClient = new BlobClient(new Uri(downloladUrl));
+        var blobClient = new BlobClient(new Uri(downloadUrl));
         fileStream.Position = 0;
         await blobClient.DownloadToAsync(fileStream);
     }
