@@ -149,8 +149,7 @@ public class Lineage : ISchema
     }
 
     /// <summary>
-    /// Job identity is namespace plus name; the field is called Spacename because namespace is a C#
-    /// keyword.
+    /// Job identity is namespace plus name.
     /// </summary>
     public class JobClass
     {
@@ -159,19 +158,19 @@ public class Lineage : ISchema
         /// Empty schema object. </summary>
         [SetsRequiredMembers]
         public JobClass(
-            string spacename,
+            string @namespace,
             string name,
             FacetsClass facets
             )
         {
-            Spacename = spacename;
+            Namespace = @namespace;
             Name = name;
             Facets = facets;
         }
 
         [JsonInclude]
         [JsonPropertyName("namespace")]
-        public required string Spacename;
+        public required string Namespace;
 
         [JsonInclude]
         [JsonPropertyName("name")]
@@ -204,13 +203,13 @@ public class Lineage : ISchema
         /// Empty schema object. </summary>
         [SetsRequiredMembers]
         public InputDatasetClass(
-            string spacename,
+            string @namespace,
             string name,
             FacetsClass facets,
             InputFacetsClass inputFacets
             )
         {
-            Spacename = spacename;
+            Namespace = @namespace;
             Name = name;
             Facets = facets;
             InputFacets = inputFacets;
@@ -218,7 +217,7 @@ public class Lineage : ISchema
 
         [JsonInclude]
         [JsonPropertyName("namespace")]
-        public required string Spacename;
+        public required string Namespace;
 
         [JsonInclude]
         [JsonPropertyName("name")]
@@ -269,13 +268,13 @@ public class Lineage : ISchema
         /// Empty schema object. </summary>
         [SetsRequiredMembers]
         public OutputDatasetClass(
-            string spacename,
+            string @namespace,
             string name,
             FacetsClass facets,
             OutputFacetsClass outputFacets
             )
         {
-            Spacename = spacename;
+            Namespace = @namespace;
             Name = name;
             Facets = facets;
             OutputFacets = outputFacets;
@@ -283,7 +282,7 @@ public class Lineage : ISchema
 
         [JsonInclude]
         [JsonPropertyName("namespace")]
-        public required string Spacename;
+        public required string Namespace;
 
         [JsonInclude]
         [JsonPropertyName("name")]
@@ -334,19 +333,19 @@ public class Lineage : ISchema
         /// Empty schema object. </summary>
         [SetsRequiredMembers]
         public DatasetClass(
-            string spacename,
+            string @namespace,
             string name,
             FacetsClass facets
             )
         {
-            Spacename = spacename;
+            Namespace = @namespace;
             Name = name;
             Facets = facets;
         }
 
         [JsonInclude]
         [JsonPropertyName("namespace")]
-        public required string Spacename;
+        public required string Namespace;
 
         [JsonInclude]
         [JsonPropertyName("name")]
