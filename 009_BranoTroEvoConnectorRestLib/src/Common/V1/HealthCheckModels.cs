@@ -36,10 +36,8 @@ namespace BranoTro.Evo.ConnectorRestLib.Common.V1
         [SetsRequiredMembers]
         public HealthCheck(string version, string status)
         {
-            var versionLocal = version;
-            var statusLocal = status;
-            Version = versionLocal;
-            Status = statusLocal;
+            Version = version;
+            Status = status;
         }
     }
 

@@ -37,17 +37,11 @@ public class CreateWorkspaceRequest
   [SetsRequiredMembers]
   public CreateWorkspaceRequest(string name, string description = "", List<string>? labels = null, string defaultCoordinateSystem = "", List<List<string>>? boundingBox = null)
   {
-    var nameLocal = name;
-    var descriptionLocal = description;
-    var labelsLocal = labels;
-    var defaultCoordinateSystemLocal = defaultCoordinateSystem;
-    var boundingBoxLocal = boundingBox;
-
-    Name = nameLocal;
-    Description = descriptionLocal;
-    Labels = labelsLocal;
-    DefaultCoordinateSystem = defaultCoordinateSystemLocal;
-    BoundingBox = boundingBoxLocal;
+    Name = name;
+    Description = description;
+    Labels = labels;
+    DefaultCoordinateSystem = defaultCoordinateSystem;
+    BoundingBox = boundingBox;
   }
 }
 
@@ -65,11 +59,8 @@ public class InvalidParam
   [SetsRequiredMembers]
   public InvalidParam(string name, string reason)
   {
-    var nameLocal = name;
-    var reasonLocal = reason;
-
-    Name = nameLocal;
-    Reason = reasonLocal;
+    Name = name;
+    Reason = reason;
   }
 }
 
@@ -97,13 +88,9 @@ public class ErrorResponse
   [SetsRequiredMembers]
   public ErrorResponse(int status, string title, string detail)
   {
-    var statusLocal = status;
-    var titleLocal = title;
-    var detailLocal = detail;
-
-    Status = statusLocal;
-    Title = titleLocal;
-    Detail = detailLocal;
+    Status = status;
+    Title = title;
+    Detail = detail;
   }
 }
 
@@ -127,15 +114,10 @@ public class UserItem
   [SetsRequiredMembers]
   public UserItem(string email, string fullName, string role, string userId)
   {
-    var emailLocal = email;
-    var fullNameLocal = fullName;
-    var roleLocal = role;
-    var userIdLocal = userId;
-
-    Email = emailLocal;
-    FullName = fullNameLocal;
-    Role = roleLocal;
-    UserId = userIdLocal;
+    Email = email;
+    FullName = fullName;
+    Role = role;
+    UserId = userId;
   }
 }
 
@@ -165,11 +147,8 @@ public class UserRole
   [SetsRequiredMembers]
   public UserRole(string role, string userId)
   {
-    var roleLocal = role;
-    var userIdLocal = userId;
-
-    Role = roleLocal;
-    UserId = userIdLocal;
+    Role = role;
+    UserId = userId;
   }
 }
 
@@ -200,15 +179,10 @@ public class Workspace
   [SetsRequiredMembers]
   public Workspace(Guid id, string name, string description, string defaultCoordinateSystem)
   {
-    var idLocal = id;
-    var nameLocal = name;
-    var descriptionLocal = description;
-    var defaultCoordinateSystemLocal = defaultCoordinateSystem;
-
-    Id = idLocal;
-    Name = nameLocal;
-    Description = descriptionLocal;
-    DefaultCoordinateSystem = defaultCoordinateSystemLocal;
+    Id = id;
+    Name = name;
+    Description = description;
+    DefaultCoordinateSystem = defaultCoordinateSystem;
   }
 }
 
