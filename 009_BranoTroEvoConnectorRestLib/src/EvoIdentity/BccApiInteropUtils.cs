@@ -21,7 +21,7 @@ public static class BccApiInteropUtils
 
         // Adds one character for the native null terminator; a length of 5 becomes a 6-character
         // buffer.
-        var internalBufferLength = (uint)bufferLength.Value + 1; // Room for null terminator
+        var internalBufferLength = bufferLength.Value + 1; // Room for null terminator
         var returnStringBuffer = new char[internalBufferLength];
 
         var result = BccApiInterop.CCApi_GetClientVersion(
