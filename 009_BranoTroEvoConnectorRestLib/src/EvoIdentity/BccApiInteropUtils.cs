@@ -26,7 +26,7 @@ public static class BccApiInteropUtils
 
         var result = BccApiInterop.CCApi_GetClientVersion(
             apiHandle, returnStringBuffer, ref internalBufferLength);
-        if (result != 0) return null;
+        if (result != ApiErrorCodes.APIERR_SUCCESS) return null;
 
         // Uses the length from the first call, which leaves out the terminator.
         return new string(returnStringBuffer, 0, (int)bufferLength.Value);
@@ -38,7 +38,7 @@ public static class BccApiInteropUtils
 
         uint length = 0;
         var result = BccApiInterop.CCApi_GetClientVersion(apiHandle, null, ref length);
-        if (result != 0) return null;
+        if (result != ApiErrorCodes.APIERR_SUCCESS) return null;
 
         // Lengths over 256 are rejected, which caps the buffer allocated from a native value.
         if (length > MaxBufferLength) return null;

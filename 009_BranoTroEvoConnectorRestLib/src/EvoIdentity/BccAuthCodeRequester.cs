@@ -119,7 +119,7 @@ public class BccAuthCodeRequester
             env.RedirectUriBcc,
             codeChallenge,
             state);
-        if (result != 0)
+        if (result != ApiErrorCodes.APIERR_SUCCESS)
         {
             logger.LogError($"Failed to initiate token request with BCC. Error code: {result}");
             return null;
@@ -268,8 +268,7 @@ public class BccAuthCodeRequester
         // An unreadable version is let through rather than rejected.
         if (bccVersion == null) return;
 
-        const int minSupportedMajorVersion = 24;
-        if (bccVersion.Major < minSupportedMajorVersion)
+        if (bccVersion.Major < BccApiInterop.BCC_MIN_SUPPORTED_MAJOR_VERSION)
         {
             throw new Exception(
                 $"Bentley Connection Client version {bccVersion} is not supported. " +
@@ -287,7 +286,7 @@ public class BccAuthCodeRequester
 
         var result = BccApiInterop.CCApi_ShowLoginWindow(bccApiHandler.ApiHandle, SW_HIDE);
         // A cancelled result is tolerated and the token request still goes ahead.
-        if (result != 0 && result != E_BCC_OPERATION_CANCELLED)
+        if (result != ApiErrorCodes.APIERR_SUCCESS && result != E_BCC_OPERATION_CANCELLED)
         {
             throw new Exception(
                 $"Cannot login to Bentley Connection Client. " +
