@@ -126,12 +126,12 @@ namespace BranoTro.Evo.ConnectorRestLib.EvoIdentity
             // When the auth state changes, we need to make sure the available token bundle information is cleared to ensure consistent state.
             switch (eventId)
             {
-                // Events 1 to 4 each drop the cached bundle so the next request starts from a
-                // fresh login. Other ids are ignored.
-                case 1:
-                case 2:
-                case 3:
-                case 4:
+                // Login, logout, startup and shutdown each drop the cached bundle so the next
+                // request starts from a fresh login. Other ids are ignored.
+                case (int)EVENT_IDS.EVENT_LOGIN:
+                case (int)EVENT_IDS.EVENT_LOGOUT:
+                case (int)EVENT_IDS.EVENT_STARTUP:
+                case (int)EVENT_IDS.EVENT_SHUTDOWN:
                     await _oAuthtokenBundleSemaphore.ExecuteWithSemaphoreAsync(ResetOAuthTokenBundle_Unsafe);
                     break;
 
