@@ -276,14 +276,14 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
                 {
                     ["data"] = vertices,
                     ["length"] = geom.vertices.Count,
-                    ["width"] = 3,
+                    ["width"] = Goose.V1_2_0.Triangles.VerticesClass.WidthValue,
                     ["data_type"] = "float64"
                 },
                 ["indices"] = new JsonObject
                 {
                     ["data"] = indices,
                     ["length"] = geom.indices.Count,
-                    ["width"] = 3,
+                    ["width"] = Goose.V1_2_0.Triangles.IndicesClass.WidthValue,
                     ["data_type"] = "uint64"
                 }
             },
@@ -293,7 +293,7 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
                 {
                     ["data"] = parts,
                     ["length"] = geom.parts.Count,
-                    ["width"] = 2,
+                    ["width"] = Goose.V1_0_1.IndexArray2.WidthValue,
                     ["data_type"] = "uint64"
                 }
             }
