@@ -72,9 +72,9 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 					return MakeGooseErrorFromResponse<HealthCheck>(parsedResult.AsErr().Value, statusCode);
 				}
 			}
-			catch (Exception httpRequestException)
+			catch (Exception exception)
 			{
-				return ServiceErrorException<GooseError>.Make<HealthCheck>(httpRequestException);
+				return ServiceErrorException<GooseError>.Make<HealthCheck>(exception);
 			}
 		}
 
@@ -111,9 +111,9 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 				// The request has failed, we need to map the error from HTTP protocol to AppErrors
 				return MakeGooseErrorFromResponse<ListObjectsResponse>(await DeserializeError<ListObjectsResponse>(response), response.StatusCode);
 			}
-			catch (Exception httpRequestException)
+			catch (Exception exception)
 			{
-				return ServiceErrorException<GooseError>.Make<ListObjectsResponse>(httpRequestException);
+				return ServiceErrorException<GooseError>.Make<ListObjectsResponse>(exception);
 			}
 		}
 
@@ -221,9 +221,9 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 				var error = await DeserializeError<List<DataUploadUrl>>(response);
 				return MakeGooseErrorFromResponse<List<DataUploadUrl>>(error, response.StatusCode);
 			}
-			catch (Exception httpRequestException)
+			catch (Exception exception)
 			{
-				return ServiceErrorException<GooseError>.Make<List<DataUploadUrl>>(httpRequestException);
+				return ServiceErrorException<GooseError>.Make<List<DataUploadUrl>>(exception);
 			}
 		}
 
@@ -262,9 +262,9 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 				var error = await DeserializeError<string>(response);
 				return MakeGooseErrorFromResponse<string>(error, response.StatusCode);
 			}
-			catch (Exception httpRequestException)
+			catch (Exception exception)
 			{
-				return ServiceErrorException<GooseError>.Make<string>(httpRequestException);
+				return ServiceErrorException<GooseError>.Make<string>(exception);
 			}
 		}
 
@@ -310,9 +310,9 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 				var error = await DeserializeError<string>(response);
 				return MakeGooseErrorFromResponse<PostObjectResponse>(error, response.StatusCode);
 			}
-			catch (Exception httpRequestException)
+			catch (Exception exception)
 			{
-				return ServiceErrorException<GooseError>.Make<PostObjectResponse>(httpRequestException);
+				return ServiceErrorException<GooseError>.Make<PostObjectResponse>(exception);
 			}
 		}
 
@@ -354,9 +354,9 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 				var error = await DeserializeError<GetObjectResponse>(response);
 				return MakeGooseErrorFromResponse<GetObjectResponse>(error, response.StatusCode);
 			}
-			catch (Exception httpRequestException)
+			catch (Exception exception)
 			{
-				return ServiceErrorException<GooseError>.Make<GetObjectResponse>(httpRequestException);
+				return ServiceErrorException<GooseError>.Make<GetObjectResponse>(exception);
 			}
 		}
 		
@@ -398,9 +398,9 @@ namespace BranoTro.Evo.ConnectorRestLib.Goose.V1
 				var error = await DeserializeError<List<LatestObjectVersionIdResponse>>(response);
 				return MakeGooseErrorFromResponse<List<LatestObjectVersionIdResponse>>(error, response.StatusCode);
 			}
-			catch (Exception httpRequestException)
+			catch (Exception exception)
 			{
-				return ServiceErrorException<GooseError>.Make<List<LatestObjectVersionIdResponse>>(httpRequestException);
+				return ServiceErrorException<GooseError>.Make<List<LatestObjectVersionIdResponse>>(exception);
 			}
 		}
 
