@@ -75,8 +75,8 @@ namespace BranoTro.Evo.ConnectorRestLib.Common.V1
 
             if (response.IsSuccessStatusCode)
             {
-                var listResult = Utilities.Deserialize(root, healthCheckTypeInfo);
-                return (new Result<THealthCheck, TErrorResponse>.Ok(listResult), response.StatusCode);
+                var healthCheck = Utilities.Deserialize(root, healthCheckTypeInfo);
+                return (new Result<THealthCheck, TErrorResponse>.Ok(healthCheck), response.StatusCode);
             }
             else
             {
