@@ -276,14 +276,14 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
                 {
                     ["data"] = vertices,
                     ["length"] = geom.vertices.Count,
-                    ["width"] = 3,
+                    ["width"] = Goose.V1_2_0.Triangles.VerticesClass.WidthValue,
                     ["data_type"] = "float64"
                 },
                 ["indices"] = new JsonObject
                 {
                     ["data"] = indices,
                     ["length"] = geom.indices.Count,
-                    ["width"] = 3,
+                    ["width"] = Goose.V1_2_0.Triangles.IndicesClass.WidthValue,
                     ["data_type"] = "uint64"
                 }
             },
@@ -293,7 +293,7 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
                 {
                     ["data"] = parts,
                     ["length"] = geom.parts.Count,
-                    ["width"] = 2,
+                    ["width"] = Goose.V1_0_1.IndexArray2.WidthValue,
                     ["data_type"] = "uint64"
                 }
             }
@@ -304,8 +304,8 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
     {
         // With no root list of this type there is nothing to patch, and the table is empty as
         // well, since every table entry comes from adding to this list.
-        var embeddedMesh = root[typeName];
-        if (embeddedMesh == null)
+        var rootMeshes = root[typeName];
+        if (rootMeshes == null)
         {
             return;
         }
@@ -313,10 +313,10 @@ internal class UpgradeGeologicalModelMeshes_V1 : IUpgradeConverter
         foreach (var entry in table)
         {
             // extract one part
-            var meshIndex = geom.parts.Count; // this is also the index of an embedded structure
-            var target = (JsonObject)embeddedMesh.AsArray()[entry.Key]!;
+            var partIndex = geom.parts.Count; // this is also the index of an embedded structure
+            var target = (JsonObject)rootMeshes.AsArray()[entry.Key]!;
             // The root entry is located through the index kept as the table key.
-            target["parts"] = new JsonArray { new JsonObject { ["index"] = meshIndex } };
+            target["parts"] = new JsonArray { new JsonObject { ["index"] = partIndex } };
             
             // extract verts
             int vertexOffset = geom.vertices.Count;

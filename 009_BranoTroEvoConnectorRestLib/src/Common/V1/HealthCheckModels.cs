@@ -36,10 +36,8 @@ namespace BranoTro.Evo.ConnectorRestLib.Common.V1
         [SetsRequiredMembers]
         public HealthCheck(string version, string status)
         {
-            var versionLocal = version;
-            var statusLocal = status;
-            Version = versionLocal;
-            Status = statusLocal;
+            Version = version;
+            Status = status;
         }
     }
 
@@ -85,8 +83,8 @@ namespace BranoTro.Evo.ConnectorRestLib.Common.V1
 
             if (response.IsSuccessStatusCode)
             {
-                var listResult = Utilities.Deserialize(root, healthCheckTypeInfo);
-                return (new Result<THealthCheck, TErrorResponse>.Ok(listResult), response.StatusCode);
+                var healthCheck = Utilities.Deserialize(root, healthCheckTypeInfo);
+                return (new Result<THealthCheck, TErrorResponse>.Ok(healthCheck), response.StatusCode);
             }
             else
             {
