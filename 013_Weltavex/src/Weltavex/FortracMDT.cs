@@ -64,7 +64,7 @@ namespace Weltavex
             FillMaterial
         }
 
-        private UnitSet zUnits = ReinforcementHelpers.CreateUnitSet();
+        private UnitSet units = ReinforcementHelpers.CreateUnitSet();
 
         private readonly double PulloutCapacityFactor = 1.0;
 
@@ -72,16 +72,16 @@ namespace Weltavex
 
         private FortracMDTProduct fortracMDTProduct;
         private MDTSoilGroup soilGroup;
-        private double zmIFAsoil = 0;//friction angle of the soil structure
-        private double zmInterfaceShearCoeff = 0; // shear coefficient between soil and reinforcement
-        private double zlResRedFactor; //pull out resistance reduction factor
+        private double internalFrictionAngle = 0;//friction angle of the soil structure
+        private double pulloutCoefficient = 0; // shear coefficient between soil and reinforcement
+        private double pulloutResistanceReductionFactor; //pull out resistance reduction factor
         private MDTDesignLife designLife;
         private MDTpHrange pH;
         private bool faceAnchorage;
         private bool isFofSDependent;
-        private ForceDistributionType zeForceDistributionType;
-        private double zForceOrientation = 0;
-        private double zmInterfaceAdhesion = 0;
+        private ForceDistributionType forceDistribution;
+        private double forceOrientation = 0;
+        private double interfaceAdhesion = 0;
 
         public FortracMDT() : base()
         {
@@ -90,7 +90,7 @@ namespace Weltavex
             PulloutCoefficient = 0.9;
             ResRF = 1;
             Anchorage = false;
-            zForceOrientation = 0;
+            forceOrientation = 0;
             IsFofSDependent = false;
         }
 
@@ -101,9 +101,9 @@ namespace Weltavex
         [Label("Particle Size (D50)")]
         public MDTSoilGroup SoilGroup { get { return soilGroup; } set { soilGroup = value; } }
         [Label("Internal Friction Angle of the Soil Structure (°)")]
-        public double InternalFrictionAngle { get { return zmIFAsoil; } set { zmIFAsoil = value; } }
+        public double InternalFrictionAngle { get { return internalFrictionAngle; } set { internalFrictionAngle = value; } }
         [Label("Pullout Coefficient")]
-        public double PulloutCoefficient { get { return zmInterfaceShearCoeff; } set { zmInterfaceShearCoeff = value; } }
+        public double PulloutCoefficient { get { return pulloutCoefficient; } set { pulloutCoefficient = value; } }
 
         private double InterfaceShearAngle => ReinforcementHelpers.CalculateInterfaceShearAngleDegrees(PulloutCoefficient, InternalFrictionAngle);
 
@@ -111,7 +111,7 @@ namespace Weltavex
         public string InterfaceShearAngleDisplay => ReinforcementHelpers.PrettyPrintString(InterfaceShearAngle);
 
         [Label("Pullout Resistance Reduction Factor")]
-        public double ResRF { get { return zlResRedFactor; } set { zlResRedFactor = value; } }
+        public double ResRF { get { return pulloutResistanceReductionFactor; } set { pulloutResistanceReductionFactor = value; } }
 
         // Related properties
         [Label("Design Life")]
@@ -157,7 +157,7 @@ namespace Weltavex
         }
 
         [Label("Tensile Capacity")]
-        public string TensileCapacityDisplay => ReinforcementHelpers.TensileCapacityDisplay(TensileCapacity, zUnits);
+        public string TensileCapacityDisplay => ReinforcementHelpers.TensileCapacityDisplay(TensileCapacity, units);
 
 
         private double serviceabilityImpairmentFactor
@@ -182,7 +182,7 @@ namespace Weltavex
             }
         }
 
-        private double zlInstallationDamageFactor
+        private double installationDamageFactor
         {
             get
             {
@@ -265,7 +265,7 @@ namespace Weltavex
                 }
             }
         }
-        private double zlChemBioDamageFactor
+        private double chemBioDamageFactor
         {
             get
             {
@@ -273,31 +273,31 @@ namespace Weltavex
             }
         }
 
-        private double zlOverallReducFactor => serviceabilityImpairmentFactor * zlInstallationDamageFactor * PulloutCapacityFactor * zlChemBioDamageFactor * JumboInteractionFactor;
+        private double overallReductionFactor => serviceabilityImpairmentFactor * installationDamageFactor * PulloutCapacityFactor * chemBioDamageFactor * JumboInteractionFactor;
 
         [Label("Overall Reduction Factor")]
-        public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(zlOverallReducFactor, 4);
+        public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(overallReductionFactor, 4);
 
-        private double FactoredResistance => zUnits.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric) / zlOverallReducFactor;
+        private double FactoredResistance => units.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric) / overallReductionFactor;
 
         [Label("Factored Tensile Capacity")]
-        public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredResistance, IsFofSDependent, zUnits);
+        public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredResistance, IsFofSDependent, units);
 
         [Label("F of S Dependent")]
         public bool IsFofSDependent { get { return isFofSDependent; } set { isFofSDependent = value; } }
 
         [Label("Force Distribution")]
-        public ForceDistributionType ForceDistribution { get { return zeForceDistributionType; } set { zeForceDistributionType = value; } }
+        public ForceDistributionType ForceDistribution { get { return forceDistribution; } set { forceDistribution = value; } }
 
         [Label("Force Orientation (0 - Axial, 1 - Parallel to Slice Base)")]
         public double ForceOrientation
         {
-            get { return ReinforcementHelpers.GetForceOrientation(ForceDistribution, zForceOrientation); }
-            set { zForceOrientation = ReinforcementHelpers.SetForceOrientation(ForceDistribution, value); }
+            get { return ReinforcementHelpers.GetForceOrientation(ForceDistribution, forceOrientation); }
+            set { forceOrientation = ReinforcementHelpers.SetForceOrientation(ForceDistribution, value); }
         }
 
         [Label("Interface Adhesion")]
-        public string InterfaceAdhesionDisplay => zmInterfaceAdhesion.ToString(System.Globalization.CultureInfo.CurrentCulture) + (zUnits.IsMetric() ? " kN/m" : " lbs/ft");
+        public string InterfaceAdhesionDisplay => interfaceAdhesion.ToString(System.Globalization.CultureInfo.CurrentCulture) + (units.IsMetric() ? " kN/m" : " lbs/ft");
 
         [Label("Surface Area Factor")]
         public double SurfaceAreaFactor => 2;
@@ -307,13 +307,13 @@ namespace Weltavex
             var properties = new GeosyntheticCalculatedProperties();
             properties.foSDependent = IsFofSDependent;
             properties.integrationOption = ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point;
-            properties.interfaceAdhesion = zmInterfaceAdhesion;
+            properties.interfaceAdhesion = interfaceAdhesion;
             properties.interfaceShearAngle = InterfaceShearAngle;
             properties.surfaceAreaFactor = SurfaceAreaFactor;
-            properties.tensileCapacity = zUnits.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric);
+            properties.tensileCapacity = units.Convert(UnitKind.ForcePerLength, TensileCapacity, UnitSystem.Metric);
             properties.faceAnchorage = Anchorage;
             properties.pulloutReductionFactor = ResRF;//Don't apply factor to the PULLOUT, the reduction factor should be applied to the TENSILE capacity by decreasing the capacity used.
-            properties.tensileCapacityReductionFactor = zlOverallReducFactor;
+            properties.tensileCapacityReductionFactor = overallReductionFactor;
             properties.forceOrientation = ForceOrientation;
             SetProperties(properties);
         }
