@@ -398,7 +398,7 @@ public class FortracMDT_ISO : Geosynthetic
     /// <summary>
     /// Factored tensile capacity (capacity / RF).
     /// </summary>
-    private double F_Tensile_Capcity
+    private double FactoredTensileCapacity
     {
         get
         {
@@ -411,7 +411,7 @@ public class FortracMDT_ISO : Geosynthetic
     /// Gets the factored tensile capacity for display.
     /// </summary>
     [Label("Factored Tensile Capacity")]
-    public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(F_Tensile_Capcity, IsFofSDependent, _unitSet);
+    public string FactoredTensileCapacityDisplay => ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredTensileCapacity, IsFofSDependent, _unitSet);
 
     /// <summary>
     /// Indicates whether this reinforcement is F of S dependent.
