@@ -66,24 +66,24 @@ namespace Ixtador.AddIns.ReinforcementShared
         {
             if (instance==null)
                 return;
-            PropertyInfo[] fields = instance.GetType()
+            PropertyInfo[] properties = instance.GetType()
                 .GetProperties(BindingFlags.Instance | BindingFlags.Public);
-            for (int i = 0; i < fields.Length; ++i)
+            for (int i = 0; i < properties.Length; ++i)
             {
-                PropertyInfo field = fields[i];
-                if (!field.PropertyType.IsEnum)
+                PropertyInfo property = properties[i];
+                if (!property.PropertyType.IsEnum)
                     continue;
-                if (!(field.CanWrite))
+                if (!(property.CanWrite))
                     continue;
                 
                 try
                 {
-                    Array vals = Enum.GetValues(field.PropertyType);
+                    Array values = Enum.GetValues(property.PropertyType);
 
-                    object newValue = vals.GetValue(0);
-                    if (vals.Length > 0)
+                    object newValue = values.GetValue(0);
+                    if (values.Length > 0)
                     {
-                        field.SetValue(instance, newValue);
+                        property.SetValue(instance, newValue);
                     }
                     else
                     {
