@@ -193,7 +193,7 @@ namespace RenvaLia
 			}
 		}
 
-		private double constructionRedutionFactor
+		private double constructionReductionFactor
 		{
 			get
 			{
@@ -214,7 +214,7 @@ namespace RenvaLia
 			}
 		}
 
-		private double overallReductionFactorComputational => durabilityFactor * constructionRedutionFactor * m_consequenceOfFailureFactor;
+		private double overallReductionFactorComputational => durabilityFactor * constructionReductionFactor * m_consequenceOfFailureFactor;
 
 		[Label(ReinforcementLabels.OverallReductionFactor)]
 		public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(overallReductionFactorComputational, 4);
