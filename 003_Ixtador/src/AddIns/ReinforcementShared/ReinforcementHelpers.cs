@@ -58,18 +58,18 @@ namespace Ixtador.AddIns.ReinforcementShared
         public static void ResetEnumDefaults(object instance)
         {
             if (instance == null) return;
-            PropertyInfo[] props = instance.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
-            for (int i = 0; i < props.Length; i++)
+            PropertyInfo[] properties = instance.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
+            for (int i = 0; i < properties.Length; i++)
             {
-                var p = props[i];
-                if (!p.PropertyType.IsEnum || !p.CanWrite) continue;
+                var property = properties[i];
+                if (!property.PropertyType.IsEnum || !property.CanWrite) continue;
                 try
                 {
-                    Array vals = Enum.GetValues(p.PropertyType);
-                    if (vals.Length > 0)
+                    Array values = Enum.GetValues(property.PropertyType);
+                    if (values.Length > 0)
                     {
-                        object first = vals.GetValue(0);
-                        p.SetValue(instance, first);
+                        object first = values.GetValue(0);
+                        property.SetValue(instance, first);
                     }
                 }
                 catch
