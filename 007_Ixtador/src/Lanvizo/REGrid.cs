@@ -19,7 +19,7 @@ public class REGrid : Geosynthetic
     private REGridProduct _gridModel;
     private ParticleSizeType _particleSize;
 
-    private double _iFrictionAngle;
+    private double _internalFrictionAngle;
     private double _pulloutCoefficient;
 
     private double _pulloutResistanceRF;
@@ -33,7 +33,7 @@ public class REGrid : Geosynthetic
     private ForceDistributionType _forceDistribution = ForceDistributionType.Distributed;
 
     private double _forceOrientationParm;
-    private double _pulloutResistance;
+    private double _interfaceAdhesion;
 
     private double _creepReductionFactor = 1.0;
     private double _durabilityReductionFactor = 1.0;
@@ -68,7 +68,7 @@ public class REGrid : Geosynthetic
     [Label("Particle Size (D50)")]
     public ParticleSizeType ParticleSize { get => _particleSize; set => _particleSize = value; }
     [Label("Internal Friction Angle of the Soil Structure (°)")]
-    public double InternalFrictionAngle { get => _iFrictionAngle; set => _iFrictionAngle = value; }
+    public double InternalFrictionAngle { get => _internalFrictionAngle; set => _internalFrictionAngle = value; }
     [Label("Pullout Coefficient")]
     public double PulloutCoefficient { get => _pulloutCoefficient; set => _pulloutCoefficient = value; }
     [Label("Pullout Resistance Reduction Factor")]
@@ -167,7 +167,7 @@ public class REGrid : Geosynthetic
         ReinforcementHelpers.FactoredTensileCapacityDisplay(FactoredTensileCapacity, IsFofSDependent, _unitSet);
 
     [Label("Interface Adhesion")]
-    public string InterfaceAdhesionDisplay => _pulloutResistance +
+    public string InterfaceAdhesionDisplay => _interfaceAdhesion +
         (_unitSet.IsMetric() ? " kPa" : " psf");
 
     [Label("Surface Area Factor")]
@@ -188,7 +188,7 @@ public class REGrid : Geosynthetic
                     : IntegrationOption.Point,
 
             pulloutReductionFactor = PulloutResistanceRF,
-            interfaceAdhesion = _pulloutResistance,
+            interfaceAdhesion = _interfaceAdhesion,
 
             tensileCapacity =
                 _unitSet.Convert(UnitKind.ForcePerLength, TensileCapacityKn, UnitSystem.Metric),
