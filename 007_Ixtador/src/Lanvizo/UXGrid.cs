@@ -12,8 +12,8 @@ namespace Lanvizo
         private readonly UnitSet _unit;
         private double _forceOrientationValue;
         private double _interfaceAdhesion;
-        private double _damage = 1;
-        private double _installation = 1;
+        private double _damageReductionFactor = 1;
+        private double _installationReductionFactor = 1;
 
         public UXGrid()
         {
@@ -203,7 +203,7 @@ namespace Lanvizo
             }
         }
 
-        private double TensileCapacityReductionFactor => CoefficientOfVariation * SoilFactor * _damage * _installation;
+        private double TensileCapacityReductionFactor => CoefficientOfVariation * SoilFactor * _damageReductionFactor * _installationReductionFactor;
 
         [LabelAttribute("Overall Reduction Factor")]
         public string OverallRFDisplay => ReinforcementHelpers.PrettyPrintString(TensileCapacityReductionFactor, 4);
