@@ -14,7 +14,7 @@ public class ParaLink : Geosynthetic
     private CommonSoil m_soilType;
     private double m_internalFrictionAngle;
     private double m_ResRF;
-    private double m_OverallRF = 1;
+    private double m_capacityReductionFactor = 1;
     private CommonAnalysis m_analysis;
     private CommonTemperature m_temperature;
     private CommonDesignLife m_designLife;
@@ -390,7 +390,7 @@ public class ParaLink : Geosynthetic
 
     private double OverallRF =>
         DesignLifeFactor *
-        m_OverallRF *
+        m_capacityReductionFactor *
         PHFactor *
         ParticleSizeFactor *
         InstallationDamageFactor;
