@@ -298,23 +298,23 @@ namespace Norrovan
 		public void Initialize()
 		{
 			//Always put this in
-			GeosyntheticCalculatedProperties Results = new();
+			GeosyntheticCalculatedProperties properties = new();
 
-			Results.foSDependent = IsFofSDependent;
-			Results.integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average;
-			Results.surfaceAreaFactor = SurfaceAreaFactor;
-			Results.faceAnchorage = Anchorage;
-			Results.pulloutReductionFactor = ResRF;
+			properties.foSDependent = IsFofSDependent;
+			properties.integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average;
+			properties.surfaceAreaFactor = SurfaceAreaFactor;
+			properties.faceAnchorage = Anchorage;
+			properties.pulloutReductionFactor = ResRF;
 
-			Results.tensileCapacity = Units.Convert(Ixtador.UnitKind.ForcePerLength, this.LongTermTensileCapacity, Ixtador.UnitSystem.Metric);
-			Results.interfaceShearAngle = InterfaceShearAngle;
+			properties.tensileCapacity = Units.Convert(Ixtador.UnitKind.ForcePerLength, this.LongTermTensileCapacity, Ixtador.UnitSystem.Metric);
+			properties.interfaceShearAngle = InterfaceShearAngle;
 
-			Results.forceOrientation = ForceOrientation;
+			properties.forceOrientation = ForceOrientation;
 
-			Results.tensileCapacityReductionFactor = this.OverallReductionFactor;
-			Results.interfaceAdhesion = _interfaceAdhesion;
+			properties.tensileCapacityReductionFactor = this.OverallReductionFactor;
+			properties.interfaceAdhesion = _interfaceAdhesion;
 
-			SetProperties(Results);
+			SetProperties(properties);
 		}
 	}
 }

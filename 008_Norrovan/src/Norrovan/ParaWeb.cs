@@ -527,18 +527,18 @@ namespace Norrovan
 
         public void Initialize()
         {
-            GeosyntheticCalculatedProperties p = new GeosyntheticCalculatedProperties();
-            p.foSDependent = new bool?(IsFofSDependent);
-            p.integrationOption = new IntegrationOption?(ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point);
-            p.interfaceShearAngle = new double?(InterfaceShearAngle);
-            p.interfaceAdhesion = new double?(interfaceAdhesion);
-            p.pulloutReductionFactor = new double?(ResRF);
-            p.faceAnchorage = new bool?(Anchorage);
-            p.surfaceAreaFactor = new double?(SurfaceAreaFactor);
-            p.forceOrientation = new double?(ForceOrientation);
-            p.tensileCapacity = new double?(units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.Metric));
-            p.tensileCapacityReductionFactor = new double?(OverallReductionFactor);
-            SetProperties(p);
+            GeosyntheticCalculatedProperties properties = new GeosyntheticCalculatedProperties();
+            properties.foSDependent = new bool?(IsFofSDependent);
+            properties.integrationOption = new IntegrationOption?(ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point);
+            properties.interfaceShearAngle = new double?(InterfaceShearAngle);
+            properties.interfaceAdhesion = new double?(interfaceAdhesion);
+            properties.pulloutReductionFactor = new double?(ResRF);
+            properties.faceAnchorage = new bool?(Anchorage);
+            properties.surfaceAreaFactor = new double?(SurfaceAreaFactor);
+            properties.forceOrientation = new double?(ForceOrientation);
+            properties.tensileCapacity = new double?(units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.Metric));
+            properties.tensileCapacityReductionFactor = new double?(OverallReductionFactor);
+            SetProperties(properties);
         }
         #endregion
     }
