@@ -528,16 +528,16 @@ namespace Norrovan
         public void Initialize()
         {
             GeosyntheticCalculatedProperties properties = new GeosyntheticCalculatedProperties();
-            properties.foSDependent = new bool?(IsFofSDependent);
-            properties.integrationOption = new IntegrationOption?(ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point);
-            properties.interfaceShearAngle = new double?(InterfaceShearAngle);
-            properties.interfaceAdhesion = new double?(interfaceAdhesion);
-            properties.pulloutReductionFactor = new double?(ResRF);
-            properties.faceAnchorage = new bool?(Anchorage);
-            properties.surfaceAreaFactor = new double?(SurfaceAreaFactor);
-            properties.forceOrientation = new double?(ForceOrientation);
-            properties.tensileCapacity = new double?(units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.Metric));
-            properties.tensileCapacityReductionFactor = new double?(OverallReductionFactor);
+            properties.foSDependent = IsFofSDependent;
+            properties.integrationOption = ForceDistribution == ForceDistributionType.Distributed ? IntegrationOption.Average : IntegrationOption.Point;
+            properties.interfaceShearAngle = InterfaceShearAngle;
+            properties.interfaceAdhesion = interfaceAdhesion;
+            properties.pulloutReductionFactor = ResRF;
+            properties.faceAnchorage = Anchorage;
+            properties.surfaceAreaFactor = SurfaceAreaFactor;
+            properties.forceOrientation = ForceOrientation;
+            properties.tensileCapacity = units.Convert(UnitKind.ForcePerLength, PerpendicularTensileCapacity, UnitSystem.Metric);
+            properties.tensileCapacityReductionFactor = OverallReductionFactor;
             SetProperties(properties);
         }
         #endregion
