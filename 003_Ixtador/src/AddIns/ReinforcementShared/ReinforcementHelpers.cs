@@ -68,8 +68,7 @@ namespace Ixtador.AddIns.ReinforcementShared
                     Array values = Enum.GetValues(property.PropertyType);
                     if (values.Length > 0)
                     {
-                        object first = values.GetValue(0);
-                        property.SetValue(instance, first);
+                        property.SetValue(instance, values.GetValue(0));
                     }
                 }
                 catch

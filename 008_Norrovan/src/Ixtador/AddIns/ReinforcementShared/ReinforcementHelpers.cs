@@ -31,8 +31,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// <returns>formatted string</returns>
 		/// </summary>
 		public static string PrettyPrintString(this double value) {
-			uint decimals = 2;
-			return PrettyPrintString(value, decimals);
+			return PrettyPrintString(value, 2);
 		}
 
 		/// <summary>
@@ -62,8 +61,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 		/// </summary>
 		/// <returns>a unit set based on this add in/document</returns>
 		public static UnitSet CreateUnitSet() {
-			string language = Document.Get("Units");
-			return new UnitSet(language);
+			return new UnitSet(Document.Get("Units"));
 		}
 		#endregion
 
@@ -126,8 +124,7 @@ namespace Ixtador.AddIns.ReinforcementShared {
 					try {
 						var values = Enum.GetValues(prop.PropertyType);
 						if (values.Length > 0) {
-							var firstValue = values.GetValue(0);
-							prop.SetValue(instance, firstValue);
+							prop.SetValue(instance, values.GetValue(0));
 						}
 					} catch { /* Silent catch */ }
 				}
