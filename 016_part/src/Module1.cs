@@ -1782,19 +1782,19 @@ internal unsafe partial class Module1
     internal static long IteratorDistanceOf(double** _First, double** _Last) =>
       ((long)(*(double**)_Last) - (long)(*(double**)_First)) >> 3;
 
-    internal static double GetHandleDouble(eh* gcr)
+    internal static double GetHandleDouble(ObjectHandleSlot* gcr)
     {
         return (double)GetObjectHandleTargetConst(gcr);
     }
 
-    internal static int GetHandleInt32(eh* gcr)
+    internal static int GetHandleInt32(ObjectHandleSlot* gcr)
     {
         return (int)GetObjectHandleTargetConst(gcr);
     }
 
     [SecuritySafeCritical]
     internal static ixtador.external.impl.FnCalculateLocalizedForce
-      GetLocalizedForceHandler(ej* self)
+      GetLocalizedForceHandler(LocalizedForceHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnCalculateLocalizedForce)gcHandle
@@ -1803,7 +1803,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static ej* SetLocalizedForceHandler(ej* self,
+    internal static LocalizedForceHandlerSlot* SetLocalizedForceHandler(LocalizedForceHandlerSlot* self,
       ixtador.external.impl.FnCalculateLocalizedForce t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
@@ -1813,7 +1813,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeLocalizedForceHandle(ej* self)
+    internal static void FreeLocalizedForceHandle(LocalizedForceHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -1822,7 +1822,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static ej* AllocLocalizedForceHandle(ej* self)
+    internal static LocalizedForceHandlerSlot* AllocLocalizedForceHandle(LocalizedForceHandlerSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -1830,7 +1830,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnInitialize GetInitializeHandler(ek* self)
+    internal static ixtador.external.impl.FnInitialize GetInitializeHandler(InitializeHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnInitialize)gcHandle.Target;
@@ -1838,7 +1838,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static ek* SetInitializeHandler(ek* self, ixtador.external.impl.FnInitialize t)
+    internal static InitializeHandlerSlot* SetInitializeHandler(InitializeHandlerSlot* self, ixtador.external.impl.FnInitialize t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Target = (object)t;
@@ -1847,7 +1847,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeInitializeHandle(ek* self)
+    internal static void FreeInitializeHandle(InitializeHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -1856,7 +1856,7 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static ek* AllocInitializeHandle(ek* self)
+    internal static InitializeHandlerSlot* AllocInitializeHandle(InitializeHandlerSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -1864,7 +1864,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculateShearForce GetShearForceHandler(el* self)
+    internal static ixtador.external.impl.FnCalculateShearForce GetShearForceHandler(ShearForceHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnCalculateShearForce)gcHandle.Target;
@@ -1872,7 +1872,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static el* SetShearForceHandler(el* self,
+    internal static ShearForceHandlerSlot* SetShearForceHandler(ShearForceHandlerSlot* self,
       ixtador.external.impl.FnCalculateShearForce t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
@@ -1882,7 +1882,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeShearForceHandle(el* self)
+    internal static void FreeShearForceHandle(ShearForceHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -1891,7 +1891,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static el* AllocShearForceHandle(el* self)
+    internal static ShearForceHandlerSlot* AllocShearForceHandle(ShearForceHandlerSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -1899,7 +1899,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculateForce GetForceHandler(em* self)
+    internal static ixtador.external.impl.FnCalculateForce GetForceHandler(ForceHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnCalculateForce)gcHandle.Target;
@@ -1907,7 +1907,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static em* SetForceHandler(em* self,
+    internal static ForceHandlerSlot* SetForceHandler(ForceHandlerSlot* self,
       ixtador.external.impl.FnCalculateForce t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
@@ -1917,7 +1917,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeForceHandle(em* self)
+    internal static void FreeForceHandle(ForceHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -1926,7 +1926,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static em* AllocForceHandle(em* self)
+    internal static ForceHandlerSlot* AllocForceHandle(ForceHandlerSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -1934,7 +1934,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculate GetCalculateHandler(en* self)
+    internal static ixtador.external.impl.FnCalculate GetCalculateHandler(CalculateHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnCalculate)gcHandle.Target;
@@ -1942,7 +1942,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static en* SetCalculateHandler(en* self, ixtador.external.impl.FnCalculate t)
+    internal static CalculateHandlerSlot* SetCalculateHandler(CalculateHandlerSlot* self, ixtador.external.impl.FnCalculate t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Target = (object)t;
@@ -1951,7 +1951,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeCalculateHandle(en* self)
+    internal static void FreeCalculateHandle(CalculateHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -1960,7 +1960,7 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static en* AllocCalculateHandle(en* self)
+    internal static CalculateHandlerSlot* AllocCalculateHandle(CalculateHandlerSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -1968,7 +1968,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnUpdateStresses GetUpdateStressesHandler(eo* self)
+    internal static ixtador.external.impl.FnUpdateStresses GetUpdateStressesHandler(UpdateStressesHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnUpdateStresses)gcHandle.Target;
@@ -1976,7 +1976,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static eo* SetUpdateStressesHandler(eo* self,
+    internal static UpdateStressesHandlerSlot* SetUpdateStressesHandler(UpdateStressesHandlerSlot* self,
       ixtador.external.impl.FnUpdateStresses t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
@@ -1986,7 +1986,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeUpdateStressesHandle(eo* self)
+    internal static void FreeUpdateStressesHandle(UpdateStressesHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -1995,7 +1995,7 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static eo* AllocUpdateStressesHandle(eo* self)
+    internal static UpdateStressesHandlerSlot* AllocUpdateStressesHandle(UpdateStressesHandlerSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -2003,7 +2003,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculateMatrix GetCalculateMatrixHandler(ep* self)
+    internal static ixtador.external.impl.FnCalculateMatrix GetCalculateMatrixHandler(CalculateMatrixHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnCalculateMatrix)gcHandle.Target;
@@ -2011,7 +2011,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static ep* SetCalculateMatrixHandler(ep* self,
+    internal static CalculateMatrixHandlerSlot* SetCalculateMatrixHandler(CalculateMatrixHandlerSlot* self,
       ixtador.external.impl.FnCalculateMatrix t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
@@ -2021,7 +2021,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeCalculateMatrixHandle(ep* self)
+    internal static void FreeCalculateMatrixHandle(CalculateMatrixHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -2030,7 +2030,7 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static ep* AllocCalculateMatrixHandle(ep* self)
+    internal static CalculateMatrixHandlerSlot* AllocCalculateMatrixHandle(CalculateMatrixHandlerSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -2038,14 +2038,14 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static Type GetTypeHandleTarget(eq* self)
+    internal static Type GetTypeHandleTarget(TypeHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (Type)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static Type GetTypeHandleTargetConst(eq* self)
+    internal static Type GetTypeHandleTargetConst(TypeHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (Type)gcHandle.Target;
@@ -2053,7 +2053,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static eq* SetTypeHandleTarget(eq* self, Type t)
+    internal static TypeHandleSlot* SetTypeHandleTarget(TypeHandleSlot* self, Type t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Target = (object)t;
@@ -2062,7 +2062,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeTypeHandle(eq* self)
+    internal static void FreeTypeHandle(TypeHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -2071,7 +2071,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static eq* AllocTypeHandle(eq* self)
+    internal static TypeHandleSlot* AllocTypeHandle(TypeHandleSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -2079,14 +2079,14 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static MethodInfo GetMethodHandleTarget(er* self)
+    internal static MethodInfo GetMethodHandleTarget(MethodInfoHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (MethodInfo)gcHandle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static MethodInfo GetMethodHandleTargetConst(er* self)
+    internal static MethodInfo GetMethodHandleTargetConst(MethodInfoHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (MethodInfo)gcHandle.Target;
@@ -2094,7 +2094,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static er* SetMethodHandleTarget(er* self, MethodInfo t)
+    internal static MethodInfoHandleSlot* SetMethodHandleTarget(MethodInfoHandleSlot* self, MethodInfo t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Target = (object)t;
@@ -2103,7 +2103,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeMethodInfoHandle(er* self)
+    internal static void FreeMethodInfoHandle(MethodInfoHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -2112,7 +2112,7 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static er* AllocMethodInfoHandle(er* self)
+    internal static MethodInfoHandleSlot* AllocMethodInfoHandle(MethodInfoHandleSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -2120,14 +2120,14 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static object[] GetArrayHandleTarget(es* self)
+    internal static object[] GetArrayHandleTarget(ArrayHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (object[])gcHandle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static object[] GetArrayHandleTargetConst(es* self)
+    internal static object[] GetArrayHandleTargetConst(ArrayHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (object[])gcHandle.Target;
@@ -2135,7 +2135,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static es* SetArrayHandleTarget(es* self, object[] t)
+    internal static ArrayHandleSlot* SetArrayHandleTarget(ArrayHandleSlot* self, object[] t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Target = (object)t;
@@ -2144,7 +2144,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeArrayHandle(es* self)
+    internal static void FreeArrayHandle(ArrayHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -2153,7 +2153,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static es* AllocArrayHandle(es* self)
+    internal static ArrayHandleSlot* AllocArrayHandle(ArrayHandleSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -2161,14 +2161,14 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static object GetObjectHandleTarget(eh* self)
+    internal static object GetObjectHandleTarget(ObjectHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return gcHandle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static object GetObjectHandleTargetConst(eh* self)
+    internal static object GetObjectHandleTargetConst(ObjectHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return gcHandle.Target;
@@ -2176,7 +2176,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static eh* SetObjectHandleTarget(eh* self, object t)
+    internal static ObjectHandleSlot* SetObjectHandleTarget(ObjectHandleSlot* self, object t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Target = t;
@@ -2185,7 +2185,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeObjectHandle(eh* self)
+    internal static void FreeObjectHandle(ObjectHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -2194,7 +2194,7 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static eh* AllocObjectHandle(eh* self)
+    internal static ObjectHandleSlot* AllocObjectHandle(ObjectHandleSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();
@@ -3369,7 +3369,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static unsafe void InitializeDefaultDomain(b.LanguageSupport* self)
     {
-        Module1.SetMessageHandleTarget((ko*)self,
+        Module1.SetMessageHandleTarget((MessageHandleSlot*)self,
           "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         Module1.bsk();
     }
@@ -3378,7 +3378,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void InitializeUninitializer(b.LanguageSupport* self)
     {
-        Module1.SetMessageHandleTarget((ko*)self,
+        Module1.SetMessageHandleTarget((MessageHandleSlot*)self,
           "The C++ module failed to load during registration for the unload events.\n");
         EventHandler eventHandler = new EventHandler(Module1.OnDomainUnload);
         Module1.RegisterModuleUninitializer(eventHandler);
@@ -3448,14 +3448,14 @@ internal unsafe partial class Module1
     internal static unsafe b.LanguageSupport*
       ConstructLanguageSupport(b.LanguageSupport* self)
     {
-        Module1.AllocMessageHandle((ko*)self);
+        Module1.AllocMessageHandle((MessageHandleSlot*)self);
         return self;
     }
 
     [SecurityCritical]
     internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* self)
     {
-        Module1.FreeMessageHandle((ko*)self);
+        Module1.FreeMessageHandle((MessageHandleSlot*)self);
     }
 
     [SecurityCritical]
@@ -3466,7 +3466,7 @@ internal unsafe partial class Module1
         bool flag = false;
         try
         {
-            Module1.SetMessageHandleTarget((ko*)self, "The C++ module failed to load.\n");
+            Module1.SetMessageHandleTarget((MessageHandleSlot*)self, "The C++ module failed to load.\n");
             try { } finally
             {
                 Interlocked.Increment(ref Module1.ami);
@@ -3478,18 +3478,18 @@ internal unsafe partial class Module1
         {
             if (flag)
                 Module1.CleanupAfterLoadFailure(self, ex);
-            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((ko*)self), ex);
+            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), ex);
         }
         catch
         {
             if (flag)
                 Module1.CleanupAfterLoadFailure(self, (Exception)null);
-            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((ko*)self), (Exception)null);
+            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), (Exception)null);
         }
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string GetMessageHandleTarget(ko* self)
+    internal static unsafe string GetMessageHandleTarget(MessageHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(void**)self);
         return (string)gcHandle.Target;
@@ -3497,7 +3497,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ko* SetMessageHandleTarget(ko* self, string t)
+    internal static unsafe MessageHandleSlot* SetMessageHandleTarget(MessageHandleSlot* self, string t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(void**)self);
         gcHandle.Target = (object)t;
@@ -3506,7 +3506,7 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeMessageHandle(ko* self)
+    internal static unsafe void FreeMessageHandle(MessageHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(void**)self);
         gcHandle.Free();
@@ -3515,7 +3515,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ko* AllocMessageHandle(ko* self)
+    internal static unsafe MessageHandleSlot* AllocMessageHandle(MessageHandleSlot* self)
     {
         IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
         *(long*)self = (long)num.ToPointer();

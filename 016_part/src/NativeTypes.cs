@@ -116,6 +116,8 @@ internal struct IApp { } internal struct IFn { } internal struct IDeepTableConte
 internal struct FnConst { } internal struct __std_exception_data { } internal struct _s__ThrowInfo { }
 internal struct _EXCEPTION_POINTERS { }
 // Slots holding a GCHandle to a managed object (a handler, type, method, array, object or message).
-internal struct eh { } internal struct ej { } internal struct ek { } internal struct el { } internal struct em { }
-internal struct en { } internal struct eo { } internal struct ep { } internal struct eq { } internal struct er { }
-internal struct es { } internal struct ko { }
+internal struct ObjectHandleSlot { } internal struct TypeHandleSlot { } internal struct MethodInfoHandleSlot { }
+internal struct ArrayHandleSlot { } internal struct MessageHandleSlot { }
+internal struct InitializeHandlerSlot { } internal struct CalculateHandlerSlot { } internal struct ForceHandlerSlot { }
+internal struct ShearForceHandlerSlot { } internal struct LocalizedForceHandlerSlot { }
+internal struct UpdateStressesHandlerSlot { } internal struct CalculateMatrixHandlerSlot { }
