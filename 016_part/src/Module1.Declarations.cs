@@ -31,11 +31,11 @@ internal unsafe partial class Module1
   internal static int __isa_available;
   internal static int __scrt_native_dllmain_reason;
   internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-  internal static bool amf, amh, amk, amn, tr;
-  internal static int ami;
-  internal static delegate*<void>* amz, ane;
-  internal static ulong ana;
-  internal static std.dz* tv;
+  internal static bool amf, amh, amk, amn, fpuExceptionControlEnabled;
+  internal static int loadCount;
+  internal static delegate*<void>* __onexitbegin_m, __onexitend_m;
+  internal static ulong __exit_list_size_m;
+  internal static std.dz* globalVector;
 
   // Members of the native half, under the decompiler's short names.
   internal static extern int _atexit_m(delegate*<void> function);

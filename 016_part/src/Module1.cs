@@ -1625,13 +1625,13 @@ internal unsafe partial class Module1
 
     internal static void ReleaseGlobalVector(d.__l2.eb* self)
     {
-        std.dz* vector = tv;
+        std.dz* vector = globalVector;
         if ((nint)vector != 0)
         {
             awk((std.fk*)vector);
             delete((void*)vector, 24UL);
         }
-        tv = null;
+        globalVector = null;
     }
 
     internal static void DestroyMethodList(std.ec* self)
@@ -1676,7 +1676,7 @@ internal unsafe partial class Module1
       ConstructFpuExceptionDisable(ixtador.external.ScopedManagedFPUExceptionDisable* self)
     {
         *(int*)self = 0;
-        if (tr)
+        if (fpuExceptionControlEnabled)
             *(int*)self = (int)DisableFpuExceptions();
         return self;
     }
@@ -1684,14 +1684,14 @@ internal unsafe partial class Module1
     internal static void
       DestroyFpuExceptionDisable(ixtador.external.ScopedManagedFPUExceptionDisable* self)
     {
-        if (tr)
+        if (fpuExceptionControlEnabled)
             RestoreFpuControl(*(uint*)self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool QueryFpuExceptionControl() => IsFpuExceptionControlEnabled();
 
-    internal static void InitializeFpuExceptionControl() => tr = Module1.QueryFpuExceptionControl();
+    internal static void InitializeFpuExceptionControl() => fpuExceptionControlEnabled = Module1.QueryFpuExceptionControl();
 
     internal static ixtador.version.ed* ConstructVersionFrom(ixtador.version.ed* self,
       Version asmVersion)
@@ -3414,7 +3414,7 @@ internal unsafe partial class Module1
         if (Module1.domainRegistered == 0 ||
           Interlocked.Exchange(ref Module1.uninitializeGuard, 1) != 0)
             return;
-        bool flag = 0 == Interlocked.Decrement(ref Module1.ami);
+        bool flag = 0 == Interlocked.Decrement(ref Module1.loadCount);
         Module1.RunAppExitCallback();
         if (!flag)
             return;
@@ -3429,7 +3429,7 @@ internal unsafe partial class Module1
     {
         try
         {
-            bool flag = 0 == Interlocked.Decrement(ref Module1.ami);
+            bool flag = 0 == Interlocked.Decrement(ref Module1.loadCount);
             Module1.RunAppExitCallback();
             if (flag)
                 Module1.btb();
@@ -3469,7 +3469,7 @@ internal unsafe partial class Module1
             Module1.SetMessageHandleTarget((MessageHandleSlot*)self, "The C++ module failed to load.\n");
             try { } finally
             {
-                Interlocked.Increment(ref Module1.ami);
+                Interlocked.Increment(ref Module1.loadCount);
                 flag = true;
             }
             Module1.bsy(self);
@@ -3638,9 +3638,9 @@ internal unsafe partial class Module1
         if (Module1.EnsureLock())
         {
             nint num1 = Marshal.AllocHGlobal(256);
-            Module1.amz = (delegate*<void>*)EncodePointer(num1.ToPointer());
-            Module1.ane = Module1.amz;
-            Module1.ana = 32UL;
+            Module1.__onexitbegin_m = (delegate*<void>*)EncodePointer(num1.ToPointer());
+            Module1.__onexitend_m = Module1.__onexitbegin_m;
+            Module1.__exit_list_size_m = 32UL;
             num = 1;
         }
         return num;
