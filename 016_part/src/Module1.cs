@@ -1755,10 +1755,10 @@ internal unsafe partial class Module1
           .GetCustomAttributes(typeof(Ixtador.StateParametersAttribute), false);
         if (customAttributes.Length == 0)
             throw new NullReferenceException("Missing attribute");
-        int num = ((Ixtador.StateParametersAttribute)customAttributes[0]).Count;
+        int count = ((Ixtador.StateParametersAttribute)customAttributes[0]).Count;
         if (bTrace)
-            Console.Write(" State Parameters '{0}' ", (object)num);
-        return num;
+            Console.Write(" State Parameters '{0}' ", (object)count);
+        return count;
     }
 
     internal static char* CopyWideChars(char* _First, char* _Last, char* _Dest)
@@ -1824,8 +1824,8 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static LocalizedForceHandlerSlot* AllocLocalizedForceHandle(LocalizedForceHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -1858,8 +1858,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static InitializeHandlerSlot* AllocInitializeHandle(InitializeHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -1893,8 +1893,8 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static ShearForceHandlerSlot* AllocShearForceHandle(ShearForceHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -1928,8 +1928,8 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static ForceHandlerSlot* AllocForceHandle(ForceHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -1962,8 +1962,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static CalculateHandlerSlot* AllocCalculateHandle(CalculateHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -1997,8 +1997,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static UpdateStressesHandlerSlot* AllocUpdateStressesHandle(UpdateStressesHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -2032,8 +2032,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static CalculateMatrixHandlerSlot* AllocCalculateMatrixHandle(CalculateMatrixHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -2073,8 +2073,8 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static TypeHandleSlot* AllocTypeHandle(TypeHandleSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -2114,8 +2114,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static MethodInfoHandleSlot* AllocMethodInfoHandle(MethodInfoHandleSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -2155,8 +2155,8 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static ArrayHandleSlot* AllocArrayHandle(ArrayHandleSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -2196,8 +2196,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static ObjectHandleSlot* AllocObjectHandle(ObjectHandleSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -2450,23 +2450,23 @@ internal unsafe partial class Module1
     {
         gtl.status.detail* detail;
         gtl.status.detail* buffer = (gtl.status.detail*)@new(240UL);
-        bool flag = false;
+        bool constructed = false;
         try
         {
             if ((nint)buffer != 0)
             {
                 detail = Module1.bbt(buffer, sFormat, sArg1, sArg2, sArg3, sArg4, sArg5);
-                flag = true;
+                constructed = true;
             }
             else
             {
                 detail = (gtl.status.detail*)null;
-                flag = true;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
                 delete((void*)buffer, 240UL);
         }
         if ((nint)detail != 0)
@@ -2601,16 +2601,16 @@ internal unsafe partial class Module1
     internal static std.gr* CreateParamTypes(uint[] @params)
     {
         std.gr* list = CreateParamTypeList((uint)@params.GetLength(0));
-        uint num1 = 0;
-        if (num1 < Module1.ToUInt32(@params.GetLength(0)))
+        uint index = 0;
+        if (index < Module1.ToUInt32(@params.GetLength(0)))
         {
             do
             {
-                SetParamType(list, num1,
-                  Module1.as_DataParamType(@params[(int)num1]));
-                ++num1;
+                SetParamType(list, index,
+                  Module1.as_DataParamType(@params[(int)index]));
+                ++index;
             }
-            while (num1 < Module1.ToUInt32(@params.GetLength(0)));
+            while (index < Module1.ToUInt32(@params.GetLength(0)));
         }
         return list;
     }
@@ -2693,10 +2693,10 @@ internal unsafe partial class Module1
 
     internal static void ReleaseExclusiveAccess(gtl.ho* self)
     {
-        bool flag = Module1.IsExclusiveOwner((sys.thread.exclusiveaccess.hz*)self,
+        bool wasOwner = Module1.IsExclusiveOwner((sys.thread.exclusiveaccess.hz*)self,
           *(sys.thread.hh**)self);
         Module1.ReleaseExclusive((sys.thread.exclusiveaccess.hz*)self, *(sys.thread.hh**)self);
-        if (flag)
+        if (wasOwner)
             Module1.ReleaseThread(*(sys.thread.hh**)self);
         *(long*)self = (long)Module1.GetCurrentThreadToken();
     }
@@ -2808,10 +2808,10 @@ internal unsafe partial class Module1
     internal static int CombineHashCodes<T, U>(T t, U u)
     {
         object first = (object)t;
-        int num1 = (first != null ? first.GetHashCode() : 0) + 217;
+        int firstHash = (first != null ? first.GetHashCode() : 0) + 217;
         object second = (object)u;
-        int num = second != null ? second.GetHashCode() : 0;
-        return num1 * 31 + num;
+        int secondHash = second != null ? second.GetHashCode() : 0;
+        return firstHash * 31 + secondHash;
     }
 
     internal static void EnsureMatrixSize(ref IntPtr mem, int nFlags, int nRow,
@@ -2841,9 +2841,9 @@ internal unsafe partial class Module1
 
     internal static void SwapInt32(int* _Left, int* _Right)
     {
-        int num = *(int*)_Left;
+        int leftValue = *(int*)_Left;
         *(int*)_Left = *(int*)_Right;
-        *(int*)_Right = num;
+        *(int*)_Right = leftValue;
     }
 
     internal static double**
@@ -3414,9 +3414,9 @@ internal unsafe partial class Module1
         if (Module1.domainRegistered == 0 ||
           Interlocked.Exchange(ref Module1.uninitializeGuard, 1) != 0)
             return;
-        bool flag = 0 == Interlocked.Decrement(ref Module1.loadCount);
+        bool lastReference = 0 == Interlocked.Decrement(ref Module1.loadCount);
         Module1.RunAppExitCallback();
-        if (!flag)
+        if (!lastReference)
             return;
         Module1.btb();
     }
@@ -3429,9 +3429,9 @@ internal unsafe partial class Module1
     {
         try
         {
-            bool flag = 0 == Interlocked.Decrement(ref Module1.loadCount);
+            bool lastReference = 0 == Interlocked.Decrement(ref Module1.loadCount);
             Module1.RunAppExitCallback();
-            if (flag)
+            if (lastReference)
                 Module1.btb();
         }
         catch (Exception ex)
@@ -3463,26 +3463,26 @@ internal unsafe partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* self)
     {
-        bool flag = false;
+        bool countIncremented = false;
         try
         {
             Module1.SetMessageHandleTarget((MessageHandleSlot*)self, "The C++ module failed to load.\n");
             try { } finally
             {
                 Interlocked.Increment(ref Module1.loadCount);
-                flag = true;
+                countIncremented = true;
             }
             Module1.bsy(self);
         }
         catch (Exception ex)
         {
-            if (flag)
+            if (countIncremented)
                 Module1.CleanupAfterLoadFailure(self, ex);
             Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), ex);
         }
         catch
         {
-            if (flag)
+            if (countIncremented)
                 Module1.CleanupAfterLoadFailure(self, (Exception)null);
             Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), (Exception)null);
         }
@@ -3517,8 +3517,8 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static unsafe MessageHandleSlot* AllocMessageHandle(MessageHandleSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -3528,8 +3528,8 @@ internal unsafe partial class Module1
     {
         if (Module1.lockHandle != null)
         {
-            IntPtr num = new IntPtr(Module1.lockHandle);
-            return (ValueType)GCHandle.FromIntPtr(num);
+            IntPtr handle = new IntPtr(Module1.lockHandle);
+            return (ValueType)GCHandle.FromIntPtr(handle);
         }
         return (ValueType)null;
     }
@@ -3591,13 +3591,13 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TryEnterLock()
     {
-        bool flag = false;
+        bool entered = false;
         if (Module1.IsLockCreated())
         {
             Module1.EnterLock();
-            flag = true;
+            entered = true;
         }
-        return flag;
+        return entered;
     }
 
     [SecurityCritical]
@@ -3605,13 +3605,13 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TryExitLock()
     {
-        bool flag = false;
+        bool exited = false;
         if (Module1.IsLockCreated())
         {
             Module1.ExitLock();
-            flag = true;
+            exited = true;
         }
-        return flag;
+        return exited;
     }
 
     [DebuggerStepThrough]
@@ -3634,16 +3634,16 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        int num = 0;
+        int result = 0;
         if (Module1.EnsureLock())
         {
-            nint num1 = Marshal.AllocHGlobal(256);
-            Module1.__onexitbegin_m = (delegate*<void>*)EncodePointer(num1.ToPointer());
+            nint exitList = Marshal.AllocHGlobal(256);
+            Module1.__onexitbegin_m = (delegate*<void>*)EncodePointer(exitList.ToPointer());
             Module1.__onexitend_m = Module1.__onexitbegin_m;
             Module1.__exit_list_size_m = 32UL;
-            num = 1;
+            result = 1;
         }
-        return num;
+        return result;
     }
 
     [DebuggerStepThrough]
@@ -3652,9 +3652,9 @@ internal unsafe partial class Module1
     {
         if (Module1.EnsureLock())
         {
-            nint num = Marshal.AllocHGlobal(256);
+            nint exitList = Marshal.AllocHGlobal(256);
             Module1.__onexitbegin_app_domain =
-              (delegate*<void>*)EncodePointer(num.ToPointer());
+              (delegate*<void>*)EncodePointer(exitList.ToPointer());
             Module1.__onexitend_app_domain =
               Module1.__onexitbegin_app_domain;
             Module1.__exit_list_size_app_domain = 32UL;
