@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 // The stand-in solver host asks Module1 which field types an add-in may have, as the solver does.
 [assembly: InternalsVisibleTo("SolverHost")]
 
-// Module1.cs stays as decompiled. Its P/Invoke and MethodImpl attributes name a native half that
+// Module1.cs keeps the decompiled code. Its P/Invoke and MethodImpl attributes name a native half that
 // can't be had: the compiler refuses DllImport("") and CoreCLR refuses to load a type whose
 // methods are marked MethodImplOptions.Unmanaged. These attribute types, declared under the same
 // names, take the place of the built-in ones for Module1, so its externs stay plain declarations
