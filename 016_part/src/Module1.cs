@@ -1757,7 +1757,7 @@ internal unsafe partial class Module1
             throw new NullReferenceException("Missing attribute");
         int count = ((Ixtador.StateParametersAttribute)customAttributes[0]).Count;
         if (bTrace)
-            Console.Write(" State Parameters '{0}' ", (object)count);
+            Console.Write(" State Parameters '{0}' ", count);
         return count;
     }
 
@@ -1807,7 +1807,7 @@ internal unsafe partial class Module1
       ixtador.external.impl.FnCalculateLocalizedForce t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -1824,7 +1824,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static LocalizedForceHandlerSlot* AllocLocalizedForceHandle(LocalizedForceHandlerSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -1841,7 +1841,7 @@ internal unsafe partial class Module1
     internal static InitializeHandlerSlot* SetInitializeHandler(InitializeHandlerSlot* self, ixtador.external.impl.FnInitialize t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -1858,7 +1858,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static InitializeHandlerSlot* AllocInitializeHandle(InitializeHandlerSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -1876,7 +1876,7 @@ internal unsafe partial class Module1
       ixtador.external.impl.FnCalculateShearForce t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -1893,7 +1893,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static ShearForceHandlerSlot* AllocShearForceHandle(ShearForceHandlerSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -1911,7 +1911,7 @@ internal unsafe partial class Module1
       ixtador.external.impl.FnCalculateForce t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -1928,7 +1928,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static ForceHandlerSlot* AllocForceHandle(ForceHandlerSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -1945,7 +1945,7 @@ internal unsafe partial class Module1
     internal static CalculateHandlerSlot* SetCalculateHandler(CalculateHandlerSlot* self, ixtador.external.impl.FnCalculate t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -1962,7 +1962,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static CalculateHandlerSlot* AllocCalculateHandle(CalculateHandlerSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -1980,7 +1980,7 @@ internal unsafe partial class Module1
       ixtador.external.impl.FnUpdateStresses t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -1997,7 +1997,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static UpdateStressesHandlerSlot* AllocUpdateStressesHandle(UpdateStressesHandlerSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -2015,7 +2015,7 @@ internal unsafe partial class Module1
       ixtador.external.impl.FnCalculateMatrix t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -2032,7 +2032,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static CalculateMatrixHandlerSlot* AllocCalculateMatrixHandle(CalculateMatrixHandlerSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -2056,7 +2056,7 @@ internal unsafe partial class Module1
     internal static TypeHandleSlot* SetTypeHandleTarget(TypeHandleSlot* self, Type t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -2073,7 +2073,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static TypeHandleSlot* AllocTypeHandle(TypeHandleSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -2097,7 +2097,7 @@ internal unsafe partial class Module1
     internal static MethodInfoHandleSlot* SetMethodHandleTarget(MethodInfoHandleSlot* self, MethodInfo t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -2114,7 +2114,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static MethodInfoHandleSlot* AllocMethodInfoHandle(MethodInfoHandleSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -2138,7 +2138,7 @@ internal unsafe partial class Module1
     internal static ArrayHandleSlot* SetArrayHandleTarget(ArrayHandleSlot* self, object[] t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -2155,7 +2155,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static ArrayHandleSlot* AllocArrayHandle(ArrayHandleSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -2196,7 +2196,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static ObjectHandleSlot* AllocObjectHandle(ObjectHandleSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -2807,9 +2807,9 @@ internal unsafe partial class Module1
 
     internal static int CombineHashCodes<T, U>(T t, U u)
     {
-        object first = (object)t;
+        object first = t;
         int firstHash = (first != null ? first.GetHashCode() : 0) + 217;
-        object second = (object)u;
+        object second = u;
         int secondHash = second != null ? second.GetHashCode() : 0;
         return firstHash * 31 + secondHash;
     }
@@ -2913,7 +2913,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static object as_Object<T>(T value) => (object)value;
+    internal static object as_Object<T>(T value) => value;
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsObjectHandleNull(gtl.gs* lhs, void** rhs)
@@ -3333,7 +3333,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static unsafe int KeepAliveCallback(void* cookie)
     {
-        GC.KeepAlive((object)int.MaxValue);
+        GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -3440,7 +3440,7 @@ internal unsafe partial class Module1
         }
         catch
         {
-            Module1.ThrowNestedModuleLoadException(innerException, (Exception)null);
+            Module1.ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
@@ -3483,8 +3483,8 @@ internal unsafe partial class Module1
         catch
         {
             if (countIncremented)
-                Module1.CleanupAfterLoadFailure(self, (Exception)null);
-            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), (Exception)null);
+                Module1.CleanupAfterLoadFailure(self, null);
+            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), null);
         }
     }
 
@@ -3500,7 +3500,7 @@ internal unsafe partial class Module1
     internal static unsafe MessageHandleSlot* SetMessageHandleTarget(MessageHandleSlot* self, string t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(void**)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
@@ -3517,7 +3517,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static unsafe MessageHandleSlot* AllocMessageHandle(MessageHandleSlot* self)
     {
-        IntPtr handle = (IntPtr)GCHandle.Alloc((object)null);
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(long*)self = (long)handle.ToPointer();
         return self;
     }
@@ -3529,9 +3529,9 @@ internal unsafe partial class Module1
         if (Module1.lockHandle != null)
         {
             IntPtr handle = new IntPtr(Module1.lockHandle);
-            return (ValueType)GCHandle.FromIntPtr(handle);
+            return GCHandle.FromIntPtr(handle);
         }
-        return (ValueType)null;
+        return null;
     }
 
     [DebuggerStepThrough]
@@ -3547,7 +3547,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLockCreated()
     {
-        return (object)Module1.bto() != null;
+        return Module1.bto() != null;
     }
 
     [DebuggerStepThrough]
