@@ -1551,7 +1551,7 @@ internal unsafe partial class Module1
     internal static void CopyNarrowPointer(sbyte** _Obj,
       sbyte** source)
     {
-        *(long*)_Obj = (long)(*(sbyte**)source);
+        *(long*)_Obj = (long)(*source);
     }
 
     internal static void DestroyHandle(gtl.bv* self)
@@ -1604,13 +1604,13 @@ internal unsafe partial class Module1
     internal static void CopyWidePointer(char** _Obj,
       char** source)
     {
-        *(long*)_Obj = (long)(*(char**)source);
+        *(long*)_Obj = (long)(*source);
     }
 
     internal static void* Allocate(ulong _Bytes)
     {
         if (_Bytes == 0UL)
-            return (void*)null;
+            return null;
         if (_Bytes >= 4096UL)
             return apa(_Bytes);
         return @new(_Bytes);
@@ -1723,7 +1723,7 @@ internal unsafe partial class Module1
             if (str == sFind)
                 return assemblyReference.Version;
         }
-        return (Version)null;
+        return null;
     }
 
     internal static AssemblyName FindReferencedAssembly(string sFind, Assembly asmHandle)
@@ -1737,7 +1737,7 @@ internal unsafe partial class Module1
             if (name == sFind)
                 return referencedAssembly;
         }
-        return (AssemblyName)null;
+        return null;
     }
 
     internal static ixtador.version.ed* ConstructReferencedVersion(ixtador.version.ed* self)
@@ -1776,11 +1776,11 @@ internal unsafe partial class Module1
 
     internal static double* UnwrapIterator(double** _It)
     {
-        return *(double**)_It;
+        return *_It;
     }
 
     internal static long IteratorDistanceOf(double** _First, double** _Last) =>
-      ((long)(*(double**)_Last) - (long)(*(double**)_First)) >> 3;
+      ((long)(*_Last) - (long)(*_First)) >> 3;
 
     internal static double GetHandleDouble(ObjectHandleSlot* gcr)
     {
@@ -2460,7 +2460,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                detail = (gtl.status.detail*)null;
+                detail = null;
                 constructed = true;
             }
         }
@@ -2535,7 +2535,7 @@ internal unsafe partial class Module1
 
     internal static oc.IOC* NullObject()
     {
-        return (oc.IOC*)null;
+        return null;
     }
 
     internal static oc.IOC* GetObjectPointer(gtl.gs* self)
@@ -2841,9 +2841,9 @@ internal unsafe partial class Module1
 
     internal static void SwapInt32(int* _Left, int* _Right)
     {
-        int leftValue = *(int*)_Left;
-        *(int*)_Left = *(int*)_Right;
-        *(int*)_Right = leftValue;
+        int leftValue = *_Left;
+        *_Left = *_Right;
+        *_Right = leftValue;
     }
 
     internal static double**
@@ -2892,7 +2892,7 @@ internal unsafe partial class Module1
 
     internal static double* IteratorAt(double** _It, long _Off)
     {
-        return *(double**)_It;
+        return *_It;
     }
 
     internal static double Multiply(std.im* self,
