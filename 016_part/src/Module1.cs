@@ -1551,7 +1551,7 @@ internal unsafe partial class Module1
     internal static void CopyNarrowPointer(sbyte** _Obj,
       sbyte** source)
     {
-        *(long*)_Obj = (long)(*(sbyte**)source);
+        *(long*)_Obj = (long)(*source);
     }
 
     internal static void DestroyHandle(gtl.bv* self)
@@ -1604,13 +1604,13 @@ internal unsafe partial class Module1
     internal static void CopyWidePointer(char** _Obj,
       char** source)
     {
-        *(long*)_Obj = (long)(*(char**)source);
+        *(long*)_Obj = (long)(*source);
     }
 
     internal static void* Allocate(ulong _Bytes)
     {
         if (_Bytes == 0UL)
-            return (void*)null;
+            return null;
         if (_Bytes >= 4096UL)
             return apa(_Bytes);
         return @new(_Bytes);
@@ -1625,13 +1625,13 @@ internal unsafe partial class Module1
 
     internal static void ReleaseGlobalVector(d.__l2.eb* self)
     {
-        std.dz* vector = tv;
+        std.dz* vector = globalVector;
         if ((nint)vector != 0)
         {
             awk((std.fk*)vector);
             delete((void*)vector, 24UL);
         }
-        tv = null;
+        globalVector = null;
     }
 
     internal static void DestroyMethodList(std.ec* self)
@@ -1676,7 +1676,7 @@ internal unsafe partial class Module1
       ConstructFpuExceptionDisable(ixtador.external.ScopedManagedFPUExceptionDisable* self)
     {
         *(int*)self = 0;
-        if (tr)
+        if (fpuExceptionControlEnabled)
             *(int*)self = (int)DisableFpuExceptions();
         return self;
     }
@@ -1684,14 +1684,14 @@ internal unsafe partial class Module1
     internal static void
       DestroyFpuExceptionDisable(ixtador.external.ScopedManagedFPUExceptionDisable* self)
     {
-        if (tr)
+        if (fpuExceptionControlEnabled)
             RestoreFpuControl(*(uint*)self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool QueryFpuExceptionControl() => IsFpuExceptionControlEnabled();
 
-    internal static void InitializeFpuExceptionControl() => tr = Module1.QueryFpuExceptionControl();
+    internal static void InitializeFpuExceptionControl() => fpuExceptionControlEnabled = Module1.QueryFpuExceptionControl();
 
     internal static ixtador.version.ed* ConstructVersionFrom(ixtador.version.ed* self,
       Version asmVersion)
@@ -1723,7 +1723,7 @@ internal unsafe partial class Module1
             if (str == sFind)
                 return assemblyReference.Version;
         }
-        return (Version)null;
+        return null;
     }
 
     internal static AssemblyName FindReferencedAssembly(string sFind, Assembly asmHandle)
@@ -1737,7 +1737,7 @@ internal unsafe partial class Module1
             if (name == sFind)
                 return referencedAssembly;
         }
-        return (AssemblyName)null;
+        return null;
     }
 
     internal static ixtador.version.ed* ConstructReferencedVersion(ixtador.version.ed* self)
@@ -1755,10 +1755,10 @@ internal unsafe partial class Module1
           .GetCustomAttributes(typeof(Ixtador.StateParametersAttribute), false);
         if (customAttributes.Length == 0)
             throw new NullReferenceException("Missing attribute");
-        int num = ((Ixtador.StateParametersAttribute)customAttributes[0]).Count;
+        int count = ((Ixtador.StateParametersAttribute)customAttributes[0]).Count;
         if (bTrace)
-            Console.Write(" State Parameters '{0}' ", (object)num);
-        return num;
+            Console.Write(" State Parameters '{0}' ", count);
+        return count;
     }
 
     internal static char* CopyWideChars(char* _First, char* _Last, char* _Dest)
@@ -1776,25 +1776,25 @@ internal unsafe partial class Module1
 
     internal static double* UnwrapIterator(double** _It)
     {
-        return *(double**)_It;
+        return *_It;
     }
 
     internal static long IteratorDistanceOf(double** _First, double** _Last) =>
-      ((long)(*(double**)_Last) - (long)(*(double**)_First)) >> 3;
+      ((long)(*_Last) - (long)(*_First)) >> 3;
 
-    internal static double GetHandleDouble(eh* gcr)
+    internal static double GetHandleDouble(ObjectHandleSlot* gcr)
     {
         return (double)GetObjectHandleTargetConst(gcr);
     }
 
-    internal static int GetHandleInt32(eh* gcr)
+    internal static int GetHandleInt32(ObjectHandleSlot* gcr)
     {
         return (int)GetObjectHandleTargetConst(gcr);
     }
 
     [SecuritySafeCritical]
     internal static ixtador.external.impl.FnCalculateLocalizedForce
-      GetLocalizedForceHandler(ej* self)
+      GetLocalizedForceHandler(LocalizedForceHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         return (ixtador.external.impl.FnCalculateLocalizedForce)gcHandle
@@ -1803,380 +1803,8 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static ej* SetLocalizedForceHandler(ej* self,
+    internal static LocalizedForceHandlerSlot* SetLocalizedForceHandler(LocalizedForceHandlerSlot* self,
       ixtador.external.impl.FnCalculateLocalizedForce t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static void FreeLocalizedForceHandle(ej* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [DebuggerStepThrough]
-    [SecuritySafeCritical]
-    internal static ej* AllocLocalizedForceHandle(ej* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnInitialize GetInitializeHandler(ek* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (ixtador.external.impl.FnInitialize)gcHandle.Target;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static ek* SetInitializeHandler(ek* self, ixtador.external.impl.FnInitialize t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void FreeInitializeHandle(ek* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [SecuritySafeCritical]
-    [DebuggerStepThrough]
-    internal static ek* AllocInitializeHandle(ek* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculateShearForce GetShearForceHandler(el* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (ixtador.external.impl.FnCalculateShearForce)gcHandle.Target;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static el* SetShearForceHandler(el* self,
-      ixtador.external.impl.FnCalculateShearForce t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void FreeShearForceHandle(el* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [DebuggerStepThrough]
-    [SecuritySafeCritical]
-    internal static el* AllocShearForceHandle(el* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculateForce GetForceHandler(em* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (ixtador.external.impl.FnCalculateForce)gcHandle.Target;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static em* SetForceHandler(em* self,
-      ixtador.external.impl.FnCalculateForce t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static void FreeForceHandle(em* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [DebuggerStepThrough]
-    [SecuritySafeCritical]
-    internal static em* AllocForceHandle(em* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculate GetCalculateHandler(en* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (ixtador.external.impl.FnCalculate)gcHandle.Target;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static en* SetCalculateHandler(en* self, ixtador.external.impl.FnCalculate t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void FreeCalculateHandle(en* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [SecuritySafeCritical]
-    [DebuggerStepThrough]
-    internal static en* AllocCalculateHandle(en* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnUpdateStresses GetUpdateStressesHandler(eo* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (ixtador.external.impl.FnUpdateStresses)gcHandle.Target;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static eo* SetUpdateStressesHandler(eo* self,
-      ixtador.external.impl.FnUpdateStresses t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void FreeUpdateStressesHandle(eo* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [SecuritySafeCritical]
-    [DebuggerStepThrough]
-    internal static eo* AllocUpdateStressesHandle(eo* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static ixtador.external.impl.FnCalculateMatrix GetCalculateMatrixHandler(ep* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (ixtador.external.impl.FnCalculateMatrix)gcHandle.Target;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static ep* SetCalculateMatrixHandler(ep* self,
-      ixtador.external.impl.FnCalculateMatrix t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void FreeCalculateMatrixHandle(ep* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [SecuritySafeCritical]
-    [DebuggerStepThrough]
-    internal static ep* AllocCalculateMatrixHandle(ep* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static Type GetTypeHandleTarget(eq* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (Type)gcHandle.Target;
-    }
-
-    [SecuritySafeCritical]
-    internal static Type GetTypeHandleTargetConst(eq* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (Type)gcHandle.Target;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static eq* SetTypeHandleTarget(eq* self, Type t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static void FreeTypeHandle(eq* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [DebuggerStepThrough]
-    [SecuritySafeCritical]
-    internal static eq* AllocTypeHandle(eq* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static MethodInfo GetMethodHandleTarget(er* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (MethodInfo)gcHandle.Target;
-    }
-
-    [SecuritySafeCritical]
-    internal static MethodInfo GetMethodHandleTargetConst(er* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (MethodInfo)gcHandle.Target;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static er* SetMethodHandleTarget(er* self, MethodInfo t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static void FreeMethodInfoHandle(er* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [SecuritySafeCritical]
-    [DebuggerStepThrough]
-    internal static er* AllocMethodInfoHandle(er* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static object[] GetArrayHandleTarget(es* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (object[])gcHandle.Target;
-    }
-
-    [SecuritySafeCritical]
-    internal static object[] GetArrayHandleTargetConst(es* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return (object[])gcHandle.Target;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static es* SetArrayHandleTarget(es* self, object[] t)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Target = (object)t;
-        return self;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static void FreeArrayHandle(es* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        gcHandle.Free();
-        *(long*)self = 0L;
-    }
-
-    [DebuggerStepThrough]
-    [SecuritySafeCritical]
-    internal static es* AllocArrayHandle(es* self)
-    {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
-        return self;
-    }
-
-    [SecuritySafeCritical]
-    internal static object GetObjectHandleTarget(eh* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return gcHandle.Target;
-    }
-
-    [SecuritySafeCritical]
-    internal static object GetObjectHandleTargetConst(eh* self)
-    {
-        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
-        return gcHandle.Target;
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static eh* SetObjectHandleTarget(eh* self, object t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Target = t;
@@ -2185,7 +1813,41 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeObjectHandle(eh* self)
+    internal static void FreeLocalizedForceHandle(LocalizedForceHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static LocalizedForceHandlerSlot* AllocLocalizedForceHandle(LocalizedForceHandlerSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static ixtador.external.impl.FnInitialize GetInitializeHandler(InitializeHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (ixtador.external.impl.FnInitialize)gcHandle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static InitializeHandlerSlot* SetInitializeHandler(InitializeHandlerSlot* self, ixtador.external.impl.FnInitialize t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void FreeInitializeHandle(InitializeHandlerSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
         gcHandle.Free();
@@ -2194,10 +1856,348 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static eh* AllocObjectHandle(eh* self)
+    internal static InitializeHandlerSlot* AllocInitializeHandle(InitializeHandlerSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static ixtador.external.impl.FnCalculateShearForce GetShearForceHandler(ShearForceHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (ixtador.external.impl.FnCalculateShearForce)gcHandle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static ShearForceHandlerSlot* SetShearForceHandler(ShearForceHandlerSlot* self,
+      ixtador.external.impl.FnCalculateShearForce t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void FreeShearForceHandle(ShearForceHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static ShearForceHandlerSlot* AllocShearForceHandle(ShearForceHandlerSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static ixtador.external.impl.FnCalculateForce GetForceHandler(ForceHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (ixtador.external.impl.FnCalculateForce)gcHandle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static ForceHandlerSlot* SetForceHandler(ForceHandlerSlot* self,
+      ixtador.external.impl.FnCalculateForce t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void FreeForceHandle(ForceHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static ForceHandlerSlot* AllocForceHandle(ForceHandlerSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static ixtador.external.impl.FnCalculate GetCalculateHandler(CalculateHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (ixtador.external.impl.FnCalculate)gcHandle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static CalculateHandlerSlot* SetCalculateHandler(CalculateHandlerSlot* self, ixtador.external.impl.FnCalculate t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void FreeCalculateHandle(CalculateHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static CalculateHandlerSlot* AllocCalculateHandle(CalculateHandlerSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static ixtador.external.impl.FnUpdateStresses GetUpdateStressesHandler(UpdateStressesHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (ixtador.external.impl.FnUpdateStresses)gcHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static UpdateStressesHandlerSlot* SetUpdateStressesHandler(UpdateStressesHandlerSlot* self,
+      ixtador.external.impl.FnUpdateStresses t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void FreeUpdateStressesHandle(UpdateStressesHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static UpdateStressesHandlerSlot* AllocUpdateStressesHandle(UpdateStressesHandlerSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static ixtador.external.impl.FnCalculateMatrix GetCalculateMatrixHandler(CalculateMatrixHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (ixtador.external.impl.FnCalculateMatrix)gcHandle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static CalculateMatrixHandlerSlot* SetCalculateMatrixHandler(CalculateMatrixHandlerSlot* self,
+      ixtador.external.impl.FnCalculateMatrix t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void FreeCalculateMatrixHandle(CalculateMatrixHandlerSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static CalculateMatrixHandlerSlot* AllocCalculateMatrixHandle(CalculateMatrixHandlerSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static Type GetTypeHandleTarget(TypeHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (Type)gcHandle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static Type GetTypeHandleTargetConst(TypeHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (Type)gcHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static TypeHandleSlot* SetTypeHandleTarget(TypeHandleSlot* self, Type t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void FreeTypeHandle(TypeHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static TypeHandleSlot* AllocTypeHandle(TypeHandleSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static MethodInfo GetMethodHandleTarget(MethodInfoHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (MethodInfo)gcHandle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static MethodInfo GetMethodHandleTargetConst(MethodInfoHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (MethodInfo)gcHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static MethodInfoHandleSlot* SetMethodHandleTarget(MethodInfoHandleSlot* self, MethodInfo t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void FreeMethodInfoHandle(MethodInfoHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static MethodInfoHandleSlot* AllocMethodInfoHandle(MethodInfoHandleSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static object[] GetArrayHandleTarget(ArrayHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (object[])gcHandle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static object[] GetArrayHandleTargetConst(ArrayHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return (object[])gcHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static ArrayHandleSlot* SetArrayHandleTarget(ArrayHandleSlot* self, object[] t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void FreeArrayHandle(ArrayHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [DebuggerStepThrough]
+    [SecuritySafeCritical]
+    internal static ArrayHandleSlot* AllocArrayHandle(ArrayHandleSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
+        return self;
+    }
+
+    [SecuritySafeCritical]
+    internal static object GetObjectHandleTarget(ObjectHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return gcHandle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static object GetObjectHandleTargetConst(ObjectHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        return gcHandle.Target;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static ObjectHandleSlot* SetObjectHandleTarget(ObjectHandleSlot* self, object t)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Target = t;
+        return self;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void FreeObjectHandle(ObjectHandleSlot* self)
+    {
+        GCHandle gcHandle = (GCHandle)new IntPtr(*(long*)self);
+        gcHandle.Free();
+        *(long*)self = 0L;
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static ObjectHandleSlot* AllocObjectHandle(ObjectHandleSlot* self)
+    {
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -2450,23 +2450,23 @@ internal unsafe partial class Module1
     {
         gtl.status.detail* detail;
         gtl.status.detail* buffer = (gtl.status.detail*)@new(240UL);
-        bool flag = false;
+        bool constructed = false;
         try
         {
             if ((nint)buffer != 0)
             {
                 detail = Module1.bbt(buffer, sFormat, sArg1, sArg2, sArg3, sArg4, sArg5);
-                flag = true;
+                constructed = true;
             }
             else
             {
-                detail = (gtl.status.detail*)null;
-                flag = true;
+                detail = null;
+                constructed = true;
             }
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
                 delete((void*)buffer, 240UL);
         }
         if ((nint)detail != 0)
@@ -2535,7 +2535,7 @@ internal unsafe partial class Module1
 
     internal static oc.IOC* NullObject()
     {
-        return (oc.IOC*)null;
+        return null;
     }
 
     internal static oc.IOC* GetObjectPointer(gtl.gs* self)
@@ -2601,16 +2601,16 @@ internal unsafe partial class Module1
     internal static std.gr* CreateParamTypes(uint[] @params)
     {
         std.gr* list = CreateParamTypeList((uint)@params.GetLength(0));
-        uint num1 = 0;
-        if (num1 < Module1.ToUInt32(@params.GetLength(0)))
+        uint index = 0;
+        if (index < Module1.ToUInt32(@params.GetLength(0)))
         {
             do
             {
-                SetParamType(list, num1,
-                  Module1.as_DataParamType(@params[(int)num1]));
-                ++num1;
+                SetParamType(list, index,
+                  Module1.as_DataParamType(@params[(int)index]));
+                ++index;
             }
-            while (num1 < Module1.ToUInt32(@params.GetLength(0)));
+            while (index < Module1.ToUInt32(@params.GetLength(0)));
         }
         return list;
     }
@@ -2693,10 +2693,10 @@ internal unsafe partial class Module1
 
     internal static void ReleaseExclusiveAccess(gtl.ho* self)
     {
-        bool flag = Module1.IsExclusiveOwner((sys.thread.exclusiveaccess.hz*)self,
+        bool wasOwner = Module1.IsExclusiveOwner((sys.thread.exclusiveaccess.hz*)self,
           *(sys.thread.hh**)self);
         Module1.ReleaseExclusive((sys.thread.exclusiveaccess.hz*)self, *(sys.thread.hh**)self);
-        if (flag)
+        if (wasOwner)
             Module1.ReleaseThread(*(sys.thread.hh**)self);
         *(long*)self = (long)Module1.GetCurrentThreadToken();
     }
@@ -2807,11 +2807,11 @@ internal unsafe partial class Module1
 
     internal static int CombineHashCodes<T, U>(T t, U u)
     {
-        object first = (object)t;
-        int num1 = (first != null ? first.GetHashCode() : 0) + 217;
-        object second = (object)u;
-        int num = second != null ? second.GetHashCode() : 0;
-        return num1 * 31 + num;
+        object first = t;
+        int firstHash = (first != null ? first.GetHashCode() : 0) + 217;
+        object second = u;
+        int secondHash = second != null ? second.GetHashCode() : 0;
+        return firstHash * 31 + secondHash;
     }
 
     internal static void EnsureMatrixSize(ref IntPtr mem, int nFlags, int nRow,
@@ -2841,9 +2841,9 @@ internal unsafe partial class Module1
 
     internal static void SwapInt32(int* _Left, int* _Right)
     {
-        int num = *(int*)_Left;
-        *(int*)_Left = *(int*)_Right;
-        *(int*)_Right = num;
+        int leftValue = *_Left;
+        *_Left = *_Right;
+        *_Right = leftValue;
     }
 
     internal static double**
@@ -2892,7 +2892,7 @@ internal unsafe partial class Module1
 
     internal static double* IteratorAt(double** _It, long _Off)
     {
-        return *(double**)_It;
+        return *_It;
     }
 
     internal static double Multiply(std.im* self,
@@ -2913,7 +2913,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static object as_Object<T>(T value) => (object)value;
+    internal static object as_Object<T>(T value) => value;
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsObjectHandleNull(gtl.gs* lhs, void** rhs)
@@ -3333,7 +3333,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static unsafe int KeepAliveCallback(void* cookie)
     {
-        GC.KeepAlive((object)int.MaxValue);
+        GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -3369,7 +3369,7 @@ internal unsafe partial class Module1
     [SecuritySafeCritical]
     internal static unsafe void InitializeDefaultDomain(b.LanguageSupport* self)
     {
-        Module1.SetMessageHandleTarget((ko*)self,
+        Module1.SetMessageHandleTarget((MessageHandleSlot*)self,
           "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         Module1.bsk();
     }
@@ -3378,7 +3378,7 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void InitializeUninitializer(b.LanguageSupport* self)
     {
-        Module1.SetMessageHandleTarget((ko*)self,
+        Module1.SetMessageHandleTarget((MessageHandleSlot*)self,
           "The C++ module failed to load during registration for the unload events.\n");
         EventHandler eventHandler = new EventHandler(Module1.OnDomainUnload);
         Module1.RegisterModuleUninitializer(eventHandler);
@@ -3414,9 +3414,9 @@ internal unsafe partial class Module1
         if (Module1.domainRegistered == 0 ||
           Interlocked.Exchange(ref Module1.uninitializeGuard, 1) != 0)
             return;
-        bool flag = 0 == Interlocked.Decrement(ref Module1.ami);
+        bool lastReference = 0 == Interlocked.Decrement(ref Module1.loadCount);
         Module1.RunAppExitCallback();
-        if (!flag)
+        if (!lastReference)
             return;
         Module1.btb();
     }
@@ -3429,9 +3429,9 @@ internal unsafe partial class Module1
     {
         try
         {
-            bool flag = 0 == Interlocked.Decrement(ref Module1.ami);
+            bool lastReference = 0 == Interlocked.Decrement(ref Module1.loadCount);
             Module1.RunAppExitCallback();
-            if (flag)
+            if (lastReference)
                 Module1.btb();
         }
         catch (Exception ex)
@@ -3440,7 +3440,7 @@ internal unsafe partial class Module1
         }
         catch
         {
-            Module1.ThrowNestedModuleLoadException(innerException, (Exception)null);
+            Module1.ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
@@ -3448,14 +3448,14 @@ internal unsafe partial class Module1
     internal static unsafe b.LanguageSupport*
       ConstructLanguageSupport(b.LanguageSupport* self)
     {
-        Module1.AllocMessageHandle((ko*)self);
+        Module1.AllocMessageHandle((MessageHandleSlot*)self);
         return self;
     }
 
     [SecurityCritical]
     internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* self)
     {
-        Module1.FreeMessageHandle((ko*)self);
+        Module1.FreeMessageHandle((MessageHandleSlot*)self);
     }
 
     [SecurityCritical]
@@ -3463,33 +3463,33 @@ internal unsafe partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal static unsafe void InitializeLanguageSupport(b.LanguageSupport* self)
     {
-        bool flag = false;
+        bool countIncremented = false;
         try
         {
-            Module1.SetMessageHandleTarget((ko*)self, "The C++ module failed to load.\n");
+            Module1.SetMessageHandleTarget((MessageHandleSlot*)self, "The C++ module failed to load.\n");
             try { } finally
             {
-                Interlocked.Increment(ref Module1.ami);
-                flag = true;
+                Interlocked.Increment(ref Module1.loadCount);
+                countIncremented = true;
             }
             Module1.bsy(self);
         }
         catch (Exception ex)
         {
-            if (flag)
+            if (countIncremented)
                 Module1.CleanupAfterLoadFailure(self, ex);
-            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((ko*)self), ex);
+            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), ex);
         }
         catch
         {
-            if (flag)
-                Module1.CleanupAfterLoadFailure(self, (Exception)null);
-            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((ko*)self), (Exception)null);
+            if (countIncremented)
+                Module1.CleanupAfterLoadFailure(self, null);
+            Module1.ThrowModuleLoadException(Module1.GetMessageHandleTarget((MessageHandleSlot*)self), null);
         }
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string GetMessageHandleTarget(ko* self)
+    internal static unsafe string GetMessageHandleTarget(MessageHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(void**)self);
         return (string)gcHandle.Target;
@@ -3497,16 +3497,16 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ko* SetMessageHandleTarget(ko* self, string t)
+    internal static unsafe MessageHandleSlot* SetMessageHandleTarget(MessageHandleSlot* self, string t)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(void**)self);
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
         return self;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void FreeMessageHandle(ko* self)
+    internal static unsafe void FreeMessageHandle(MessageHandleSlot* self)
     {
         GCHandle gcHandle = (GCHandle)new IntPtr(*(void**)self);
         gcHandle.Free();
@@ -3515,10 +3515,10 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static unsafe ko* AllocMessageHandle(ko* self)
+    internal static unsafe MessageHandleSlot* AllocMessageHandle(MessageHandleSlot* self)
     {
-        IntPtr num = (IntPtr)GCHandle.Alloc((object)null);
-        *(long*)self = (long)num.ToPointer();
+        IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+        *(long*)self = (long)handle.ToPointer();
         return self;
     }
 
@@ -3528,10 +3528,10 @@ internal unsafe partial class Module1
     {
         if (Module1.lockHandle != null)
         {
-            IntPtr num = new IntPtr(Module1.lockHandle);
-            return (ValueType)GCHandle.FromIntPtr(num);
+            IntPtr handle = new IntPtr(Module1.lockHandle);
+            return GCHandle.FromIntPtr(handle);
         }
-        return (ValueType)null;
+        return null;
     }
 
     [DebuggerStepThrough]
@@ -3547,7 +3547,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLockCreated()
     {
-        return (object)Module1.bto() != null;
+        return Module1.bto() != null;
     }
 
     [DebuggerStepThrough]
@@ -3591,13 +3591,13 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TryEnterLock()
     {
-        bool flag = false;
+        bool entered = false;
         if (Module1.IsLockCreated())
         {
             Module1.EnterLock();
-            flag = true;
+            entered = true;
         }
-        return flag;
+        return entered;
     }
 
     [SecurityCritical]
@@ -3605,13 +3605,13 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool TryExitLock()
     {
-        bool flag = false;
+        bool exited = false;
         if (Module1.IsLockCreated())
         {
             Module1.ExitLock();
-            flag = true;
+            exited = true;
         }
-        return flag;
+        return exited;
     }
 
     [DebuggerStepThrough]
@@ -3634,16 +3634,16 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int _initatexit_m()
     {
-        int num = 0;
+        int result = 0;
         if (Module1.EnsureLock())
         {
-            nint num1 = Marshal.AllocHGlobal(256);
-            Module1.amz = (delegate*<void>*)EncodePointer(num1.ToPointer());
-            Module1.ane = Module1.amz;
-            Module1.ana = 32UL;
-            num = 1;
+            nint exitList = Marshal.AllocHGlobal(256);
+            Module1.__onexitbegin_m = (delegate*<void>*)EncodePointer(exitList.ToPointer());
+            Module1.__onexitend_m = Module1.__onexitbegin_m;
+            Module1.__exit_list_size_m = 32UL;
+            result = 1;
         }
-        return num;
+        return result;
     }
 
     [DebuggerStepThrough]
@@ -3652,9 +3652,9 @@ internal unsafe partial class Module1
     {
         if (Module1.EnsureLock())
         {
-            nint num = Marshal.AllocHGlobal(256);
+            nint exitList = Marshal.AllocHGlobal(256);
             Module1.__onexitbegin_app_domain =
-              (delegate*<void>*)EncodePointer(num.ToPointer());
+              (delegate*<void>*)EncodePointer(exitList.ToPointer());
             Module1.__onexitend_app_domain =
               Module1.__onexitbegin_app_domain;
             Module1.__exit_list_size_app_domain = 32UL;
