@@ -802,8 +802,8 @@ namespace Ixtador
       unitSystem_ = (unitSystem == "Imperial") ? UnitSystem.Imperial : UnitSystem.Metric;
 
       // The interop type is looked up and a new conversion object is created for every UnitSet.
-      getParamType = Factory.GetType("UnitConversion");
-      impl = Factory.CreateObject<Impl.IUnits>(getParamType!, null)!;
+      unitConversionType = Factory.GetType("UnitConversion");
+      impl = Factory.CreateObject<Impl.IUnits>(unitConversionType!, null)!;
     }
 
     /// <summary>
@@ -844,7 +844,7 @@ namespace Ixtador
     }
 
     #region Implementation
-    private static Type? getParamType;
+    private static Type? unitConversionType;
     internal Impl.IUnits impl;
     #endregion
   }
