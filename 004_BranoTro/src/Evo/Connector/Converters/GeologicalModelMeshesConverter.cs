@@ -124,20 +124,20 @@ namespace BranoTro.Evo.Connector.Converters
                     }
                     else
                     {
-                        JsonElement je1;
+                        JsonElement volumeIndex;
 
-                        if (element.TryGetProperty("volume_index", out je1))
+                        if (element.TryGetProperty("volume_index", out volumeIndex))
                         {
                             // GetUInt64 throws if the value is negative or not a number, so one
                             // bad index fails the whole conversion.
-                            item.VolumeIndex = je1.GetUInt64();
+                            item.VolumeIndex = volumeIndex.GetUInt64();
                         }
                         else
                         {
-                            JsonElement je2;
-                            if (element.TryGetProperty("surface_index", out je2))
+                            JsonElement surfaceIndex;
+                            if (element.TryGetProperty("surface_index", out surfaceIndex))
                             {
-                                item.SurfaceIndex = je2.GetUInt64();
+                                item.SurfaceIndex = surfaceIndex.GetUInt64();
                             }
                         }
                     }

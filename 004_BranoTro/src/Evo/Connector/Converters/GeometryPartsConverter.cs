@@ -189,16 +189,16 @@ public class GeometryPartsConverter : AsyncConverter
         protoFeatureGeometry.GeomComposite.Polylines2D = new Catalog.Polyline2DList();
         if (goosePart.Geometry?.Polylines2d != null)
         {
-          foreach (var pt in goosePart.Geometry.Polylines2d)
+          foreach (var goosePolyline in goosePart.Geometry.Polylines2d)
           {
             var polyline = new Catalog.Polyline2D();
             // A null Begin or Count becomes 0.
-            polyline.Begin = (ulong)pt.Begin.GetValueOrDefault();
-            polyline.Count = (ulong)pt.Count.GetValueOrDefault();
+            polyline.Begin = (ulong)goosePolyline.Begin.GetValueOrDefault();
+            polyline.Count = (ulong)goosePolyline.Count.GetValueOrDefault();
             // Any string other than exactly "Closed" (including null or different case) maps to
             // open; likewise anything but "Straight" maps to curved.
-            polyline.IsClosed = pt.Closed == "Closed" ? true : false;
-            polyline.IsStraightLinesOnly = pt.Shape == "Straight" ? true : false;
+            polyline.IsClosed = goosePolyline.Closed == "Closed" ? true : false;
+            polyline.IsStraightLinesOnly = goosePolyline.Shape == "Straight" ? true : false;
             protoFeatureGeometry.GeomComposite.Polylines2D.List.Add(polyline);
           }
         }
@@ -206,12 +206,12 @@ public class GeometryPartsConverter : AsyncConverter
         protoFeatureGeometry.GeomComposite.Polylines3D = new Catalog.Polyline3DList();
         if (goosePart.Geometry?.Polylines3d != null)
         {
-          foreach (var pt in goosePart.Geometry.Polylines3d)
+          foreach (var goosePolyline in goosePart.Geometry.Polylines3d)
           {
             var polyline = new Catalog.Polyline3D();
-            polyline.Begin = (ulong)(pt?.Begin ?? 0);
-            polyline.Count = (ulong)(pt?.Count ?? 0);
-            polyline.IsClosed = pt?.Closed == "Closed" ? true : false;
+            polyline.Begin = (ulong)(goosePolyline?.Begin ?? 0);
+            polyline.Count = (ulong)(goosePolyline?.Count ?? 0);
+            polyline.IsClosed = goosePolyline?.Closed == "Closed" ? true : false;
             protoFeatureGeometry.GeomComposite.Polylines3D.List.Add(polyline);
           }
         }

@@ -36,13 +36,13 @@ public class Index3DConverter : AsyncConverter
       N2 = e.N2
     });
     
-    string fromGoose = await BinaryBlobs.Add(indices3D);
+    string blobPath = await BinaryBlobs.Add(indices3D);
     
     // Length is the number of triples, not the number of scalar values in the blob.
     return new Goose.Lines3dIndices(
       new Goose.IndexArray2
       (
-        fromGoose, 
+        blobPath, 
         (long)protoIndex3D.Count, 
         Goose.IndexArray2.WidthValue, 
         Goose.IndexArray2.DataTypeValue )
