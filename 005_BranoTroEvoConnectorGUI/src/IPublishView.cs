@@ -22,7 +22,7 @@ namespace BranoTro.Evo.ConnectorGUI
 
         void SetLastPublishedColumn(Type type, string format);
 
-        void SetInstanceAndWorkspace(string instance, string workspcae);
+        void SetInstanceAndWorkspace(string instance, string workspace);
 
         void SetPath(int rowIndex, string path);
 

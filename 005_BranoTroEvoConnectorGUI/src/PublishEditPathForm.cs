@@ -32,10 +32,10 @@ namespace BranoTro.Evo.ConnectorGUI
                 {
                     // Outer whitespace and any leading or trailing slashes are removed, e.g. "
                     // /a/b/ " becomes "a/b".
-                    string? code = txtNewFolderName.Text.Trim().Trim(['\\', '/']);
+                    string? path = txtNewFolderName.Text.Trim().Trim(['\\', '/']);
                     // Separators are normalised to backslashes, giving "a\b".
-                    code = code?.Replace('/', '\\');
-                    value.Invoke(sender, code);
+                    path = path?.Replace('/', '\\');
+                    value.Invoke(sender, path);
 
                 });
                 btnOK.Click += BtnOKClick;

@@ -105,8 +105,8 @@ public class ImportAdapter
     private static ImportData Convert(BranoTro.Evo.ConnectorGUI.ImportData item)
     {
         // Revert from local time back to ISO format for the Model
-        string localTime = TimeFormattingTool.ToEvoTime(item.LastPublished);
-        return new ImportData(item.DataLocation, item.Name, item.Schema, item.Version, localTime, item.Id);
+        string evoTime = TimeFormattingTool.ToEvoTime(item.LastPublished);
+        return new ImportData(item.DataLocation, item.Name, item.Schema, item.Version, evoTime, item.Id);
     }
 
     private static BranoTro.Evo.ConnectorGUI.ImportData Convert(ImportData item)
