@@ -43,7 +43,7 @@ public class Index3DConverter : AsyncConverter
       new Goose.IndexArray2
       (
         blobPath, 
-        (long)protoIndex3D.Count, 
+        protoIndex3D.Count, 
         Goose.IndexArray2.WidthValue, 
         Goose.IndexArray2.DataTypeValue )
     );

@@ -51,7 +51,7 @@ public class Lines2DConverter : AsyncConverter
       new Goose.Lines2dIndices.IndicesClass
       (
         blobPath, 
-        (long)protoLines2D.Count, 
+        protoLines2D.Count, 
         Goose.Lines2dIndices.IndicesClass.WidthValue, 
         Goose.Lines2dIndices.IndicesClass.DataTypeValue )
     );

@@ -48,7 +48,7 @@ public class Lines3DConverter : AsyncConverter
       new Goose.IndexArray2
       (
         blobPath,
-        (long)protoLines3D.Count,
+        protoLines3D.Count,
         Goose.IndexArray2.WidthValue,
         Goose.IndexArray2.DataTypeValue )
     );
