@@ -157,8 +157,7 @@ internal static class SelectGeologicalSectionsFormUtils
 
         if (folderItem is Section section)
         {
-            var sectionNode = new TreeNode(section.Name) { Tag = section };
-            return sectionNode;
+            return new TreeNode(section.Name) { Tag = section };
         }
 
         // Only Folder and Section are mapped; any other FolderItem type aborts building the whole

@@ -27,27 +27,21 @@ namespace BranoTro.Evo.Connector.Converters
         )
         {
             // A null vertices object passes null data on to the sub-converter.
-            var protoVertices2D = await _vertices2DConverter!.Convert(gooseVertices?.Data);
-
-            return protoVertices2D;
+            return await _vertices2DConverter!.Convert(gooseVertices?.Data);
         }
 
         public async Task<BranoTro.EvoService.V1.IndicesRangeList> Convert(
             EmbeddedLineGeometry.ChunksClass gooseChunks
         )
         {
-            var protoChunks = await _indicesRangeConverter!.Convert(gooseChunks?.Data);
-
-            return protoChunks;
+            return await _indicesRangeConverter!.Convert(gooseChunks?.Data);
         }
 
         public async Task<BranoTro.EvoService.V1.IndexArray> Convert(
             ConnectorRestLib.Goose.V1_0_1.IndexArray1 gooseIndices
         )
         {
-            var protoIndices = await _indexArrayConverter!.Convert(gooseIndices?.Data);
-
-            return protoIndices;
+            return await _indexArrayConverter!.Convert(gooseIndices?.Data);
         }
 
         /// <summary>

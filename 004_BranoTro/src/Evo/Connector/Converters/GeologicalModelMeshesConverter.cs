@@ -270,8 +270,7 @@ namespace BranoTro.Evo.Connector.Converters
             // Every sub-object here is built even when the source part is null, so the child
             // converter's null checks on Triangles and Parts never skip a part. Only the inner
             // Data may be null.
-            EmbeddedTriangulatedMesh res = await _embeddedTriangulatedMeshConverter.Convert(embeddedTriangulatedMeshClass);
-            return res;
+            return await _embeddedTriangulatedMeshConverter.Convert(embeddedTriangulatedMeshClass);
 
         }
     }

@@ -824,8 +824,7 @@ namespace BranoTro.Evo.Connector.Services
             // selection is reported as a cancel, not a failure.
             if (adapter.GetError() != null)
             {
-                var reply = ReplyWithError_SelectPublishActionsReply(adapter.GetError()!);
-                return Task.FromResult(reply);
+                return Task.FromResult(ReplyWithError_SelectPublishActionsReply(adapter.GetError()!));
             }
 
             if (selected == null || selected.Count == 0)
