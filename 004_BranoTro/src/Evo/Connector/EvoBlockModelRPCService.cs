@@ -34,8 +34,8 @@ internal partial class EvoBlockModelRPCService
         // status.
         if (!string.IsNullOrEmpty(_authenticationService.Token))
         {
-            var m = new EvoManager(_authenticationService);
-            var replyRoot = new EvoGeologyModelEndpoint(m.Config).GetById(request.Path, request.ReplyInfo.WorkspaceId);
+            var manager = new EvoManager(_authenticationService);
+            var replyRoot = new EvoGeologyModelEndpoint(manager.Config).GetById(request.Path, request.ReplyInfo.WorkspaceId);
             // The root id is the part of the path before the first '/', or the whole path when
             // there is none; for example, "abc/def" gives "abc".
             var rootId = request.Path.Split('/').First();

@@ -23,11 +23,11 @@ public static class Configuration
     {
         EvoEnvironment environment = new();
         var builder = new ConfigurationBuilder();
-        string sufId = devFlag ? "Development" : "Production";
+        string environmentName = devFlag ? "Development" : "Production";
         // The file is resolved next to the executing assembly, not the working directory, so the
         // Config folder must ship beside the binary.
         string mylocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)!;
-        mylocation = Path.Join(mylocation, @"Config\evoenvironment." + sufId + ".json");
+        mylocation = Path.Join(mylocation, @"Config\evoenvironment." + environmentName + ".json");
         // The file is required, so a missing file throws here. Only the section named after
         // EvoEnvironment is bound; other sections are ignored.
         builder.AddJsonFile(mylocation, optional: false)
