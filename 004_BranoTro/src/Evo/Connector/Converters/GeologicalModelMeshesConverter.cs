@@ -112,11 +112,11 @@ namespace BranoTro.Evo.Connector.Converters
                 {
                     var item = new MeshesFolderItem();
 
-                    JsonElement je;
+                    JsonElement name;
                     // Any item with a "name" key is treated as a nested subfolder and recursed
                     // into. This check comes first, so an item with both a name and an index
                     // becomes a folder.
-                    if (element.TryGetProperty("name", out je))
+                    if (element.TryGetProperty("name", out name))
                     {
                         var folder = ConnectorRestLib.Utilities.Deserialize<Goose.GeologicalModelMeshes.FolderClass>(element);
                         if (folder != null)

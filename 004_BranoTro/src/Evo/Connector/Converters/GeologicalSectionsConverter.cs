@@ -170,15 +170,15 @@ namespace BranoTro.Evo.Connector.Converters
                 {
                     foreach (JsonElement element in extensions.AsArray("items"))
                     {
-                        JsonElement je;
+                        JsonElement sectionIndex;
 
                         // Section references are stored as child folders carrying only
                         // SectionIndex. Items without section_index are read as subfolders,
                         // recursively. GetInt64 throws on non-integer values.
-                        if (element.TryGetProperty("section_index", out je))
+                        if (element.TryGetProperty("section_index", out sectionIndex))
                         {
                             var sectionFolder = new GeologicalSectionsFolder();
-                            sectionFolder.SectionIndex = je.GetInt64();
+                            sectionFolder.SectionIndex = sectionIndex.GetInt64();
                             folder.Folders.List.Add(sectionFolder);
 
                         } else
