@@ -112,11 +112,11 @@ namespace BranoTro.Evo.Connector.Converters
                 {
                     var item = new MeshesFolderItem();
 
-                    JsonElement je;
+                    JsonElement name;
                     // Any item with a "name" key is treated as a nested subfolder and recursed
                     // into. This check comes first, so an item with both a name and an index
                     // becomes a folder.
-                    if (element.TryGetProperty("name", out je))
+                    if (element.TryGetProperty("name", out name))
                     {
                         var folder = ConnectorRestLib.Utilities.Deserialize<Goose.GeologicalModelMeshes.FolderClass>(element);
                         if (folder != null)
@@ -124,20 +124,20 @@ namespace BranoTro.Evo.Connector.Converters
                     }
                     else
                     {
-                        JsonElement je1;
+                        JsonElement volumeIndex;
 
-                        if (element.TryGetProperty("volume_index", out je1))
+                        if (element.TryGetProperty("volume_index", out volumeIndex))
                         {
                             // GetUInt64 throws if the value is negative or not a number, so one
                             // bad index fails the whole conversion.
-                            item.VolumeIndex = je1.GetUInt64();
+                            item.VolumeIndex = volumeIndex.GetUInt64();
                         }
                         else
                         {
-                            JsonElement je2;
-                            if (element.TryGetProperty("surface_index", out je2))
+                            JsonElement surfaceIndex;
+                            if (element.TryGetProperty("surface_index", out surfaceIndex))
                             {
-                                item.SurfaceIndex = je2.GetUInt64();
+                                item.SurfaceIndex = surfaceIndex.GetUInt64();
                             }
                         }
                     }
@@ -270,8 +270,7 @@ namespace BranoTro.Evo.Connector.Converters
             // Every sub-object here is built even when the source part is null, so the child
             // converter's null checks on Triangles and Parts never skip a part. Only the inner
             // Data may be null.
-            EmbeddedTriangulatedMesh res = await _embeddedTriangulatedMeshConverter.Convert(embeddedTriangulatedMeshClass);
-            return res;
+            return await _embeddedTriangulatedMeshConverter.Convert(embeddedTriangulatedMeshClass);
 
         }
     }
