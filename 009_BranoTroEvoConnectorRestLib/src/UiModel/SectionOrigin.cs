@@ -6,8 +6,8 @@ public record SectionOrigin(double X, double Y, double Z)
     {
         // Each axis must differ by under 1e-12, so 1.0 and 1.0 + 1e-13 match while 1.0 and 1.0 +
         // 1e-11 do not.
-        return Math.Abs(X - other.X) < 1e-12 &&
-               Math.Abs(Y - other.Y) < 1e-12 &&
-               Math.Abs(Z - other.Z) < 1e-12;
+        return Math.Abs(X - other.X) < GeometryConstants.Tolerance &&
+               Math.Abs(Y - other.Y) < GeometryConstants.Tolerance &&
+               Math.Abs(Z - other.Z) < GeometryConstants.Tolerance;
     }
 }
