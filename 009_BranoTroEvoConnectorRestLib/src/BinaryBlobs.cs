@@ -236,10 +236,6 @@ public sealed class BinaryBlobs : IDisposable
     /// </summary>
     public void Dispose()
     {
-        foreach (var hashWithStream in _hashToStreamMap)
-        {
-            hashWithStream.Value.Dispose();
-        }
-        _hashToStreamMap.Clear();
+        Clear();
     }
 }
