@@ -259,7 +259,7 @@ namespace RenvaLia
 			GeosyntheticCalculatedProperties reinforcementCalculationInputs = new GeosyntheticCalculatedProperties
 			{
 				foSDependent = IsFofSDependent,
-				integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Average : IntegrationOption.Point,
+				integrationOption = ForceDistribution == ForceDistributionType.Concentrated ? IntegrationOption.Point : IntegrationOption.Average,
 				surfaceAreaFactor = SurfaceAreaFactor,
 				tensileCapacity = m_unit.Convert(UnitKind.ForcePerLength, tensileCapacity, UnitSystem.Metric),
 				interfaceAdhesion = m_interfaceAdhesion,
