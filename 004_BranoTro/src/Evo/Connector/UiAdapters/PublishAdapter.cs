@@ -18,6 +18,11 @@ namespace BranoTro.Evo.Connector.UiAdapters
         /// </summary>
         private int _editFolderRowIndex;
 
+        /// <summary>
+        /// The model items of the rows on screen, in row order: a search result while one is shown.
+        /// </summary>
+        private List<PublishCandidate> _shownCandidates;
+
         private readonly nint _parentWinHandle;
 
         public PublishAdapter(nint parentWinHandle, IPublishView view, IPublishModel model)
@@ -41,6 +46,7 @@ namespace BranoTro.Evo.Connector.UiAdapters
             _view.Shown += (_, _) => UpdateLastPublishedTimesAsync();
 
             _view.SetLastPublishedColumn(typeof(DateTime?), TimeFormattingTool.GetViewFormat());
+            _shownCandidates = _model.PublishCandidates;
             _view.SetPublishCandidates(_model.PublishCandidates.ConvertAll(Convert));
             _view.SetInstanceAndWorkspace(_model.InstanceName, _model.WorkspaceName);
             _view.SetPublishingProject(_model.PublishingProject);
@@ -72,6 +78,7 @@ namespace BranoTro.Evo.Connector.UiAdapters
                 await _model.UpdateLastPublishedTimesAsync();
                 _view.InvokeAction(() =>
                 {
+                    _shownCandidates = _model.PublishCandidates;
                     _view.SetPublishCandidates(_model.PublishCandidates.ConvertAll(Convert));
                     _view.ToggleQueryInProgress(false);
                 });
@@ -79,6 +86,7 @@ namespace BranoTro.Evo.Connector.UiAdapters
             else
             {
                 await _model.UpdateLastPublishedTimeOfAsync(candidate);
+                _shownCandidates = _model.PublishCandidates;
                 _view.SetPublishCandidates(_model.PublishCandidates.ConvertAll(Convert));
             }
         }
@@ -102,6 +110,7 @@ namespace BranoTro.Evo.Connector.UiAdapters
             // Search runs on the full model list rather than the rows on screen, so clearing the
             // text brings every item back.
             var searchResults = SearchFunctionTool.FuzzySearch(_model.PublishCandidates, searchItem.ToLower().Trim(), publishedItem => publishedItem.Name.ToLower());
+            _shownCandidates = searchResults;
             _view.SetPublishCandidates(searchResults.ConvertAll(Convert));
         }
 
@@ -113,21 +122,23 @@ namespace BranoTro.Evo.Connector.UiAdapters
 
         private void PublishCandidatesChanged(List<PublishedItem> updates)
         {
-            // The model list is replaced in place, keeping the same list instance, and then all
-            // times are queried again.
-            _model.PublishCandidates.Clear();
-            _model.PublishCandidates.AddRange(updates.ConvertAll(Convert));
+            // The rows may be a search result: each shown item is replaced in the model list,
+            // which keeps the same list instance, and then all times are queried again.
+            for (int i = 0; i < updates.Count; i++)
+            {
+                _model.PublishCandidates[_model.PublishCandidates.IndexOf(_shownCandidates[i])] = _shownCandidates[i] = Convert(updates[i]);
+            }
             UpdateLastPublishedTimesAsync();
         }
 
         private void UpdatePath(string path)
         {
             // Depends on EditSelectedPath having set the row index; with -1 this indexer throws.
-            _model.PublishCandidates[_editFolderRowIndex].Path = path;
+            _shownCandidates[_editFolderRowIndex].Path = path;
             _view.SetPath(_editFolderRowIndex, path);
             // The last published time depends on the target path, so it is queried again for the
             // edited item.
-            UpdateLastPublishedTimesAsync(_model.PublishCandidates[_editFolderRowIndex]);
+            UpdateLastPublishedTimesAsync(_shownCandidates[_editFolderRowIndex]);
             CleanUpPathUpdate();
         }
 
