@@ -126,7 +126,8 @@ namespace BranoTro.Evo.Connector.UiAdapters
             // which keeps the same list instance, and then all times are queried again.
             for (int i = 0; i < updates.Count; i++)
             {
-                _model.PublishCandidates[_model.PublishCandidates.IndexOf(_shownCandidates[i])] = _shownCandidates[i] = Convert(updates[i]);
+                int modelIndex = _model.PublishCandidates.IndexOf(_shownCandidates[i]);
+                _model.PublishCandidates[modelIndex] = _shownCandidates[i] = Convert(updates[i]);
             }
             UpdateLastPublishedTimesAsync();
         }
